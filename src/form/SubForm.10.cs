@@ -389,7 +389,7 @@ namespace form {
 						{
 							StreamingData streamingData = StreamingData.GetInstance();
 							if(streamingData.CheckIfHaveBanWord(stringResult)){
-								Push("不可使用禁用词，请重试");
+								Push(MakeDialog("不可使用禁用词，请重试"));
 								return false;
 							}
 							text_ = stringResult;

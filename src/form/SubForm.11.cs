@@ -3,7 +3,7 @@ using game;
 
 namespace form
 {
-	public class SubForm : MyFormBase
+	public partial class SubForm : MyFormBase
 	{
 		private bool _update3()
 		{

@@ -260,7 +260,7 @@ namespace form
             }
             // The help text under the box follows the selected row only. Rows without a branch
             // here show none.
-            num4 = this.GetBoxFooterY(numArray[WNDRET_BOX_BOTTOM]);
+            num4 = GetBoxFooterY(numArray[WNDRET_BOX_BOTTOM]);
             if (this.select_ == CONFIG_QUALITY)
             {
                 g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));

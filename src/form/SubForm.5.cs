@@ -6,6 +6,7 @@ using bririlin.unity.ui;
 using bririlin.unity.surface;
 
 using GameFix;
+using surface;
 
 
 namespace form

@@ -13,6 +13,638 @@ namespace form
 {
 	public partial class SubForm : MyFormBase
 	{
+		// Sub-form types 42..80 (0..41 are used as plain numbers).
+		public const int TYPE_LEVELUP = 42;
+		public const int TYPE_GROUPINFO = 43;
+		public const int TYPE_MACINE_MENU = 44;
+		public const int TYPE_TALENT_MENU = 45;
+		public const int TYPE_RESEARCH_GROUP = 46;
+		public const int TYPE_DEVCAR_GROUP = 47;
+		public const int TYPE_TUNEUP_GROUP = 48;
+		public const int TYPE_EMPROY_GROUP = 49;
+		public const int TYPE_DEVPARTS_GROUP = 50;
+		public const int TYPE_RACE_GROUP = 51;
+		public const int TYPE_RACE_MACHINE = 52;
+		public const int TYPE_REPAIR_CAR = 53;
+		public const int TYPE_GARAGE = 54;
+		public const int TYPE_SCRAP = 55;
+		public const int TYPE_SALE_CAR = 56;
+		public const int TYPE_MEMBERLIST = 57;
+		public const int TYPE_MEMBER = 58;
+		public const int TYPE_LAYOFF = 59;
+		public const int TYPE_OFFERLIST = 60;
+		public const int TYPE_OFFER = 61;
+		public const int TYPE_RECONTRACT = 62;
+		public const int TYPE_ENTRY_MENU = 63;
+		public const int TYPE_REPORT = 64;
+		public const int TYPE_SETUP = 65;
+		public const int TYPE_SPONSOR_PAY = 66;
+		public const int TYPE_PARTS_EQUIP = 67;
+		public const int TYPE_DEVELOPED_MACHINE = 68;
+		public const int TYPE_DEVELOPED_PARTS = 69;
+		public const int TYPE_TUNEUPD_PARTS = 70;
+		public const int TYPE_TUNEUPD_MACHINE = 71;
+		public const int TYPE_LEVELUP_MACHINE_PARTS = 72;
+		public const int TYPE_ANALYSIS = 73;
+		public const int TYPE_PAINT = 74;
+		public const int TYPE_SPONSOR_INTRODUCTION = 75;
+		public const int TYPE_GETITEM = 76;
+		public const int TYPE_MEMBER_MENU = 77;
+		public const int TYPE_TAKECARS = 78;
+		public const int TYPE_TAKEPARTS = 79;
+		public const int TYPE_TAKEWINDOW = 80;
+
+		/// <summary>Menu id of 棄権 (retire) in the race menu.</summary>
+		public const int MENU_RETIRE = 30;
+
+		public const string BUTTONSTR_HAI_IIE = "はい\tいいえ";
+
+		/// <summary>Menu labels by menu id (menus_[i][0]).</summary>
+		public static readonly string[] MENU_STR = new string[]{
+			"ｼｽﾃﾑ", "セーブ", "設定", "ﾍﾙﾌﾟ", "ﾊｲｽｺｱ", "終了", "続きから", "はじめから", "削除", "タイトルへ",
+			"", "研究", "情報", "", "", "予定", "GP順位", "ｽﾎﾟﾝｻｰ", "エントリー", "マシン",
+			"人材", "", "新車開発", "パーツ改良", "", "人材募集", "ガレージ", "", "解雇", "配属",
+			"棄権", "収支情報", "ﾁｰﾑ情報", "車種改良", "", "", "ﾚﾍﾞﾙｱｯﾌﾟ", "訓練", "ﾒﾝﾊﾞｰﾘｽﾄ", "ｸﾞﾗﾝﾌﾟﾘ",
+			"草ﾚｰｽ", "改良"};
+
+		// Rows of the settings screen; set by Init of type 9 for the language (-1 = no such row).
+		public static int CONFIG_QUALITY = -1;
+		public static int CONFIG_SPEED = -1;
+		public static int CONFIG_BGM = -1;
+		public static int CONFIG_SE = -1;
+		public static int CONFIG_CURRENCY = -1;
+		public static int CONFIG_ORIENTATION = -1;
+		public static int CONFIG_CHANGE_SPEED = -1;
+		public static string[] CONFIG_NAMES;
+		public static string[][] CONFIG_VALUE_NAMES;
+		/// <summary>Touch kinds of the rows, served by MyFormBase.Get/SetTouchValue.</summary>
+		public static int[] CONFIG_VALUES;
+		public static bool[] CONFIG_VALUE_REVERSE;
+		public static int[] CONFIG_VALUE_MAX;
+
+		// End-of-game score (type 14), per item: points = count * POINT_MUL / 100, count-up step
+		// per frame, last item + 1 of page 0 and 1, item texts.
+		public static readonly long[] POINT_MUL = new long[]{10, 100, 100000, 300000, 100, 50000, 30000, 10000, 50000, 10, 100};
+		public static readonly long[] POINT_ADD = new long[]{1000, 50, 500, 1000, 1000, 500, 300, 100, 500, 500, 2000};
+		public static readonly int[] POINT_PAGE = new int[]{5, 11};
+		public static string[] POINT_STR;
+
+		/// <summary>
+		/// Per type: left and right soft label (AppData.softLabels_ index), unused, 1 = menu.
+		/// </summary>
+		private static readonly int[][] configData_ = MakeConfigData();
+
+		private static int[][] MakeConfigData()
+		{
+			int[][] c = new int[TYPE_TAKEWINDOW + 1][];
+			for (int i = 0; i < c.Length; i++)
+			{
+				c[i] = new int[]{0, 3, 0, 0};
+			}
+			foreach (int t in new int[]{0, 8, 13, 14, TYPE_LEVELUP, TYPE_RECONTRACT, TYPE_DEVELOPED_MACHINE, TYPE_DEVELOPED_PARTS, TYPE_TUNEUPD_PARTS, TYPE_TUNEUPD_MACHINE, TYPE_LEVELUP_MACHINE_PARTS, TYPE_ANALYSIS, TYPE_GETITEM})
+			{
+				c[t][1] = 0;
+			}
+			foreach (int t in new int[]{2, 4, 5, 6, 7, 17, TYPE_MACINE_MENU, TYPE_TALENT_MENU, TYPE_ENTRY_MENU, TYPE_MEMBER_MENU})
+			{
+				c[t][3] = 1;
+			}
+			c[2][0] = 7;
+			c[4][0] = 11;
+			c[20] = new int[]{17, 18, 0, 0};
+			c[38][0] = 1;
+			c[39][0] = c[40][0] = 14;
+			c[TYPE_REPAIR_CAR][0] = c[TYPE_TAKECARS][0] = c[TYPE_TAKEPARTS][0] = 13;
+			c[TYPE_SETUP][1] = 19;
+			return c;
+		}
+
+		public int type_;
+		public int x_;
+		public int y_;
+		public int select_;
+		public int page_;
+		public int scrollValue_;
+		private int frame_;
+		private int frame2_;
+		private int mode_;
+		private int pagesNum_;
+		private int saveState_;
+		private int textIdx_;
+		private int nextIndex_ = -1;
+		private int inputFig_;
+		private int loopCounter_;
+		private int jingle_ = -1;
+
+		/// <summary>The answer: the chosen index, -1 when cancelled.</summary>
+		public int result_ = -1;
+		public int value1_;
+		public int value2_;
+		public int value3_;
+		public int arg1_;
+		public int arg2_;
+		public int arg3_;
+		public int dialogId_;
+		public int garage_;
+		public int[] list1_;
+		public int[] list2_;
+		public int[] list3_;
+		public int[] list4_;
+		public int[] list5_;
+		public int[][] qlist1_;
+		public int[][] qlist2_;
+		public Vector ary1_;
+		public Vector ary2_;
+		public Vector ary3_;
+		private int[][] menus_;
+		private string[] selectButtons_;
+		private TextLayout textLay_;
+		private string[] textAry_;
+		private string talkArg_;
+		public int humanCharaIndex_;
+		public string text_;
+		public data.Character chara_;
+		public game.Human human_;
+		public data.ItemData itemData_;
+		public data.PartsData partsData_;
+		public data.CarData carData_;
+		public Image[] imgCircuits_;
+		public bool refImgCircuits_;
+		private ResourceManager[] resEvents_;
+		private int[] eventIds_;
+		private int[] eventAnim_;
+		/// <summary>Frames to skip before this form handles input again.</summary>
+		public int wait_;
+		/// <summary>Wait form (type 13): 1 blacks out the screen while waiting.</summary>
+		public int waitArg_;
+		/// <summary>Script run when this form finishes.</summary>
+		public game.DelayEvent delayEvent_;
+		/// <summary>Hides the form until it is updated (active) again.</summary>
+		public bool untilActiveHide_;
+		private system.form.KeyboardForm keybord_;
+		private string[] edItems_;
+		private long[] edPoints_;
+		private long[] edEffectPoints_;
+		private bool trainingBigBonus_;
+
+		public SubForm(int type) : base(AppData.FORMID_SUB)
+		{
+			type_ = type;
+		}
+
+		public SubForm(int type, int x, int y) : this(type)
+		{
+			x_ = x;
+			y_ = y;
+		}
+
+		/// <summary>A message with one OK button.</summary>
+		public static SubForm MakeDialog(string text)
+		{
+			return MakeDialog(text, "OK", 0);
+		}
+
+		public static SubForm MakeDialog(string text, string buttons)
+		{
+			return MakeDialog(text, buttons, 0);
+		}
+
+		/// <summary>A message with tab-separated buttons; result_ is the chosen button's index.</summary>
+		public static SubForm MakeDialog(string text, string buttons, int select)
+		{
+			SubForm f = new SubForm(1);
+			f.InitDialog(text, buttons);
+			f.select_ = select;
+			return f;
+		}
+
+		private void InitDialog(string text, string buttons)
+		{
+			text_ = text;
+			selectButtons_ = StringUtil.Split(buttons, "\t");
+		}
+
+		/// <summary>
+		/// Talk from AppData.talks_[talkIndex]: "character\tnext talk\tpage\tpage…" with &lt;n&gt; taken
+		/// from args; character -1 is the one in save int 8 (else 0), next -1 ends the talk.
+		/// </summary>
+		public static SubForm MakeTalkForm(int talkIndex, string args)
+		{
+			AppData ad = AppData.GetInstance();
+			string talk = AppData.talks_[talkIndex];
+			if (args != null)
+			{
+				talk = ad.Replace(talk, args);
+			}
+			string[] d = StringUtil.Split(talk, "\t");
+			int chara = JInteger.ParseInt(d[0]);
+			if (chara == -1 && ad.save_ != null)
+			{
+				chara = ad.save_.ints[8];
+			}
+			string[] pages = new string[d.Length - 2];
+			JSystem.Arraycopy(d, 2, pages, 0, pages.Length);
+			SubForm f = NewTalk(chara == -1 ? 0 : chara, pages);
+			f.nextIndex_ = JInteger.ParseInt(d[1]);
+			f.talkArg_ = args;
+			return f;
+		}
+
+		/// <summary>Character charaIndex says text (tab-separated pages).</summary>
+		public static SubForm MakeTalkForm(int charaIndex, string text, string args)
+		{
+			SubForm f = NewTalk(charaIndex, StringUtil.Split(args != null ? AppData.GetInstance().Replace(text, args) : text, "\t"));
+			f.talkArg_ = args;
+			return f;
+		}
+
+		private static SubForm NewTalk(int charaIndex, string[] pages)
+		{
+			SubForm f = new SubForm(0);
+			f.humanCharaIndex_ = charaIndex;
+			f.textAry_ = pages;
+			f.textLay_ = new TextLayout();
+			f.textLay_.SetSize(212f, 50f);
+			f.textLay_.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+			f.textLay_.SetText(f.textAry_[0]);
+			return f;
+		}
+
+		/// <summary>
+		/// Event pictures from one evtmsgs.txt entry: tab-separated pairs "picture (0-2)", "text",
+		/// one page each; &lt;n&gt; taken from args.
+		/// </summary>
+		public static SubForm MakeEvent(string eventMsg, string args)
+		{
+			SubForm f = new SubForm(8);
+			string[] d = StringUtil.Split(args != null ? AppData.GetInstance().Replace(eventMsg, args) : eventMsg, "\t");
+			f.eventIds_ = new int[d.Length / 2];
+			f.textAry_ = new string[d.Length / 2];
+			for (int i = 0; i < f.eventIds_.Length; i++)
+			{
+				f.eventIds_[i] = JInteger.ParseInt(d[i * 2]);
+				f.textAry_[i] = d[i * 2 + 1];
+			}
+			return f;
+		}
+
+		/// <summary>News issue newsId: one page per news.txt entry of that type (title and text).</summary>
+		public static SubForm MakeNews(int newsId, string args)
+		{
+			AppData ad = AppData.GetInstance();
+			SubForm f = new SubForm(12);
+			Vector pages = new Vector();
+			for (int i = 0; i < ad.newsTypes_.Length; i++)
+			{
+				if (ad.newsTypes_[i] == newsId)
+				{
+					pages.AddElement(args != null ? ad.Replace(ad.newsTitles_[i], args) : ad.newsTitles_[i]);
+					pages.AddElement(args != null ? ad.Replace(ad.newsTexts_[i], args) : ad.newsTexts_[i]);
+				}
+			}
+			f.pagesNum_ = pages.Size() / 2;
+			f.textAry_ = new string[pages.Size()];
+			for (int i = 0; i < f.textAry_.Length; i++)
+			{
+				f.textAry_[i] = (string)pages.ElementAt(i);
+			}
+			return f;
+		}
+
+		/// <summary>Waits frames frames, then closes.</summary>
+		public static SubForm MakeWait(int frames)
+		{
+			SubForm f = new SubForm(13);
+			f.value1_ = frames;
+			return f;
+		}
+
+		/// <summary>Touch value of a settings option: the row's kind and the value's low 16 bits.</summary>
+		private int Tv(int kind, int value)
+		{
+			return kind | (value & 0xFFFF);
+		}
+
+		/// <summary>Draws the types without a handler in _draw2.._draw6.</summary>
+		private void _draw(Graphics g)
+		{
+			if (untilActiveHide_)
+			{
+				return;
+			}
+			if (type_ == 0)
+			{
+				DrawTalk(g);
+			}
+			else if (type_ == 1 || type_ == 11 || type_ == 16)
+			{
+				DrawDialog(g);
+			}
+			else if (IsMenu())
+			{
+				// Widths 71 (main menu, with icons), 51 (short menus), 118.
+				DrawMenu(g, type_ == 2 ? 0 : (type_ == 5 || type_ == 17 ? 1 : 2));
+			}
+			else if (type_ == 8 || type_ == TYPE_GETITEM)
+			{
+				DrawEvent(g);
+			}
+			else if (type_ == 9)
+			{
+				DrawConfig(g);
+			}
+			else if (type_ == 10)
+			{
+				int[] w = DrawWindow(g, 218, 186, "ﾍﾙﾌﾟ", 8, 8, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, apdat_.manualTexts_.Length);
+				textLay_.Draw(g, w[WNDRET_BOX_LEFT] + 8, w[WNDRET_BOX_TOP] + 8);
+				surface.GameView.AddTouch(4);
+			}
+			else if (type_ == 12)
+			{
+				int[] w = DrawWindow(g, 218, 186, AppData.NEWS_NAME, 8, 24, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, pagesNum_);
+				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+				g.DrawString(textAry_[page_ * 2], 120, GetBoxHeaderY(w[WNDRET_BOX_TOP]), 2);
+				TextLayout.Draw(g, textAry_[page_ * 2 + 1], w[WNDRET_BOX_LEFT] + 8, w[WNDRET_BOX_TOP] + 8, w[WNDRET_BOX_RIGHT] - w[WNDRET_BOX_LEFT] - 16, w[WNDRET_BOX_BOTTOM] - w[WNDRET_BOX_TOP] - 16, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
+				surface.GameView.AddTouch(4);
+			}
+			else if (type_ == 13)
+			{
+				if (waitArg_ == 1)
+				{
+					g.SetColor(0);
+					g.FillRect(-g.GetOriginX(), -g.GetOriginY(), view_.GetGameWidth(), view_.GetGameHeight());
+				}
+			}
+			else if (type_ == 14)
+			{
+				DrawScore(g);
+			}
+			else if (type_ == 18)
+			{
+				DrawNewGame(g);
+			}
+			else if (type_ == 19)
+			{
+				DrawCircuit(g);
+			}
+			else if (type_ == 20)
+			{
+				DrawLineup(g);
+			}
+			else if (type_ == 21)
+			{
+				DrawStandings(g);
+			}
+			else if (type_ == TYPE_TAKEWINDOW)
+			{
+				DrawTakeWindow(g);
+			}
+			else
+			{
+				_draw2(g);
+			}
+		}
+
+		/// <summary>The speaker stands at the left above a text box at the bottom.</summary>
+		private void DrawTalk(Graphics g)
+		{
+			data.Character chara = apdat_.characters_[humanCharaIndex_];
+			apdat_.DrawResident(g, 30, 166, 0, 0, chara.talk_);
+			apdat_.DrawBox(g, 4, 166, 236, 236);
+			g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+			g.DrawString(chara.name_, 60, 150);
+			textLay_.Draw(g, 12, 174);
+			if (textLay_.IsEnd() && Active())
+			{
+				apdat_.resCom_.seb[4].Draw(g, 228, 230, apdat_.resCom_.img, -1);
+			}
+			surface.GameView.AddTouch(4);
+		}
+
+		/// <summary>A box sized to the message, with the buttons (none for the save screen) below.</summary>
+		private void DrawDialog(Graphics g)
+		{
+			string[] lines = StringUtil.Split(text_, "\n");
+			Font font = g.GetFont(null);
+			int w = 140;
+			for (int i = 0; i < lines.Length; i++)
+			{
+				w = Math.Max(w, font.StringWidth(lines[i]) + 24);
+			}
+			int h = lines.Length * 16 + (type_ == 11 ? 16 : 44);
+			int left = 120 - w / 2;
+			int top = 120 - h / 2;
+			apdat_.DrawBox(g, left, top, left + w, top + h);
+			g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+			for (int i = 0; i < lines.Length; i++)
+			{
+				g.DrawString2(lines[i], 120, top + 8 + 16 * i, 2);
+			}
+			if (type_ == 11)
+			{
+				surface.GameView.AddTouch(4);
+				return;
+			}
+			for (int i = 0; i < selectButtons_.Length; i++)
+			{
+				int[] a = apdat_.GetEvenlyDivisionArea(left, left + w, 0, i, selectButtons_.Length);
+				DrawCommand(g, selectButtons_[i], (a[0] + a[1]) / 2, top + h - 22, 2, i == select_, 5, i == select_, AppData.GetTouchCommandDLGSelect(i));
+			}
+		}
+
+		/// <summary>Event picture and text (type 8), or what was obtained (GET ITEM: text_).</summary>
+		private void DrawEvent(Graphics g)
+		{
+			if (Active())
+			{
+				frame_++;
+			}
+			int[] w = DrawWindow(g, 203, 186, type_ == 8 ? string.Empty : "GET ITEM", 8, 8, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			ResourceManager res = resEvents_[eventIds_[type_ == 8 ? page_ : 0]];
+			res.seb[0].DrawFrame(g, w[WNDRET_BOX_LEFT] + 4, w[WNDRET_BOX_TOP] + 4, res.img, 0, -1);
+			int y = w[WNDRET_BOX_TOP] + 4 + TYPE_TAKEPARTS + 8;
+			TextLayout.Draw(g, type_ == 8 ? textAry_[page_] : text_, w[WNDRET_BOX_LEFT] + 8, y, w[WNDRET_BOX_RIGHT] - w[WNDRET_BOX_LEFT] - 16, w[WNDRET_BOX_BOTTOM] - y - 4, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
+			if (frame_ >= 17 && Active())
+			{
+				apdat_.resCom_.seb[4].Draw(g, w[WNDRET_BOX_RIGHT] - 5, w[WNDRET_BOTTOM] - 5, apdat_.resCom_.img, -1);
+			}
+			surface.GameView.AddTouch(4);
+		}
+
+		/// <summary>Score items counting up; the subtotal and total lines show the running sum.</summary>
+		private void DrawScore(Graphics g)
+		{
+			int[] w = DrawWindow(g, 218, 186, LT("最終成績 <0>/2", page_ + 1), 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			int y = w[WNDRET_BOX_TOP] + 10;
+			for (int i = page_ == 0 ? 0 : POINT_PAGE[0]; i < POINT_PAGE[page_] && i <= select_; i++)
+			{
+				string points = AppData.CommaSeparate(edEffectPoints_[i]);
+				if (i == POINT_PAGE[page_] - 1)
+				{
+					g.SetColor(Graphics.GetColorOfRGB(200, 0, 0));
+					g.DrawString(StringUtil.Replace(POINT_STR[i], "<0>", points), w[WNDRET_BOX_RIGHT] - 10, y + 4, 4);
+					break;
+				}
+				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+				g.DrawString(edItems_[i], w[WNDRET_BOX_LEFT] + 10, y);
+				g.DrawString(points + "P", w[WNDRET_BOX_RIGHT] - 10, y, 4);
+				y += 20;
+			}
+			if (select_ >= POINT_PAGE[page_])
+			{
+				g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+				g.DrawString("タッチで次へ進みます", 120, GetBoxFooterY(w[WNDRET_BOX_BOTTOM]), 2);
+			}
+			surface.GameView.AddTouch(4);
+		}
+
+		/// <summary>Team name, colour, (second run) carried car and part, start.</summary>
+		private void DrawNewGame(Graphics g)
+		{
+			int[] w = DrawWindow(g, 218, 186, "新しいゲーム", 8, 8, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			game.Human model = (game.Human)ary1_.ElementAt(value1_);
+			string[] labels = mode_ == 1 ? new string[]{"チーム名", "チームカラー", "引継ぎ車種", "引継ぎﾊﾟｰﾂ", null} : new string[]{"チーム名", "チームカラー", null};
+			string[] values = new string[]{StringUtil.Replace(text_, "\b", string.Empty), AppData.TEAMCOLOR_NAME[model.color_], "なし", "なし"};
+			if (mode_ == 1 && list1_[0] != -1)
+			{
+				values[2] = apdat_.carData_[list1_[0]].name_;
+			}
+			if (mode_ == 1 && list1_[1] != -1)
+			{
+				values[3] = apdat_.partsData_[list1_[1]].name_;
+			}
+			int y = w[WNDRET_BOX_TOP] + 10;
+			for (int i = 0; i < labels.Length; i++)
+			{
+				bool sel = i == select_;
+				if (labels[i] == null)
+				{
+					DrawCommand(g, "ゲームスタート", 120, w[WNDRET_BOX_BOTTOM] - 22, 2, sel, 10, sel, AppData.GetTouchCommandDLGSelect(i));
+					break;
+				}
+				g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+				g.DrawString(labels[i], w[WNDRET_BOX_LEFT] + 10, y);
+				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+				DrawCommand(g, values[i], w[WNDRET_BOX_RIGHT] - 10, y, 4, sel, 5, sel, AppData.GetTouchCommandDLGSelect(i));
+				if (i == 1)
+				{
+					apdat_.DrawCar(g, 120, y + 44, model.GetCarData(), 4, model.color_, -1, loopCounter_);
+					y += 30;
+				}
+				y += 24;
+			}
+		}
+
+		/// <summary>Course map, road, best time and hint of circuit list1_[page_] of entry arg1_.</summary>
+		private void DrawCircuit(Graphics g)
+		{
+			data.EntryData ed = apdat_.entryData_[arg1_];
+			data.CircuitData cd = apdat_.circuitData_[ed.circuits_[list1_[page_]][0]];
+			int[] w = DrawWindow(g, 218, 186, cd.name_, 8, 8, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, list1_.Length);
+			int[] m = apdat_.mapInfo_[cd.course_];
+			g.DrawImage(imgCircuits_[page_], 120 - m[3] / 2, w[WNDRET_BOX_TOP] + 8, m[1], m[2], m[3], m[4]);
+			int y = w[WNDRET_BOX_TOP] + 16 + m[4];
+			g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+			g.DrawString("路面", w[WNDRET_BOX_LEFT] + 10, y);
+			g.DrawString("ﾍﾞｽﾄﾀｲﾑ", w[WNDRET_BOX_LEFT] + 10, y + 18);
+			g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+			g.DrawString(data.CarData.STATUSNAME[11 + cd.road_], w[WNDRET_BOX_RIGHT] - 10, y, 4);
+			g.DrawString(apdat_.GetTimeString(cd.bestTime_), w[WNDRET_BOX_RIGHT] - 10, y + 18, 4);
+			TextLayout.Draw(g, cd.hint_, w[WNDRET_BOX_LEFT] + 10, y + 40, w[WNDRET_BOX_RIGHT] - w[WNDRET_BOX_LEFT] - 20, w[WNDRET_BOX_BOTTOM] - y - 44, Graphics.GetColorOfRGB(60, 100, 200), 4, 0);
+		}
+
+		/// <summary>Race-day line-up: a car row and a driver row per pair (pick / clear), then start.</summary>
+		private void DrawLineup(Graphics g)
+		{
+			data.EntryData ed = apdat_.entryData_[apdat_.save_.ints[25]];
+			int[] w = DrawWindow(g, 218, 150, ed.GetCircuit().name_, 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			int y = w[WNDRET_BOX_TOP] + 10;
+			int rows = qlist1_.Length * 2;
+			for (int row = 0; row < rows; row++)
+			{
+				int id = qlist1_[row / 2][row % 2];
+				string name = "----";
+				if (id != -1)
+				{
+					name = row % 2 == 0 ? apdat_.garage_[id].name_ : apdat_.characters_[apdat_.groups_[id].driver_].name_;
+				}
+				g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+				g.DrawString(row % 2 == 0 ? "マシン" : "ドライバー", w[WNDRET_BOX_LEFT] + 10, y);
+				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+				for (int col = 0; col < 2; col++)
+				{
+					bool sel = list1_[1] == row && list1_[0] == col;
+					DrawCommand(g, col == 0 ? name : "解除", col == 0 ? 140 : w[WNDRET_BOX_RIGHT] - 10, y, col == 0 ? 2 : 4, sel, 5, sel, AppData.GetTouchCommandDLGSelect(0xC0000, col << 8 | row));
+				}
+				y += row % 2 == 0 ? 18 : 26;
+			}
+			DrawCommand(g, "出場する", 120, w[WNDRET_BOX_BOTTOM] - 20, 2, list1_[1] == rows, 10, list1_[1] == rows, AppData.GetTouchCommandDLGSelect(0xC0000, 1 << 8 | rows));
+			g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+			g.DrawString("出場するマシンとドライバー", 120, GetBoxFooterY(w[WNDRET_BOX_BOTTOM]), 2);
+		}
+
+		/// <summary>
+		/// Grand prix standings (record_.temas_ rows: team, points; 7 rows) and the circuit
+		/// calendar on page 1.
+		/// </summary>
+		private void DrawStandings(Graphics g)
+		{
+			data.EntryData ed = apdat_.entryData_[apdat_.save_.ints[24]];
+			int[] w = DrawWindow(g, 218, 186, ed.name_, 8, 24, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, 2);
+			int x0 = w[WNDRET_BOX_LEFT] + 10;
+			int x1 = w[WNDRET_BOX_RIGHT] - 10;
+			int y = GetBoxHeaderY(w[WNDRET_BOX_TOP]);
+			g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+			g.DrawString(page_ == 0 ? "順位" : "ｻｰｷｯﾄ", x0, y);
+			g.DrawString(page_ == 0 ? "ﾎﾟｲﾝﾄ" : "結果", x1, y, 4);
+			y = w[WNDRET_BOX_TOP] + 6;
+			int n = page_ == 0 ? ed.record_.temas_.Length : ed.circuits_.Length;
+			for (int i = 0; i < 7 && i + (page_ == 0 ? scrollValue_ : 0) < n; i++, y += 18)
+			{
+				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+				if (page_ == 1)
+				{
+					g.DrawString("R" + (i + 1) + " " + apdat_.circuitData_[ed.circuits_[i][0]].name_, x0, y);
+					g.DrawString(i < ed.nextCircuit_ ? "済" : (i == ed.nextCircuit_ ? "次戦" : string.Empty), x1, y, 4);
+					continue;
+				}
+				int idx = scrollValue_ + i;
+				int[] team = ed.record_.temas_[idx];
+				if (idx == select_)
+				{
+					g.SetColor(AppData.COLOR_SELECT_BG);
+					g.FillRect(x0 - 4, y - 2, x1 - x0 + 8, 16);
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+				}
+				g.DrawString((idx + 1) + " " + apdat_.teamData_[team[0]].name_, x0, y);
+				g.DrawString(team[1] + "P", x1, y, 4);
+			}
+			if (page_ == 0)
+			{
+				DrawScroll(g, w, n, 7, 0, 0x20000);
+			}
+		}
+
+		/// <summary>Cars and parts whose records were kept for the next run (7 rows).</summary>
+		private void DrawTakeWindow(Graphics g)
+		{
+			int[] w = DrawWindow(g, 218, 186, "引き継ぎ記録", 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			int y = w[WNDRET_BOX_TOP] + 8;
+			for (int i = scrollValue_; i < ary1_.Size() && i < scrollValue_ + 7; i++, y += 18)
+			{
+				int[] e = (int[])ary1_.ElementAt(i);
+				g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+				g.DrawString(e[0] == 0 ? "車種" : "ﾊﾟｰﾂ", w[WNDRET_BOX_LEFT] + 8, y);
+				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+				g.DrawString(e[0] == 0 ? apdat_.carData_[e[1]].name_ : apdat_.partsData_[e[1]].name_, w[WNDRET_BOX_LEFT] + 44, y);
+				g.SetColor(e[2] == 1 ? Graphics.GetColorOfRGB(200, 0, 0) : Graphics.GetColorOfRGB(60, 100, 200));
+				g.DrawString(e[2] == 1 ? "更新" : "新規", w[WNDRET_BOX_RIGHT] - 8, y, 4);
+			}
+			DrawScroll(g, w, ary1_.Size(), 7, 0, 0x40000);
+			g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+			g.DrawString("次のゲームに引き継がれます", 120, GetBoxFooterY(w[WNDRET_BOX_BOTTOM]), 2);
+		}
+
 		public override bool Init()
 		{
 			base.Init();

@@ -577,7 +577,7 @@ namespace main
                 {
                     // The summary shows one car and one driver picked at random, so two saves of
                     // the same state can show different pictures.
-                    Car rc = (Car)cars.ElementAt(this.Random(cars.Size()));
+                    Car rc = (Car)cars.ElementAt(Random(cars.Size()));
                     this.sysSave_.ints[12] = rc.base_;
                     this.sysSave_.ints[14] = rc.color_;
                 }
@@ -585,7 +585,7 @@ namespace main
                 this.sysSave_.ints[13] = -1;
                 if (racers.Size() > 0)
                 {
-                    this.sysSave_.ints[13] = ((Integer)racers.ElementAt(this.Random(racers.Size()))).IntValue();
+                    this.sysSave_.ints[13] = ((Integer)racers.ElementAt(Random(racers.Size()))).IntValue();
                 }
 
                 this.saveLine_ = 32;

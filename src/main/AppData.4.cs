@@ -107,7 +107,7 @@ namespace main
 				break;
 			
 			case 3: // NewsForm
-				Push(SubForm.MakeDialog(LT(NEWS_NAME) + LT("最新号\nが発行されました")));
+				Push(SubForm.MakeDialog(MyFormBase.LT(NEWS_NAME) + MyFormBase.LT("最新号\nが発行されました")));
 				form = SubForm.MakeNews(scr [1], args);
 				Push(form);
 				break;

@@ -7,6 +7,9 @@ namespace main
     using Property = bririlin.unity.util.Property;
     using Vector = java.util.Vector;
     using BaseData = data.BaseData;
+	using bririlin.unity.io;
+	using bririlin.unity.ui;
+	using bririlin.unity.util;
 
 	public partial class AppData
 	{
@@ -2127,5 +2130,835 @@ namespace main
 		private Graphics graTemporary_;
 
 		private Graphics bakTemporary_;
+
+		// ---- Members the first commit uses but did not declare ----
+
+		/// <summary>Course chip packs, indexed by RESTYPE_CHIP, RESTYPE_ROAD and RESTYPE_TCHIP.</summary>
+		public ResourceManager[] resChip_ = new ResourceManager[3];
+
+		/// <summary>Course map chips (chips.txt); slots may be null.</summary>
+		public data.ChipModel[] chipModels_;
+
+		/// <summary>Every Human on the room map; LoadGame sorts them into humans_ by type_.</summary>
+		public Vector allHumans_;
+
+		/// <summary>Room scene objects, int[GOBJP_END] each.</summary>
+		public Vector objects_ = new Vector();
+
+		/// <summary>Popups: object[PMSG_END]{TextLayout, int[PMSGINT_END], int[] arg}.</summary>
+		public Vector popupMessages_ = new Vector();
+
+		/// <summary>Running effects, int[9] each (AddEffectSurplus).</summary>
+		public Vector effect_ = new Vector();
+
+		/// <summary>Team-coloured copies [resource % 100][TEAMCOLOR_*], kept by UpdateResource.</summary>
+		public Image[][] imgHead_ = java.util.JTool.MakeArray<Image[][]>(100, TEAMCOLOR_END);
+
+		public Image[][] imgBody_ = java.util.JTool.MakeArray<Image[][]>(100, TEAMCOLOR_END);
+
+		public Image[][] imgVehicle_ = java.util.JTool.MakeArray<Image[][]>(100, TEAMCOLOR_END);
+
+		// Results shared between calls (callers copy what they keep).
+		private int[] getBRectSeb_tmp = new int[4];
+
+		private int[] getIsometricView_tmp = new int[2];
+
+		private int[] getCellCenter_tmp = new int[2];
+
+		private int[] transormTopView_tmp = new int[2];
+
+		private int[] transormIsometricView_tmp = new int[2];
+
+		private int[] crossPointTmp_ = new int[2];
+
+		private int[][] crossPoint2Tmp_ = new int[][] { new int[2], new int[2] };
+
+		private int[] rotatePoint_tmp = new int[2];
+
+		static AppData()
+		{
+			// Record names: store 0 (saves) by RSSYS_*, store 1 (bundled data) by RSRES_*.
+			RSFILENAMESS = new string[][] {
+				new string[] { "system.dat", "save1.dat", "save2.dat", "auto1.dat", "auto2.dat", "xls.dat" },
+				new string[] { "xls.jar", "com.jar", "title.jar", "event.jar", "sound.txt", "resident.jar", "prize.jar",
+					"chip.jar", "design0.jar", "design1.jar", "design2.jar", "celemony0.jar", "celemony1.jar",
+					"celemony2.jar", "race.jar", "map.jar", "body.jar", "head.jar", "room.jar", "chart.jar", "tchip.jar",
+					"road.jar", "chip2.jar", "caps.jar", "vehicle.jar", "vehicle2.jar" } };
+			RecordStore.fileNames_ = RSFILENAMESS;
+			// Files to download, one record each.
+			strDatFileName_ = RSFILENAMESS[RS_RESOURCE];
+			dateFileHead_ = new int[strDatFileName_.Length + 1];
+			for (int i = 0; i < dateFileHead_.Length; i++)
+			{
+				dateFileHead_[i] = i;
+			}
+			// {FIX, SPEED, DIRECT_BASE, HEIGHT, BODY}: bodies come from the character's body_[0]
+			// except on the desk, frames step every 4 counts, no pose has head-direction sebs.
+			BODY_PARAMS = new int[RESBODY_DESK + 1][];
+			for (int i = 0; i < BODY_PARAMS.Length; i++)
+			{
+				BODY_PARAMS[i] = new int[] { i == RESBODY_DESK ? 1 : 0, 4, -1, 0, -1 };
+			}
+			BGM = new int[] { RESSOUND_SND_TITLE, RESSOUND_SND_MAIN1, RESSOUND_SND_MAIN2, RESSOUND_SND_RACE1,
+				RESSOUND_SND_RACE2, RESSOUND_SND_CELEMONY, RESSOUND_SND_ZAWAZAWA };
+			// Every other sound, from the jingles (5) to the last effect.
+			SE = new int[RESSOUND_SND_SE29_ + 1 - RESSOUND_SND_HAPPY - 2];
+			for (int i = RESSOUND_SND_HAPPY, n = 0; i <= RESSOUND_SND_SE29_; i++)
+			{
+				if (i != RESSOUND_SND_CELEMONY && i != RESSOUND_SND_ZAWAZAWA)
+				{
+					SE[n++] = i;
+				}
+			}
+			softLabels_ = new string[] { "", "決定", "終了", "戻る", "はい", "いいえ", "確認", "ｾｰﾌﾞ", "ﾒﾆｭｰ", "ﾏｲﾒﾆｭｰ",
+				"ﾗﾝｷﾝｸﾞ", "ｻｲﾄ", "補足", "解除", "詳細", "外す", "改名", "ｻｰｷｯﾄ", "ﾘﾀｲｱ", "ｽｷｯﾌﾟ", "ｵｰﾗ", "ﾊﾟｽﾜｰﾄﾞ",
+				"名前変更" };
+
+			defSysSaveP_ = new Property[SYSSAVEP_END];
+			defSysSaveI_ = new int[SYSSAVEI_END];
+			defSysSaveI_[SYSSAVEI_VER] = APPLI_VERSION;
+			defSysSaveI_[SYSSAVEI_BGM_LEVEL] = 3;
+			defSysSaveI_[SYSSAVEI_SE_LEVEL] = 3;
+			defSysSaveI_[SYSSAVEI_REGIST_WAIT] = REGIST_WAIT;
+			// -1: empty slot, no driver, orientation follows the device.
+			for (int i = SYSSAVEI_SAVE1_DATE; i <= SYSSAVEI_AUTO2_DATE; i++)
+			{
+				defSysSaveI_[i] = -1;
+			}
+			defSysSaveI_[SYSSAVEI_TITLE_DRIVER] = -1;
+			defSysSaveI_[SYSSAVEI_SCREEN_ORIENTATION] = -1;
+			defSysSaveL_ = new long[SYSSAVEL_END];
+			// The high-score names stay these until a score is made (RankForm compares them).
+			defSysSaveS_ = new string[] { "-----", "-----", "", "", "", "", "0", "0", "0", "0", "" };
+			defSysSaveB_ = new byte[][] { new byte[0], new byte[0], new byte[0] };
+
+			// pros[SAVEP_EVENT_NUM].ints holds the event counts.
+			defSaveP_ = new Property[] { new Property(null, null, null, null, null) };
+			defSaveI_ = new int[SAVEI_END];
+			defSaveI_[SAVEI_SAVEDATA_VERSION] = APPLI_VERSION;
+			defSaveI_[SAVEI_SPONSOR_SPACE] = 2;
+			// -1: no entry, race slot, entry driver or machine, parts group.
+			int[] none = { SAVEI_ENTRY_GRASSRACE, SAVEI_ENTRY_GRANDPRIX, SAVEI_OPEN_RACE, SAVEI_RACE_GROUP1,
+				SAVEI_RACE_MACHINE1, SAVEI_RACE_GROUP2, SAVEI_RACE_MACHINE2, SAVEI_ENTRY_DRIVER1, SAVEI_ENTRY_MACHINE1,
+				SAVEI_ENTRY_DRIVER2, SAVEI_ENTRY_MACHINE2, SAVEI_DEVELOP_PARTS_GEOUP };
+			for (int i = 0; i < none.Length; i++)
+			{
+				defSaveI_[none[i]] = -1;
+			}
+			// Money (万), seed, prize.
+			defSaveL_ = new long[] { 3000, 0, 0 };
+			defSaveS_ = new string[] { "" };
+			defSaveB_ = new byte[22][];
+			for (int i = 0; i < defSaveB_.Length; i++)
+			{
+				defSaveB_[i] = new byte[0];
+			}
+
+			// Read only by the race code, which gives them their contents.
+			TIRE_COLLISION = new int[0][];
+			ROAD_COLLISION = new int[0][];
+			DIRECT1 = new int[0][];
+			DIRECT2 = new int[0][];
+			DIRECT3 = new int[0][];
+			DIRECT4 = new int[0][];
+			DIRECT3_DIR = new int[0];
+			// Unit vectors of the eight directions, 45 degrees apart.
+			ROTATE8VECTOR = new float[8][];
+			for (int i = 0; i < ROTATE8VECTOR.Length; i++)
+			{
+				ROTATE8VECTOR[i] = new float[] { (float)System.Math.Cos(i * System.Math.PI / 4), (float)System.Math.Sin(i * System.Math.PI / 4) };
+			}
+			ROADNAME = new string[] { "ｵﾝﾛｰﾄﾞ", "ｵﾌﾛｰﾄﾞ", "ｱｲｽﾊﾞｰﾝ" };
+
+			REPORTTEXT = new string[] { "賞金", "ｽﾎﾟﾝｻｰ", "ﾄﾞﾗｲﾊﾞｰ", "ﾒｶﾆｯｸ", "開発", "その他" };
+			REPORTFLAGS = new int[] { REPORTFLAG_IN, REPORTFLAG_IN, REPORTFLAG_IN | REPORTFLAG_OUT,
+				REPORTFLAG_IN | REPORTFLAG_OUT, REPORTFLAG_OUT, REPORTFLAG_IN | REPORTFLAG_OUT };
+			COLOR_COMMAND_BG = Graphics.GetColorOfRGB(242, 30, 129);
+			COLOR_COMMAND_TEXT = Graphics.GetColorOfRGB(255, 255, 255);
+			COLOR_SELECT_BG = Graphics.GetColorOfRGB(255, 204, 229);
+			COLOR_SELECT_TEXT = Graphics.GetColorOfRGB(30, 30, 30);
+			TEAMCOLOR_NAME = new string[] { "赤", "青", "緑", "黒", "黄", "ﾋﾟﾝｸ", "白赤", "白青", "水色", "紺" };
+			TEAMCOLOR_FILE = new string[] { "red", "blue", "green", "black", "yellow", "pink", "whitered", "whiteblue", "aqua", "navy" };
+			// Repainting costs (万).
+			TEAMCOLOR_COST = new int[] { 100, 100, 100, 100, 100, 100, 150, 150, 100, 100 };
+			random = new java.util.JRandom();
+
+			// {FUKIDASHIPARAM_TYPE (GetFukidashiY motion), FUKIDASHIPARAM_WARN (bad news)}.
+			FUKIDASHIPARAM = new int[][] {
+				new int[] { 1, 0 }, new int[] { 1, 0 }, new int[] { 1, 0 }, new int[] { 1, 0 }, new int[] { 1, 0 },
+				new int[] { 3, 1 }, new int[] { 2, 0 }, new int[] { 1, 0 }, new int[] { 1, 0 }, new int[] { 1, 0 },
+				new int[] { 3, 1 }, new int[] { 3, 1 }, new int[] { 3, 1 }, new int[] { 1, 0 },
+				new int[] { 2, 0 }, new int[] { 2, 0 }, new int[] { 2, 0 }, new int[] { 2, 0 }, new int[] { 2, 0 }, new int[] { 2, 0 },
+				new int[] { 1, 0 }, new int[] { 4, 0 }, new int[] { 4, 0 }, new int[] { 1, 0 } };
+			FUKIDASHITEXT = new string[] { "やった!", "えい!", "がんばるぞ!", "絶好調!", "のってきた!", "限界…",
+				"研究ﾃﾞｰﾀ+<0>", "よし!", "大成功!", "楽勝!", "しまった!", "失敗…", "難しい…", "あれ?",
+				"ｱｸｾﾙ+<0>", "ｼﾌﾄ+<0>", "ｺｰﾅｰ+<0>", "魅力+<0>", "技術+<0>", "分析+<0>", "修理完了", "ｵｰﾗ発動!",
+				"ｵｰﾗ発動!!", "ﾊｯｽﾙ!" };
+			getInscribedCircle_result = new float[3];
+			getCircumscribedCircle_result = new float[3];
+			getEscribedCircle_result = new float[3];
+			RANKS = new string[] { "×", "△", "○", "◎" };
+			touchCommand_ = new int[3];
+			comMargin_ = new int[4];
+			commandArea_ = new int[4];
+			enableTouchMargin = true;
+		}
+
+		private AppData()
+		{
+			// Set first, so anything built from here on that asks for the instance gets this one.
+			instance_ = this;
+			updateResourceHumans_ = new Vector();
+		}
+
+		public static AppData GetInstance()
+		{
+			if (instance_ == null)
+			{
+				canvas_ = Canvas.GetInstance();
+				new AppData();
+			}
+			return instance_;
+		}
+
+		public static int Clamp(int v, int min, int max)
+		{
+			return v < min ? min : (v > max ? max : v);
+		}
+
+		public static long Clamp(long v, long min, long max)
+		{
+			return v < min ? min : (v > max ? max : v);
+		}
+
+		/// <summary>The larger of v and min.</summary>
+		public static int ClampMin(int v, int min)
+		{
+			return v < min ? min : v;
+		}
+
+		public static long ClampMin(long v, long min)
+		{
+			return v < min ? min : v;
+		}
+
+		/// <summary>The smaller of v and max.</summary>
+		public static int ClampMax(int v, int max)
+		{
+			return v > max ? max : v;
+		}
+
+		public static long ClampMax(long v, long max)
+		{
+			return v > max ? max : v;
+		}
+
+		public static float ClampMax(float v, float max)
+		{
+			return v > max ? max : v;
+		}
+
+		/// <summary>Rounds half up, as Java's Math.round.</summary>
+		public static int RoundFloat(float f)
+		{
+			return (int)System.Math.Floor(f + 0.5f);
+		}
+
+		/// <summary>
+		/// Reads the system save (store 0, record 0) over the defaults. False when there is none
+		/// yet or it cannot be read: the first start.
+		/// </summary>
+		public bool LoadSystem()
+		{
+			InitSystemSaveData();
+			try
+			{
+				sysSave_.Load(RecordStore.ReadRecord(RS_SYSTEM, RSSYS_SYSSAVE));
+				return true;
+			}
+			catch (System.Exception e)
+			{
+				Log.Info("no system save: " + e.Message);
+				InitSystemSaveData();
+				return false;
+			}
+		}
+
+		public void InitSystemSaveData()
+		{
+			sysSave_ = new Property(defSysSaveP_, defSysSaveI_, defSysSaveL_, defSysSaveS_, defSysSaveB_);
+		}
+
+		public void SaveSystem()
+		{
+			RecordStore rms = RecordStore.OpenRecordStore(RS_SYSTEM);
+			try
+			{
+				rms.WriteRecord(RSSYS_SYSSAVE, sysSave_.ToByteArray());
+			}
+			finally
+			{
+				rms.CloseRecordStore();
+			}
+		}
+
+		/// <summary>
+		/// Repairs saved data written by older versions (flag SYSSAVEI_RESTORATION_DATA). Every save
+		/// of this version is already in its current form, so there is nothing to repair.
+		/// </summary>
+		public void RestorationData()
+		{
+		}
+
+		/// <summary>
+		/// Reads the carry-over tables (takeCars_, takeParts_, takeCharas_) from the system save,
+		/// sized to the current tables: rows or columns the tables no longer have are dropped, new
+		/// ones start at 0.
+		/// </summary>
+		public void LoadTakeData()
+		{
+			takeCars_ = java.util.JTool.MakeArray<int[][]>(carData_.Length, TAKECAR_END);
+			takeParts_ = java.util.JTool.MakeArray<int[][]>(partsData_.Length, TAKEPARTS_END);
+			takeCharas_ = java.util.JTool.MakeArray<int[][]>(characters_.Length, TAKECHARA_END);
+			byte[] bin = sysSave_.bins[SYSSAVEB_TAKEDATA];
+			if (bin == null || bin.Length == 0)
+			{
+				return;
+			}
+			java.io.ByteArrayInputStream bi = new java.io.ByteArrayInputStream(bin);
+			ReadTakeTable(bi, takeCars_);
+			ReadTakeTable(bi, takeParts_);
+			ReadTakeTable(bi, takeCharas_);
+			bi.Close();
+		}
+
+		/// <summary>Writes the carry-over tables into the system save and saves it.</summary>
+		public void SaveTakeData()
+		{
+			java.io.ByteArrayOutputStream bout = new java.io.ByteArrayOutputStream();
+			WriteTakeTable(bout, takeCars_);
+			WriteTakeTable(bout, takeParts_);
+			WriteTakeTable(bout, takeCharas_);
+			sysSave_.bins[SYSSAVEB_TAKEDATA] = bout.ToByteArray();
+			bout.Close();
+			SaveSystem();
+		}
+
+		// A table is its row count, its column count, then the values row by row.
+		private static void WriteTakeTable(java.io.OutputStream os, int[][] table)
+		{
+			StreamUtil.WriteInt(os, table.Length);
+			StreamUtil.WriteInt(os, table.Length == 0 ? 0 : table[0].Length);
+			for (int i = 0; i < table.Length; i++)
+			{
+				for (int j = 0; j < table[i].Length; j++)
+				{
+					StreamUtil.WriteInt(os, table[i][j]);
+				}
+			}
+		}
+
+		private static void ReadTakeTable(java.io.InputStream bi, int[][] table)
+		{
+			int rows = StreamUtil.ReadInt(bi);
+			int cols = StreamUtil.ReadInt(bi);
+			for (int i = 0; i < rows; i++)
+			{
+				for (int j = 0; j < cols; j++)
+				{
+					int v = StreamUtil.ReadInt(bi);
+					if (i < table.Length && j < table[i].Length)
+					{
+						table[i][j] = v;
+					}
+				}
+			}
+		}
+
+		/// <summary>Registration with the game server; the reply's second line is its version.</summary>
+		public byte[] CgiRegist(string uid, string flag)
+		{
+			return Http.Connect(bririlin.common.cfg.Config.SERVER_URL + "regist?uid=" + uid + "&flag=" + flag + "&ver=" + APPLI_VERSION, null, false);
+		}
+
+		/// <summary>Scores kept by the game server; the reply's second line is a comma list.</summary>
+		public byte[] CgiGetScore(string ids)
+		{
+			return Http.Connect(bririlin.common.cfg.Config.SERVER_URL + "score?ids=" + ids, null, false);
+		}
+
+		/// <summary>Downloads one resource file; it becomes one record of store 1.</summary>
+		public byte[][] PhpDlFile(byte[] post, string file)
+		{
+			return new byte[][] { Http.Connect(bririlin.common.cfg.Config.SERVER_URL + "dl?file=" + file, post, post != null) };
+		}
+
+		/// <summary>
+		/// Reads info.csv, one course per line: scale,u,v,w,h (MAPINFO_*; u..h the course's
+		/// rectangle in its image). Blank lines are skipped.
+		/// </summary>
+		public void LoadChartMapInfo(string csv)
+		{
+			Vector rows = new Vector();
+			string[] lines = StringUtil.Split(csv, "\n");
+			for (int i = 0; i < lines.Length; i++)
+			{
+				string line = lines[i].Trim();
+				if (line.Length > 0)
+				{
+					rows.AddElement(GetIntArray(line));
+				}
+			}
+			mapInfo_ = new int[rows.Size()][];
+			for (int i = 0; i < mapInfo_.Length; i++)
+			{
+				mapInfo_[i] = (int[])rows.ElementAt(i);
+			}
+		}
+
+		/// <summary>
+		/// Makes the team-coloured images the given Humans need and frees all others: for a
+		/// character its head and bodies numbered 100 and above in its colour, for a vehicle its car
+		/// body numbered 100 and above and its driver, both in the vehicle's colour. The packs carry
+		/// no colour variants, so each is a copy of the uncoloured image of that number.
+		/// </summary>
+		public void UpdateResource(Vector humans)
+		{
+			bool[][] head = java.util.JTool.MakeArray<bool[][]>(100, TEAMCOLOR_END);
+			bool[][] body = java.util.JTool.MakeArray<bool[][]>(100, TEAMCOLOR_END);
+			bool[][] vehicle = java.util.JTool.MakeArray<bool[][]>(100, TEAMCOLOR_END);
+			for (int i = 0; i < humans.Size(); i++)
+			{
+				game.Human h = (game.Human)humans.ElementAt(i);
+				if (h.type_ == 0)
+				{
+					MarkCharacterImages(head, body, h.characterIndex_, h.color_);
+				}
+				else if (h.type_ == 1)
+				{
+					int res = carData_[h.characterIndex_ % 1000].bodyResource_;
+					if (res >= 100)
+					{
+						vehicle[res % 100][h.color_] = true;
+					}
+					if (h.driver_ != -1)
+					{
+						MarkCharacterImages(head, body, h.driver_, h.color_);
+					}
+				}
+			}
+			KeepColorImages(imgHead_, head, resHead_, 0);
+			KeepColorImages(imgBody_, body, resBody_, 10);
+			KeepColorImages(imgVehicle_, vehicle, resVehicle_, 10);
+		}
+
+		private void MarkCharacterImages(bool[][] head, bool[][] body, int chara, int color)
+		{
+			data.Character c = characters_[chara % 1000];
+			if (c.head_ >= 100)
+			{
+				head[c.head_ % 100][color] = true;
+			}
+			for (int i = 0; i < c.body_.Length; i++)
+			{
+				if (c.body_[i] >= 100)
+				{
+					body[c.body_[i] % 100][color] = true;
+				}
+			}
+		}
+
+		// Copies res.img[offset + n] for each marked [n][colour] not yet made; frees the unmarked.
+		private static void KeepColorImages(Image[][] imgs, bool[][] keep, ResourceManager res, int offset)
+		{
+			for (int i = 0; i < imgs.Length; i++)
+			{
+				for (int c = 0; c < imgs[i].Length; c++)
+				{
+					if (keep[i][c] && imgs[i][c] == null)
+					{
+						Image src = res.img[offset + i];
+						imgs[i][c] = Image.CreateImage(src.GetWidth(), src.GetHeight());
+						System.Array.Copy(src.pixels_, imgs[i][c].pixels_, src.pixels_.Length);
+					}
+					else if (!keep[i][c] && imgs[i][c] != null)
+					{
+						imgs[i][c].Dispose();
+						imgs[i][c] = null;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Starts a new game in save slot slot. The characters must have been rebuilt from their
+		/// source just before (the caller does); every other table is reset here.
+		/// </summary>
+		public void NewGame(int slot, string teamName, int teamColor)
+		{
+			currentSaveSlot_ = slot;
+			sysSave_.ints[SYSSAVEI_CURRENT_SAVE] = slot;
+			save_ = new Property(defSaveP_, defSaveI_, defSaveL_, defSaveS_, defSaveB_);
+			save_.strs[0] = teamName;
+			NewData();
+			teamData_[0].color_ = teamColor;
+			eventNum_ = new int[eventData_.Length];
+			delayEvents_ = new Vector();
+			popupScriptBuffer_ = new Vector();
+			sponsors_ = new Vector();
+			strTable_ = new Vector();
+			allHumans_ = new Vector();
+			humans_ = new Vector[] { new Vector(), new Vector(), new Vector() };
+			recordReports_ = java.util.JTool.MakeArray<long[][][]>(REPORTTERM_END, REPORTTYPE_END, REPORT_END);
+			garage_ = new game.Car[FIRST_GARAGE];
+			groups_ = new game.Group[] { new game.Group(0) };
+			objects_.RemoveAllElements();
+			popupMessages_.RemoveAllElements();
+			effect_.RemoveAllElements();
+		}
+
+		public bool IsPushSoftLabel(int label)
+		{
+			return IsPushSoftLabel(label, 0);
+		}
+
+		/// <summary>
+		/// True when the soft key showing softLabels_[label] was pressed this frame, or any key of
+		/// extraKeyMask.
+		/// </summary>
+		public bool IsPushSoftLabel(int label, int extraKeyMask)
+		{
+			Canvas canvas = Canvas.GetInstance();
+			string text = softLabels_[label];
+			return (extraKeyMask != 0 && canvas.CheckKeyPulse(extraKeyMask))
+				|| (text.Equals(canvas.softLabels_[0]) && canvas.CheckKeyPulse(Key.SOFT1))
+				|| (text.Equals(canvas.softLabels_[1]) && canvas.CheckKeyPulse(Key.SOFT2));
+		}
+
+		public form.SubForm ExecEvent(int id)
+		{
+			return ExecEvent(id, null, null);
+		}
+
+		public form.SubForm ExecEvent(int id, string args)
+		{
+			return ExecEvent(id, args, null);
+		}
+
+		/// <summary>The secretary's face.</summary>
+		public void DrawResident(Graphics g, int x, int y)
+		{
+			DrawResident(g, x, y, RESRESIDENT_SEB_TALK, 0, characters_[CHARA_MINAKO].talk_);
+		}
+
+		/// <summary>Fills &lt;0&gt;, &lt;1&gt;… in text with the tab-separated args.</summary>
+		public string Replace(string text, string args)
+		{
+			return StringUtil.Replace(text, args);
+		}
+
+		public void DrawCar(Graphics g, int x, int y, data.CarData car, int dir, int color, int driver, int frame)
+		{
+			DrawCar(g, x, y, car, dir, color, driver, frame, car.tireResource_);
+		}
+
+		public void DrawCar(Graphics g, int x, int y, data.CarData car, int dir, int color, int driver, int frame, int tire)
+		{
+			DrawCar(g, x, y, car, dir, color, driver, frame, tire, RESBODY_DRIVE, 0);
+		}
+
+		/// <summary>
+		/// Draws a car facing dir (0-7) in colour color, back to front: shadow, tyres (turning every
+		/// 2 frames), body (shaking every 3 frames with flag 4), the driver (character driver, -1
+		/// none) in pose driverBodySeb with the HUMANFLAG_* humanFlags, and the window over the driver
+		/// (flag 2).
+		/// </summary>
+		public void DrawCar(Graphics g, int x, int y, data.CarData car, int dir, int color, int driver, int frame, int tire, int driverBodySeb, int humanFlags)
+		{
+			int id = 1000 + car.id_;
+			DrawHuman(g, x, y, RESVEHICLE_SHADOW, dir, id, 0, -1, color, 0);
+			DrawHuman(g, x, y, RESVEHICLE_TIRE0, dir + (frame / 2 % 2 == 1 ? 8 : 0), id, 0, -1, color, tire);
+			if (car.Check(4) && frame / 3 % 2 == 1)
+			{
+				y--;
+			}
+			DrawHuman(g, x, y, RESVEHICLE_CAR, dir, id, 0, -1, color, 0);
+			if (driver != -1)
+			{
+				int[] offset = car.GetDriverOffset(dir);
+				DrawHuman(g, x + offset[0], y + offset[1], driverBodySeb, dir, driver, humanFlags, -1, color, 0);
+			}
+			if (car.Check(2))
+			{
+				DrawHuman(g, x, y, RESVEHICLE_WINDOW, dir, id, 0, -1, color, 0);
+			}
+		}
+
+		/// <summary>Speech balloon fukidashiId at x (centre), y, moving as its FUKIDASHIPARAM type says at time.</summary>
+		public void DrawFukidashi(Graphics g, int x, int y, int fukidashiId, int time)
+		{
+			string text = form.MyFormBase.LT(FUKIDASHITEXT[fukidashiId]);
+			int fy = GetFukidashiY(y, fukidashiId, time);
+			DrawFukidashiWindow(g, x, fy, g.GetFont(null).StringWidth(text));
+			g.SetColor(FUKIDASHIPARAM[fukidashiId][FUKIDASHIPARAM_WARN] == 1 ? Graphics.GetColorOfRGB(220, 0, 0) : Graphics.GetColorOfRGB(30, 30, 30));
+			g.DrawString(text, x, fy + 3, 2);
+		}
+
+		public void DrawNumImage(Graphics g, int numSeb, long value, int x, int y)
+		{
+			DrawNumImage(g, numSeb, value, x, y, 0, 4);
+		}
+
+		public void DrawNumImage(Graphics g, int numSeb, long value, int x, int y, int anchor)
+		{
+			DrawNumImage(g, numSeb, value, x, y, 0, anchor);
+		}
+
+		/// <summary>
+		/// Draws value in the digit sprites of resCom_ seb numSeb (frame n for digit n, 10 for a
+		/// minus sign), space pixels apart, anchored like DrawString (2 centre, 4 right, else left).
+		/// </summary>
+		public void DrawNumImage(Graphics g, int numSeb, long value, int x, int y, int space, int anchor)
+		{
+			string text = value.ToString();
+			Seb seb = resCom_.seb[numSeb];
+			int width = 0;
+			for (int i = 0; i < text.Length; i++)
+			{
+				width += seb.GetSprite(NumFrame(text[i]), 0)[4] + space;
+			}
+			if ((anchor & 2) != 0)
+			{
+				x -= width / 2;
+			}
+			else if ((anchor & 4) != 0)
+			{
+				x -= width;
+			}
+			for (int i = 0; i < text.Length; i++)
+			{
+				int frame = NumFrame(text[i]);
+				resCom_.DrawSeb(g, x, y, numSeb, frame);
+				x += seb.GetSprite(frame, 0)[4] + space;
+			}
+		}
+
+		private static int NumFrame(char c)
+		{
+			return c == '-' ? 10 : c - '0';
+		}
+
+		/// <summary>Draws every sprite of a frame of seb (resCom_ images) scaled to w × h.</summary>
+		public void DrawSebScale(Graphics g, int x, int y, Seb seb, int frame, int w, int h)
+		{
+			DrawSebScale(g, x, y, w, h, seb, frame, -1, -1, -1, -1);
+		}
+
+		/// <summary>
+		/// Draws the part sx, sy, sw × sh of each sprite of a frame of seb (resCom_ images) scaled to
+		/// dw × dh at dx, dy; -1 takes the sprite's own position or size.
+		/// </summary>
+		public void DrawSebScale(Graphics g, int dx, int dy, int dw, int dh, Seb seb, int frame, int sx, int sy, int sw, int sh)
+		{
+			int[][] sprites = seb.GetSprites(frame);
+			for (int i = 0; i < sprites.Length; i++)
+			{
+				int[] s = sprites[i];
+				if (s[1] < 0)
+				{
+					continue;
+				}
+				int w = sw == -1 ? s[4] : sw;
+				int h = sh == -1 ? s[5] : sh;
+				int x = dx + s[6];
+				int y = dy + s[7];
+				g.PushMatrix(Matrix.Scale((dw == -1 ? w : dw) / (float)w, (dh == -1 ? h : dh) / (float)h, x, y));
+				g.DrawImage(resCom_.img[s[1]], x, y, s[2] + (sx == -1 ? 0 : sx), s[3] + (sy == -1 ? 0 : sy), w, h);
+				g.PopMatrix();
+			}
+		}
+
+		/// <summary>Popups are drawn straight onto g; the off-screen pass served only the device's partial redraw.</summary>
+		public Graphics BeginTempRender(Graphics g)
+		{
+			return g;
+		}
+
+		public void EndTempRender(Graphics g, int height)
+		{
+		}
+
+		/// <summary>Animation frame of body pose bodySeb at counter (negative counters wrap).</summary>
+		public int GetBodyFrame(int bodySeb, int counter)
+		{
+			int max = resBody_.seb[bodySeb].GetMaxFrame();
+			int frame = counter / BODY_PARAMS[bodySeb][BODYPARAM_SPEED] % max;
+			return frame < 0 ? frame + max : frame;
+		}
+
+		/// <summary>
+		/// Splits left..right into count equal cells gap pixels apart and returns cell index as
+		/// {left, right}.
+		/// </summary>
+		public int[] GetEvenlyDivisionArea(int left, int right, int gap, int index, int count)
+		{
+			int cell = (right - left + 1 - gap * (count - 1)) / count;
+			int l = left + index * (cell + gap);
+			return new int[] { l, l + cell - 1 };
+		}
+
+		/// <summary>RANK_* of a compatibility % (100 = even).</summary>
+		public int GetCompatiRank(int compati)
+		{
+			if (compati < 80)
+			{
+				return RANK_VERYBAD;
+			}
+			if (compati < 100)
+			{
+				return RANK_BAD;
+			}
+			if (compati < 120)
+			{
+				return RANK_GOOD;
+			}
+			return RANK_VERYGOOD;
+		}
+
+		/// <summary>A time in frames as "mm:ss:cc"; a negative time is "--:--:--".</summary>
+		public string GetTimeString(int time)
+		{
+			if (time < 0)
+			{
+				return "--:--:--";
+			}
+			int ms = FrameToMilliSecond(time);
+			return (ms / 60000).ToString("00") + ":" + (ms / 1000 % 60).ToString("00") + ":" + (ms / 10 % 100).ToString("00");
+		}
+
+		/// <summary>Mechanics a group may have: 2, plus one per room level.</summary>
+		public int GetMechanicMax()
+		{
+			return 2 + save_.ints[SAVEI_ROOM];
+		}
+
+		/// <summary>Idle garage cars that are worn.</summary>
+		public int GetRepairCars()
+		{
+			int n = 0;
+			for (int i = 0; i < garage_.Length; i++)
+			{
+				if (garage_[i] != null && garage_[i].state_ == 0 && garage_[i].durability_ < garage_[i].GetStatus(3))
+				{
+					n++;
+				}
+			}
+			return n;
+		}
+
+		/// <summary>The group that has car, or -1.</summary>
+		public int GetCarGroup(game.Car car)
+		{
+			for (int i = 0; i < groups_.Length; i++)
+			{
+				if (groups_[i].car_ == car)
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>The group tuning car body carId, or -1.</summary>
+		public int GetTuneCarGroup(int carId)
+		{
+			for (int i = 0; i < groups_.Length; i++)
+			{
+				if (groups_[i].mecWork_ == game.Group.MECWORK_TUNECAR && groups_[i].mecCar_ == carId)
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>The group tuning part partsId, or -1.</summary>
+		public int GetTunePartsGroup(int partsId)
+		{
+			for (int i = 0; i < groups_.Length; i++)
+			{
+				if (groups_[i].mecWork_ == game.Group.MECWORK_TUNEPARTS && groups_[i].mecParts_ == partsId)
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>Signs the sponsor: it joins sponsors_ and becomes contracted (state 2).</summary>
+		public void SponsorContract(data.SponsorData sd)
+		{
+			sponsors_.AddElement(new java.lang.JInteger(sd.id_));
+			sd.ChangeState(2);
+		}
+
+		/// <summary>Ends the sponsor's contract: it leaves sponsors_ and is a candidate again (state 1).</summary>
+		public void SponsorCancel(data.SponsorData sd)
+		{
+			for (int i = sponsors_.Size() - 1; i >= 0; i--)
+			{
+				if (((java.lang.JInteger)sponsors_.ElementAt(i)).IntValue() == sd.id_)
+				{
+					sponsors_.RemoveElementAt(i);
+				}
+			}
+			sd.ChangeState(1);
+		}
+
+		/// <summary>Rebuilds group groupId's figures in the room (room screen).</summary>
+		public void ResetRoomObjects(int groupId)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>Adds the Humans the room always shows to keep, before UpdateResource.</summary>
+		public void AddRoomDefaultResource(Vector keep)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>Takes the car in garage slot slot out of the garage, its groups and the room.</summary>
+		public void RemoveGarageCar(int slot)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>Starts building car body carDataId with drive driveDataId in garage slot garageSlot.</summary>
+		public void StartDevelopCar(int garageSlot, int group, int carDataId, int driveDataId)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>Starts developing the parts fitted to the car in garage slot garageSlot.</summary>
+		public void StartDevelopParts(int garageSlot, int group)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>The comment before a race on how car suits the circuit.</summary>
+		public void ExecRaceEstimationEvent(data.EntryData ed, data.CircuitData cd, game.Car car, game.Group group)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void RoomLevelUp()
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public int GetRoomLevelMax()
+		{
+			throw new System.NotImplementedException();
+		}
 	}
 }

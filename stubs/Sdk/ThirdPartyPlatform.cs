@@ -1,0 +1,5 @@
+// Stands in for the publisher's platform SDK: the distribution channel id.
+public static class ThirdPartyPlatform
+{
+	public static string ChannelId = "0";
+}

@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: a rectangle (only named by IBspObject).
+namespace UnityEngine
+{
+	public struct Rect
+	{
+	}
+}
