@@ -13,7 +13,7 @@ namespace Tests
 	/// <summary>
 	/// The Java layer, StreamUtil, Property, RecordStore and JarInflater.
 	/// </summary>
-	[Collection("GAME_DATA_DIR")]
+	[Collection("game")]
 	public class JavaUtilIoTests
 	{
 		[Fact]
