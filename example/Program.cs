@@ -35,9 +35,19 @@ namespace example
 				}
 				else if (w[0] == "text")
 				{
-					foreach (Graphics.DrawnText t in Canvas.lastTexts_)
+					string[] soft = Canvas.GetInstance().softLabels_;
+					Console.WriteLine("soft [" + soft[0] + "] [" + soft[1] + "]");
+					// Pieces drawn one after another on the same line in the same colour print as one.
+					List<Graphics.DrawnText> texts = Canvas.lastTexts_;
+					for (int i = 0; i < texts.Count; i++)
 					{
-						Console.WriteLine("text " + t.x + "," + t.y + " #" + (t.color & 0xFFFFFF).ToString("X6") + " " + t.text);
+						Graphics.DrawnText t = texts[i];
+						string s = t.text;
+						while (i + 1 < texts.Count && texts[i + 1].y == t.y && texts[i + 1].color == t.color && texts[i + 1].x > texts[i].x && texts[i + 1].x - texts[i].x <= 14)
+						{
+							s += texts[++i].text;
+						}
+						Console.WriteLine("text " + t.x + "," + t.y + " #" + (t.color & 0xFFFFFF).ToString("X6") + " " + s);
 					}
 				}
 				else if (w[0] == "quit")

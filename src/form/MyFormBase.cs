@@ -68,8 +68,28 @@ namespace form
 
 		public void SetSoftLabel(string left, string right, Image leftImg, Image rightImg)
 		{
-			canvas_.SetSoftLabel(left, right, leftImg, rightImg);
+			softLabels_ = new string[] { left, right };
+			// The soft keys show the top form's labels; a form below (or one already popped)
+			// keeps its own for when it is the top again.
+			if (formMan_.GetFormIndex(this) == formMan_.GetFormsNum() - 1)
+			{
+				canvas_.SetSoftLabel(left, right, leftImg, rightImg);
+			}
 		}
+
+		/// <summary>
+		/// The form's own soft labels come back when it is the top form again.
+		/// </summary>
+		public override bool Resume()
+		{
+			if (softLabels_ != null)
+			{
+				canvas_.SetSoftLabel(softLabels_[0], softLabels_[1], null, null);
+			}
+			return base.Resume();
+		}
+
+		private string[] softLabels_;
 
 		public int[] DrawWindow(Graphics g, int w, int h, string title, int side, int header, int footer, int p8, int flags)
 		{

@@ -509,9 +509,10 @@ namespace form {
         }
         /// <summary>
         /// This grows menus_ by one each call, so adding n items copies the array n times. Each
-        /// entry is {menuId, state}, and state 0 draws the item greyed out.
+        /// entry is {menuId, state}, and state 0 draws the item greyed out. The machine menu
+        /// (TYPE_MACINE_MENU) gets its items from its creator, the room.
         /// </summary>
-        private void AddMenu(int menuId, int state) {
+        internal void AddMenu(int menuId, int state) {
             if(menus_ == null) {
                 menus_ = new int[0][];
             }

@@ -28,6 +28,10 @@ namespace game {
 		public int fukidashiArg_;
 		public int fukidashiTime_;
 		public int fukidashiWait_;
+		/// <summary>Race: course distance run, next section and the top speed in corners.</summary>
+		public float distance_;
+		public int section_;
+		public float cornerMaxRapid_;
 
 		private Car car0_;
 		// Garage slot of the car read by Deserialize; the garage is loaded after the humans, so the
@@ -74,16 +78,27 @@ namespace game {
 			fukidashiWait_ = wait;
 		}
 
+		/// <summary>
+		/// Top speed of a vehicle in course units per race frame on a straight (speed) or in a
+		/// corner (curve), with a third of acceleration, the race-setup bonus and the
+		/// compatibility with the road of the open race's circuit: a car at 100 in all three runs
+		/// a lap of CircuitData.lapTime_ units in about lapTime_ frames.
+		/// </summary>
 		public float GetMaxRapid(bool corner) {
-			throw new System.NotImplementedException();
+			AppData ad = AppData.GetInstance();
+			int road = ad.entryData_[ad.save_.ints[AppData.SAVEI_OPEN_RACE]].GetCircuit().road_;
+			float v = car_.GetStatus(corner ? 2 : 0, true, true) * 2 + car_.GetStatus(1, true, true);
+			return v * car_.GetStatus(11 + road) / 30000f * (corner ? 0.85f : 1.15f);
 		}
 
+		/// <summary>Takes the corner top speed from the car as it is now (after the setup).</summary>
 		public void ResetCornerSpeed() {
-			throw new System.NotImplementedException();
+			cornerMaxRapid_ = GetMaxRapid(true);
 		}
 
+		/// <summary>Section (counted on from the start, see RaceForm.SECTIONS) whose beginning the vehicle runs to next.</summary>
 		public void SetTargetSection(int section) {
-			throw new System.NotImplementedException();
+			section_ = section;
 		}
 
 		public void Serialize(java.io.OutputStream os) {

@@ -68,11 +68,11 @@ namespace main
 				if (2 < scr.Length) rate = scr [2];
 				if (scr [1] < 0)
 				{
-					AddReport(1, 5, - scr [1]);
+					AddReport(1, rate, - scr [1]);
 				}
 				else
 				{
-					AddReport(0, 5, scr [1]);
+					AddReport(0, rate, scr [1]);
 				}
                 if (scr[1] < 0)
                 {

@@ -2544,6 +2544,8 @@ namespace main
 					if (h.driver_ != -1)
 					{
 						MarkCharacterImages(head, body, h.driver_, h.color_);
+						// The title also shows the driver standing, in the team's colour.
+						MarkCharacterImages(head, body, h.driver_, teamData_[0].color_);
 					}
 				}
 			}
@@ -2915,50 +2917,323 @@ namespace main
 			sd.ChangeState(1);
 		}
 
-		/// <summary>Rebuilds group groupId's figures in the room (room screen).</summary>
+		/// <summary>
+		/// Rebuilds the room's figures of group groupId and of the garage after a change of members,
+		/// cars or work: every team member and garage car gets its Human in allHumans_ and
+		/// humans_ (those that left lose theirs), and objects_ gets one int[GOBJP_END] record per
+		/// figure of that group (GOBJP_LAYER = group) and of the garage row (layer -1): the
+		/// driver, the mechanics (at work or idle), the group's car, and the other garage cars on
+		/// their stands (GOBJP_ID the character, or the garage slot of a car).
+		/// </summary>
 		public void ResetRoomObjects(int groupId)
 		{
-			throw new System.NotImplementedException();
+			bool added = false;
+			for (int i = allHumans_.Size() - 1; i >= 0; i--)
+			{
+				game.Human h = (game.Human)allHumans_.ElementAt(i);
+				if (h.type_ == 0 ? characters_[h.characterIndex_].GetGroup() == -1 : SearchGarage(h.car_) == -1)
+				{
+					allHumans_.RemoveElementAt(i);
+					for (int j = humans_[h.type_].Size() - 1; j >= 0; j--)
+					{
+						if (humans_[h.type_].ElementAt(j) == h)
+						{
+							humans_[h.type_].RemoveElementAt(j);
+						}
+					}
+				}
+			}
+			for (int i = 0; i < groups_.Length; i++)
+			{
+				game.Group g = groups_[i];
+				if (g.driver_ != -1)
+				{
+					added |= AddRoomHuman(g.driver_);
+				}
+				for (int j = 0; j < g.mechanic_.Size(); j++)
+				{
+					added |= AddRoomHuman(((java.lang.JInteger)g.mechanic_.ElementAt(j)).IntValue());
+				}
+			}
+			for (int i = 0; i < garage_.Length; i++)
+			{
+				if (garage_[i] != null && SearchCar(garage_[i]) == null)
+				{
+					game.Human h = new game.Human(1, 1000 + garage_[i].base_);
+					h.car_ = garage_[i];
+					h.color_ = garage_[i].color_;
+					allHumans_.AddElement(h);
+					humans_[1].AddElement(h);
+					added = true;
+				}
+			}
+			for (int i = objects_.Size() - 1; i >= 0; i--)
+			{
+				int layer = ((int[])objects_.ElementAt(i))[GOBJP_LAYER];
+				if (layer == groupId || layer == -1)
+				{
+					objects_.RemoveElementAt(i);
+				}
+			}
+			game.Group group = groups_[groupId];
+			int left = form.RoomForm.GetBayLeft(groupId);
+			if (group.driver_ != -1)
+			{
+				AddRoomObject(GOBJTYPE_HUMAN, group.driver_, RESBODY_STAND, 0, left + 20, 112, groupId);
+			}
+			for (int j = 0; j < group.mechanic_.Size(); j++)
+			{
+				AddRoomObject(GOBJTYPE_HUMAN, ((java.lang.JInteger)group.mechanic_.ElementAt(j)).IntValue(),
+					group.mecWork_ == game.Group.MECWORK_NOTHING ? RESBODY_W_STAND : RESBODY_W_TUNE, 0, left + 36 + j * 20, 130, groupId);
+			}
+			if (group.car_ != null)
+			{
+				AddRoomObject(GOBJTYPE_VEHICLE, SearchGarage(group.car_), 0, 2, left + 70, 96, groupId);
+			}
+			for (int i = 0; i < garage_.Length; i++)
+			{
+				if (garage_[i] != null && GetCarGroup(garage_[i]) == -1)
+				{
+					AddRoomObject(GOBJTYPE_VEHICLE, i, 0, 2, form.RoomForm.GetStandLeft(i) + 22, 190, -1);
+				}
+			}
+			// Figures are drawn back to front.
+			for (int i = 1; i < objects_.Size(); i++)
+			{
+				for (int j = i; j > 0 && ((int[])objects_.ElementAt(j - 1))[GOBJP_DEPTH] > ((int[])objects_.ElementAt(j))[GOBJP_DEPTH]; j--)
+				{
+					object o = objects_.ElementAt(j);
+					objects_.SetElementAt(objects_.ElementAt(j - 1), j);
+					objects_.SetElementAt(o, j - 1);
+				}
+			}
+			if (added)
+			{
+				Vector keep = new Vector();
+				AddRoomDefaultResource(keep);
+				for (int i = 0; i < allHumans_.Size(); i++)
+				{
+					keep.AddElement(allHumans_.ElementAt(i));
+				}
+				UpdateResource(keep);
+			}
 		}
 
-		/// <summary>Adds the Humans the room always shows to keep, before UpdateResource.</summary>
+		// Gives team member chara a room figure in the team colour unless it has one; true if added.
+		private bool AddRoomHuman(int chara)
+		{
+			if (SearchHuman(chara) != null)
+			{
+				return false;
+			}
+			game.Human h = new game.Human(0, chara);
+			h.color_ = teamData_[0].color_;
+			allHumans_.AddElement(h);
+			humans_[0].AddElement(h);
+			return true;
+		}
+
+		// One record of objects_, its depth its floor line; the figure's Human stands there too.
+		private void AddRoomObject(int type, int id, int seb, int frame, int x, int y, int layer)
+		{
+			objects_.AddElement(new int[] { type, id, y, seb, frame, x, y, 0, layer });
+			game.Human h = type == GOBJTYPE_HUMAN ? SearchHuman(id) : SearchCar(garage_[id]);
+			if (h != null)
+			{
+				h.x_ = x;
+				h.y_ = y;
+			}
+		}
+
+		/// <summary>
+		/// Adds to keep, before UpdateResource, what the room's screens draw in the team colour
+		/// besides the room's own figures: every character (the secretary at her desk, the talks and
+		/// the staff lists) and every car model (the car lists).
+		/// </summary>
 		public void AddRoomDefaultResource(Vector keep)
 		{
-			throw new System.NotImplementedException();
+			for (int i = 0; i < characters_.Length; i++)
+			{
+				game.Human h = new game.Human(0, i);
+				h.color_ = teamData_[0].color_;
+				keep.AddElement(h);
+			}
+			for (int i = 0; i < carData_.Length; i++)
+			{
+				game.Human h = new game.Human(1, 1000 + i);
+				h.color_ = teamData_[0].color_;
+				keep.AddElement(h);
+			}
 		}
 
 		/// <summary>Takes the car in garage slot slot out of the garage, its groups and the room.</summary>
 		public void RemoveGarageCar(int slot)
 		{
-			throw new System.NotImplementedException();
+			game.Car car = garage_[slot];
+			for (int i = 0; i < groups_.Length; i++)
+			{
+				if (groups_[i].repair_ == car)
+				{
+					groups_[i].repair_ = null;
+				}
+				if (groups_[i].car_ == car)
+				{
+					groups_[i].SetCar(null);
+				}
+			}
+			garage_[slot] = null;
+			for (int i = 0; i < groups_.Length; i++)
+			{
+				ResetRoomObjects(i);
+			}
 		}
 
-		/// <summary>Starts building car body carDataId with drive driveDataId in garage slot garageSlot.</summary>
+		/// <summary>
+		/// Starts building car body carDataId with drive driveDataId in garage slot garageSlot: a new
+		/// machine (state 1) whose grown status starts at 0 and the others at the design values,
+		/// built by group group over two weeks of frames (the room runs the work, RoomForm.UpdateTime).
+		/// Its id_ is the next of save_.ints[SAVEI_DEVCAR_COUNT].
+		/// </summary>
 		public void StartDevelopCar(int garageSlot, int group, int carDataId, int driveDataId)
 		{
-			throw new System.NotImplementedException();
+			data.CarData cd = carData_[carDataId];
+			game.Car car = new game.Car(carDataId);
+			car.drive_ = driveDataId;
+			int id = save_.ints[SAVEI_DEVCAR_COUNT];
+			for (int i = 0; i < garage_.Length; i++)
+			{
+				if (garage_[i] != null)
+				{
+					id = ClampMin(id, garage_[i].id_);
+				}
+			}
+			car.id_ = save_.ints[SAVEI_DEVCAR_COUNT] = id + 1;
+			car.name_ = cd.name_;
+			car.color_ = teamData_[0].color_;
+			for (int i = 0; i < car.status_.Length; i++)
+			{
+				car.status_[i] = BitUtil.Check(data.CarData.STATUSFLAG[i], data.CarData.FLAG_GROW) ? 0 : cd.GetStatus(driveDataId, i);
+			}
+			car.durability_ = car.GetStatus(3);
+			car.ChangeState(1);
+			garage_[garageSlot] = car;
+			StartDevelop(groups_[group], car, game.Group.MECWORK_DEVCAR, TIME_WEEK * 2 / FRAME_TIME);
+			groups_[group].CreateCarDevelopTask();
 		}
 
-		/// <summary>Starts developing the parts fitted to the car in garage slot garageSlot.</summary>
+		/// <summary>
+		/// Starts developing the parts fitted to the car in garage slot garageSlot and not yet done
+		/// (PARTS_DONE 0): group group works a week of frames per part; the car is in state 2 meanwhile.
+		/// </summary>
 		public void StartDevelopParts(int garageSlot, int group)
 		{
-			throw new System.NotImplementedException();
+			game.Car car = garage_[garageSlot];
+			int n = 0;
+			for (int i = 0; i < car.parts_.Length; i++)
+			{
+				if (car.parts_[i][game.Car.PARTS_ID] != -1 && car.parts_[i][game.Car.PARTS_DONE] == 0)
+				{
+					n++;
+				}
+			}
+			// Nothing new fitted: no work (the schedule divides by the part count).
+			if (n == 0)
+			{
+				return;
+			}
+			car.ChangeState(2);
+			StartDevelop(groups_[group], car, game.Group.MECWORK_DEVPARTS, n * TIME_WEEK / FRAME_TIME);
+			groups_[group].CreatePartsDevelopTask();
 		}
 
-		/// <summary>The comment before a race on how car suits the circuit.</summary>
+		// Gives car to group (taking it from the group that had it) and starts work there; the
+		// step counts of the development comments (events 167-169) start again.
+		private void StartDevelop(game.Group group, game.Car car, int work, int time)
+		{
+			int old = GetCarGroup(car);
+			if (old != -1 && old != group.id_)
+			{
+				if (groups_[old].mecWork_ == game.Group.MECWORK_REPAIR)
+				{
+					groups_[old].ResetWork();
+				}
+				groups_[old].repair_ = null;
+				groups_[old].SetCar(null);
+				ResetRoomObjects(old);
+			}
+			group.SetCar(car);
+			save_.ints[SAVEI_DEV_FAILED_COMMENT] = 0;
+			save_.ints[SAVEI_DEV_SUCCEED_COMMENT] = 0;
+			group.SetMechanicWork(work, time);
+		}
+
+		/// <summary>
+		/// The driver's comment before a race (args: driver, circuit, entry): the aura explanation
+		/// the first time a driver with an aura races, then one of: the final of a grand prix led
+		/// or chased in second place, the start of a grand prix, a tired driver (stamina under 30,
+		/// under 60), or how the car suits the road (compatibility under 70, under 90, over 110).
+		/// </summary>
 		public void ExecRaceEstimationEvent(data.EntryData ed, data.CircuitData cd, game.Car car, game.Group group)
 		{
-			throw new System.NotImplementedException();
+			data.Character driver = characters_[group.driver_];
+			save_.ints[SAVEI_TALK_CHARA] = group.driver_;
+			string args = driver.name_ + "\t" + cd.name_ + "\t" + ed.name_;
+			if (driver.auraLevel_ != -1 && !CheckAlreadyEvent(EVENT_AURA_EXPL))
+			{
+				ExecEvent(EVENT_AURA_EXPL, args);
+			}
+			int compati = car.GetStatus(11 + cd.road_);
+			int id = compati < 70 ? EVENT_RACEMSG_VERYBAD_ROAD : compati < 90 ? EVENT_RACEMSG_BAD_ROAD : compati > 110 ? EVENT_RACEMSG_GOOD_ROAD : EVENT_RACEMSG_NORMAL;
+			if (driver.stamina_ < 60)
+			{
+				id = driver.stamina_ < 30 ? EVENT_RACEMSG_STAMINA_LITTLE2 : EVENT_RACEMSG_STAMINA_LITTLE1;
+			}
+			if (ed.type_ == 1 && ed.nextCircuit_ == 0)
+			{
+				id = EVENT_RACEMSG_GPSTART;
+			}
+			else if (ed.type_ == 1 && ed.nextCircuit_ == ed.circuits_.Length - 1)
+			{
+				// The standings rows are sorted by points; the player's team is team 0.
+				if (ed.record_.temas_[0][0] == 0)
+				{
+					id = EVENT_RACEMSG_GPFINAL_1ST;
+				}
+				else if (ed.record_.temas_.Length > 1 && ed.record_.temas_[1][0] == 0)
+				{
+					id = EVENT_RACEMSG_GPFINAL_2ND;
+				}
+			}
+			ExecEvent(id, args);
 		}
 
+		/// <summary>
+		/// Enlarges the room one level (save_.ints[SAVEI_ROOM]): one garage slot more, the second
+		/// group from level 1; GetMechanicMax grows with the level.
+		/// </summary>
 		public void RoomLevelUp()
 		{
-			throw new System.NotImplementedException();
+			save_.ints[SAVEI_ROOM]++;
+			game.Car[] garage = new game.Car[garage_.Length + 1];
+			java.lang.JSystem.Arraycopy(garage_, 0, garage, 0, garage_.Length);
+			garage_ = garage;
+			if (groups_.Length < game.Group.HEADNAME.Length)
+			{
+				game.Group[] groups = new game.Group[groups_.Length + 1];
+				java.lang.JSystem.Arraycopy(groups_, 0, groups, 0, groups_.Length);
+				groups[groups_.Length] = new game.Group(groups_.Length);
+				groups_ = groups;
+			}
+			for (int i = 0; i < groups_.Length; i++)
+			{
+				ResetRoomObjects(i);
+			}
 		}
 
+		/// <summary>The largest room: two groups and FIRST_GARAGE + 2 garage slots.</summary>
 		public int GetRoomLevelMax()
 		{
-			throw new System.NotImplementedException();
+			return 2;
 		}
 	}
 }
