@@ -146,6 +146,12 @@ namespace form
 				apdat_.resRace_ = new ResourceManager(null, null, null, null, null, null, null);
 				apdat_.resRace_.Load(RecordStore.ReadRecord(1, AppData.RSRES_RACE), 3);
 			}
+			// The road of the setup run (the title frees it).
+			if (apdat_.resChip_[1] == null)
+			{
+				apdat_.resChip_[1] = new ResourceManager(string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+				apdat_.resChip_[1].Load(RecordStore.ReadRecord(1, AppData.RSRES_ROAD), 3);
+			}
 			bririlin.unity.util.Property save = apdat_.save_;
 			ed_ = apdat_.entryData_[save.ints[AppData.SAVEI_OPEN_RACE]];
 			cd_ = ed_.GetCircuit();
@@ -359,6 +365,7 @@ namespace form
 				if (frame_ > 40 && apdat_.IsPushSoftLabel(1, Key.OK))
 				{
 					state_ = STATE_CHAMP;
+					Resume();
 				}
 			}
 			return true;
@@ -745,7 +752,7 @@ namespace form
 			return team == 0 ? apdat_.save_.strs[0] : apdat_.teamData_[team].name_;
 		}
 
-		/// <summary>Places with team, driver and time; the prize and research data of the player's cars.</summary>
+		/// <summary>Places with driver (else team) and time, the player's in red; the prize and research data.</summary>
 		private void DrawResult(Graphics g)
 		{
 			int[] w = DrawWindow(g, 218, 186, LT("<0> 結果", cd_.name_), 8, 8, 21, SubForm.TYPE_TAKEWINDOW, WNDFLAG_BOX);
@@ -755,11 +762,7 @@ namespace form
 				int i = order_[k];
 				Human h = cars_[i];
 				g.SetColor(i < playerNum_ ? Graphics.GetColorOfRGB(200, 0, 0) : Graphics.GetColorOfRGB(30, 30, 30));
-				g.DrawString((k + 1) + " " + TeamName(i < playerNum_ ? 0 : h.team_), w[WNDRET_BOX_LEFT] + 6, y);
-				if (h.driver_ != -1)
-				{
-					g.DrawString(apdat_.characters_[h.driver_].name_, w[WNDRET_BOX_LEFT] + 90, y);
-				}
+				g.DrawString((k + 1) + " " + (h.driver_ != -1 ? apdat_.characters_[h.driver_].name_ : TeamName(h.team_)), w[WNDRET_BOX_LEFT] + 6, y);
 				g.DrawString(out_[i] ? LT("リタイア") : apdat_.GetTimeString(goal_[i]), w[WNDRET_BOX_RIGHT] - 6, y, Graphics.HRIGHT);
 			}
 			y = SubForm.GetBoxFooterY(w[WNDRET_BOX_BOTTOM]);

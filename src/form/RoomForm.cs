@@ -78,7 +78,7 @@ namespace form
 				apdat_.resRoom_ = new ResourceManager(null, null, null, null, null, null, null);
 				apdat_.resRoom_.Load(RecordStore.ReadRecord(AppData.RS_RESOURCE, AppData.RSRES_ROOM), 3);
 			}
-			SetMenuLabel();
+			SetSoftLabel(AppData.softLabels_[8], AppData.softLabels_[0], null, null);
 			for (int i = 0; i < apdat_.groups_.Length; i++)
 			{
 				apdat_.ResetRoomObjects(i);
@@ -101,23 +101,23 @@ namespace form
 			return true;
 		}
 
-		// Set every frame: a sub form closing itself puts its own labels back after it is popped.
-		private void SetMenuLabel()
-		{
-			SetSoftLabel(AppData.softLabels_[8], AppData.softLabels_[0], null, null);
-		}
-
 		public override bool Update()
 		{
 			base.Update();
-			// H11: if (apdat_.frmRace_.CheckRaceStart()) return true;
-			SetMenuLabel();
+			if (apdat_.frmRace_.CheckRaceStart())
+			{
+				return true;
+			}
 			UpdateFukidashi();
 			int touch = touch_;
 			touch_ = -1;
 			if (apdat_.IsPushSoftLabel(8))
 			{
 				return Push(new SubForm(2, 4, BAY_TOP));
+			}
+			if (bririlin.common.cfg.Config.DEBUG && canvas_.CheckKeyPulse(2048))
+			{
+				return Push(new DebugForm());
 			}
 			int n = apdat_.groups_.Length;
 			if (canvas_.CheckKeyRepeat(Key.LEFT))
@@ -292,7 +292,7 @@ namespace form
 				game.Human h = (game.Human)apdat_.allHumans_.ElementAt(i);
 				if (h.drawFukidashiNo_ != -1)
 				{
-					apdat_.DrawFukidashi(g, (int)h.x_, (int)h.y_ - 52, h.drawFukidashiNo_, h.fukidashiWait_);
+					apdat_.DrawFukidashi(g, (int)h.x_, (int)h.y_ - 52, h.drawFukidashiNo_, h.fukidashiWait_, h.fukidashiArg_);
 				}
 			}
 			// Top bar: team name, calendar, money; bottom bar: the menu button.

@@ -243,7 +243,8 @@ namespace form {
 								}
 								SubForm sf = new SubForm(TYPE_TAKEWINDOW);
 								sf.ary1_ = addV;
-								Push(sf);
+								// Over this form like the events' forms, so it comes up between them.
+								apdat_.Push(sf);
 								if (soup) {
 									apdat_.ExecEvent(267, null);
 								} else {

@@ -378,7 +378,8 @@ namespace form
 				}
 				else
 				{
-					if (canvas_.CheckKeyPulse(1048576))
+					// An empty list (no members yet) has nothing to open.
+					if (canvas_.CheckKeyPulse(1048576) && list1_.Length > 0)
 					{
 						int selectedId = list1_[select_];
 						if (selectedId == -1 || selectedId == -2)

@@ -1252,12 +1252,13 @@ namespace form
 							}
 						}
 					}
-					for (int i = 0; i < POINT_PAGE[0] - 2; i++)
+					// Subtotal: items 0-3; total: the subtotal and items 5-9.
+					for (int i = 0; i < POINT_PAGE[0] - 1; i++)
 					{
 						counts[4] += edPoints_[i];
 					}
 					edPoints_[4] = counts[4];
-					for (int i = 0; i < POINT_PAGE[1] - 2; i++)
+					for (int i = POINT_PAGE[0] - 1; i < POINT_PAGE[1] - 1; i++)
 					{
 						counts[10] += edPoints_[i];
 					}
@@ -1883,8 +1884,9 @@ namespace form
 							ary1_.AddElement(new int[]{apdat_.groups_[i].driver_, x, y});
 							driverCount++;
 						}
-						int left = ((int[])ary1_.FirstElement())[1] - 8;
-						int right = ((int[])ary1_.LastElement())[1] + 8;
+						// A team without members yet (a new game) has no figures to span.
+						int left = ary1_.Size() == 0 ? 0 : ((int[])ary1_.FirstElement())[1] - 8;
+						int right = ary1_.Size() == 0 ? 0 : ((int[])ary1_.LastElement())[1] + 8;
 						list1_ = new int[]{left, right};
 					}
 					else if (type_ == 23)

@@ -67,7 +67,7 @@ namespace game {
 					if (parts_[i][PARTS_ID] == -1 || parts_[i][PARTS_DONE] == 0) {
 						continue;
 					}
-					int[] perf = ad.partsData_[parts_[i][PARTS_ID]].GetPerformance(false, parts_[i][PARTS_LEVEL], parts_[i][PARTS_TUNE]);
+					int[] perf = ad.partsData_[parts_[i][PARTS_ID]].GetPerformance(true, parts_[i][PARTS_LEVEL], parts_[i][PARTS_TUNE]);
 					v += perf[idx] * parts_[i][PARTS_VALUE] / 100;
 				}
 			}

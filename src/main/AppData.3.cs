@@ -495,7 +495,7 @@ public partial class AppData {
                         img = resVehicle_.img[index];
                     } else {
                         index %= 100;
-                        img = imgVehicle_[index][color];
+                        img = ColorImage(imgVehicle_, index, color, resVehicle_, 10);
                     }
   
                 } else if (index == 0) {
@@ -663,7 +663,7 @@ public partial class AppData {
                 } else {
                     index %= 100;
                     
-                    body = imgHead_[index][color];
+                    body = ColorImage(imgHead_, index, color, resHead_, 0);
                 }
                 if (headDir != -1) {
                     // With a head direction, the head sprite is replaced by the first index-0
@@ -702,7 +702,7 @@ public partial class AppData {
                     body = resBody_.img[index];
                 } else {
                     index %= 100;
-                    body = imgBody_[index][color];
+                    body = ColorImage(imgBody_, index, color, resBody_, 10);
                 }
             } else {
                 body = resBody_.img[index];

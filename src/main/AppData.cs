@@ -2520,10 +2520,12 @@ namespace main
 		/// Makes the team-coloured images the given Humans need and frees all others: for a
 		/// character its head and bodies numbered 100 and above in its colour, for a vehicle its car
 		/// body numbered 100 and above and its driver, both in the vehicle's colour. The packs carry
-		/// no colour variants, so each is a copy of the uncoloured image of that number.
+		/// no colour variants, so each is a copy of the uncoloured image of that number. The set
+		/// becomes updateResourceHumans_ (what is loaded now), which callers extend or restore.
 		/// </summary>
 		public void UpdateResource(Vector humans)
 		{
+			updateResourceHumans_ = humans;
 			bool[][] head = java.util.JTool.MakeArray<bool[][]>(100, TEAMCOLOR_END);
 			bool[][] body = java.util.JTool.MakeArray<bool[][]>(100, TEAMCOLOR_END);
 			bool[][] vehicle = java.util.JTool.MakeArray<bool[][]>(100, TEAMCOLOR_END);
@@ -2544,8 +2546,6 @@ namespace main
 					if (h.driver_ != -1)
 					{
 						MarkCharacterImages(head, body, h.driver_, h.color_);
-						// The title also shows the driver standing, in the team's colour.
-						MarkCharacterImages(head, body, h.driver_, teamData_[0].color_);
 					}
 				}
 			}
@@ -2571,17 +2571,30 @@ namespace main
 		}
 
 		// Copies res.img[offset + n] for each marked [n][colour] not yet made; frees the unmarked.
+		/// <summary>
+		/// The team-coloured copy of image offset+i, made on first use when a screen draws one
+		/// that UpdateResource did not keep.
+		/// </summary>
+		private static Image ColorImage(Image[][] imgs, int i, int c, ResourceManager res, int offset)
+		{
+			if (imgs[i][c] == null)
+			{
+				Image src = res.img[offset + i];
+				imgs[i][c] = Image.CreateImage(src.GetWidth(), src.GetHeight());
+				System.Array.Copy(src.pixels_, imgs[i][c].pixels_, src.pixels_.Length);
+			}
+			return imgs[i][c];
+		}
+
 		private static void KeepColorImages(Image[][] imgs, bool[][] keep, ResourceManager res, int offset)
 		{
 			for (int i = 0; i < imgs.Length; i++)
 			{
 				for (int c = 0; c < imgs[i].Length; c++)
 				{
-					if (keep[i][c] && imgs[i][c] == null)
+					if (keep[i][c])
 					{
-						Image src = res.img[offset + i];
-						imgs[i][c] = Image.CreateImage(src.GetWidth(), src.GetHeight());
-						System.Array.Copy(src.pixels_, imgs[i][c].pixels_, src.pixels_.Length);
+						ColorImage(imgs, i, c, res, offset);
 					}
 					else if (!keep[i][c] && imgs[i][c] != null)
 					{
@@ -2697,9 +2710,9 @@ namespace main
 		}
 
 		/// <summary>Speech balloon fukidashiId at x (centre), y, moving as its FUKIDASHIPARAM type says at time.</summary>
-		public void DrawFukidashi(Graphics g, int x, int y, int fukidashiId, int time)
+		public void DrawFukidashi(Graphics g, int x, int y, int fukidashiId, int time, int arg = 0)
 		{
-			string text = form.MyFormBase.LT(FUKIDASHITEXT[fukidashiId]);
+			string text = Replace(form.MyFormBase.LT(FUKIDASHITEXT[fukidashiId]), java.lang.JString.ValueOf(arg));
 			int fy = GetFukidashiY(y, fukidashiId, time);
 			DrawFukidashiWindow(g, x, fy, g.GetFont(null).StringWidth(text));
 			g.SetColor(FUKIDASHIPARAM[fukidashiId][FUKIDASHIPARAM_WARN] == 1 ? Graphics.GetColorOfRGB(220, 0, 0) : Graphics.GetColorOfRGB(30, 30, 30));
