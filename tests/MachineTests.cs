@@ -107,12 +107,9 @@ namespace Tests
 			Assert.Equal(31, Top().type_);
 			// The second car, the second drive, group 0.
 			Keys("key right", "key ok");
-			string log = Stack();
 			Talk();
-			log += " /" + Stack() + " mode " + typeof(SubForm).GetField("mode_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Top());
 			Keys("key right", "key ok");
-			log += " /" + Stack();
-			Assert.True(SubForm.TYPE_DEVCAR_GROUP == Top().type_, log);
+			Assert.True(SubForm.TYPE_DEVCAR_GROUP == Top().type_, Stack());
 			Keys("key ok");
 			Talk();
 			data.CarData cd = ad_.carData_[1];
@@ -123,10 +120,8 @@ namespace Tests
 			Assert.Equal(1, car.drive_);
 			Assert.Equal(1, car.state_);
 			Assert.Same(car, ad_.groups_[0].car_);
-			log = Stack();
-			Keys("key soft2");
-			Talk();
-			Assert.True(FormManager.GetInstance().GetTopForm() is RoomForm, log + " / " + Stack());
+			// The machine menu is gone with it (its stand is taken).
+			Assert.True(FormManager.GetInstance().GetTopForm() is RoomForm, Stack());
 			Work(2000);
 			Talk();
 			Assert.Equal(SubForm.TYPE_DEVELOPED_MACHINE, Top().type_);

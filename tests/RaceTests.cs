@@ -30,6 +30,10 @@ namespace Tests
 		public RaceTests()
 		{
 			Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir_);
+			while (HostInput.HasPending())
+			{
+				HostInput.Step();
+			}
 			ad_.InitSystemSaveData();
 			string stat = "40,120,35,110,30,100,20,80,10,60,10,60,100";
 			ad_.characters_ = new Character[5];

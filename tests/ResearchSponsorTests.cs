@@ -144,17 +144,19 @@ namespace Tests
 		[Fact]
 		public void SponsorsAreSearchedAndContractedWithinTheSlotsAndCancelled()
 		{
-			// ｽﾎﾟﾝｻｰ, then 新しいｽﾎﾟﾝｻｰを探します: the two found sponsors are candidates.
+			// ｽﾎﾟﾝｻｰ, then 新しいｽﾎﾟﾝｻｰを探します: the three found sponsors are candidates.
 			Run(INFO);
 			Run("key ok", "wait 3");
 			Assert.Equal(26, TopType());
 			Run("key down", "wait 1", "key ok", "wait 3");
 			Assert.Equal(27, TopType());
-			Assert.Equal(new[] { 0, 1 }, Top().list1_);
+			Assert.Equal(new[] { 0, 1, 2 }, Top().list1_);
 			Assert.Equal(1, ad_.eventNum_[AppData.EVENT_SPONSOR_SEARCH]);
 			Run("key ok", "wait 3", "key ok", "wait 3");
 			CloseTalks();
-			Run("key ok", "wait 3", "key ok", "wait 3", "key ok", "wait 3");
+			Run("key ok", "wait 3");
+			Assert.Equal(new[] { 1, 2 }, Top().list1_);
+			Run("key ok", "wait 3", "key ok", "wait 3");
 			CloseTalks();
 			Assert.Equal(26, TopType());
 			Assert.Equal(2, ad_.sponsors_.Size());
@@ -162,7 +164,6 @@ namespace Tests
 			Assert.Equal(2, ad_.eventNum_[AppData.EVENT_SPONSOR_CONTRACT]);
 
 			// A third with both slots (save_.ints[34]) taken: event 118 and no contract.
-			ad_.sponsorData_[2].state_ = 1;
 			Run("key ok", "wait 3", "key ok", "wait 3");
 			Assert.Equal(1, ad_.eventNum_[AppData.EVENT_SPONSOR_FULL]);
 			Assert.Equal(2, ad_.sponsors_.Size());
@@ -221,12 +222,12 @@ namespace Tests
 			Assert.Equal(new[] { false, true }, new[] { ad_.sponsorData_[0].bonusGet_, ad_.sponsorData_[1].bonusGet_ });
 			Assert.Equal(300, ad_.sponsorData_[1].GetBonusPay());
 
-			// Sponsor 1's bonus script introduces the two sponsors hoping for least: 2 and 5.
+			// Sponsor 1's bonus script introduces the two unknown sponsors hoping for least: 5 and 3.
 			RoomUntil(() => TopType() == SubForm.TYPE_SPONSOR_INTRODUCTION);
-			Assert.Equal(new[] { 2, 5 }, Top().list1_);
+			Assert.Equal(new[] { 5, 3 }, Top().list1_);
 			Run("key right", "wait 3", "key ok", "wait 3", "key ok", "wait 3");
 			Assert.Equal(SubForm.TYPE_GETITEM, TopType());
-			Assert.Equal(new[] { 0, 1 }, new[] { ad_.sponsorData_[2].state_, ad_.sponsorData_[5].state_ });
+			Assert.Equal(new[] { 0, 1 }, new[] { ad_.sponsorData_[5].state_, ad_.sponsorData_[3].state_ });
 		}
 
 		[Fact]

@@ -476,7 +476,9 @@ namespace form
 
                         SubForm sf = new SubForm(31);
                         sf.garage_ = garage_;
-                        return Push(sf);
+                        // The menu closes under it (as for the garage): its stand is taken once
+                        // development starts.
+                        Push(sf);
                     }
                     else if (result == 26)
                     {

@@ -2617,6 +2617,7 @@ namespace main
 			save_.strs[0] = teamName;
 			NewData();
 			teamData_[0].color_ = teamColor;
+			teamData_[0].name_ = teamName;
 			eventNum_ = new int[eventData_.Length];
 			delayEvents_ = new Vector();
 			popupScriptBuffer_ = new Vector();
