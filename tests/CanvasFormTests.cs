@@ -8,6 +8,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>Key latch, touch dispatch and form stack; one class because they share the input and the canvas.</summary>
+	[Collection("game")]
 	public class CanvasFormTests
 	{
 		private const long OK = 1L << 20;

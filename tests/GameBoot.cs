@@ -9,6 +9,15 @@ using UnityEngine;
 namespace Tests
 {
 	/// <summary>
+	/// The tests that share the program's static state (AppData, forms, canvas, host input) run one
+	/// at a time.
+	/// </summary>
+	[Xunit.CollectionDefinition("game", DisableParallelization = true)]
+	public class GameCollection
+	{
+	}
+
+	/// <summary>
 	/// Starts the program as the engine does (main.Main Start, then Update per frame) on a fresh
 	/// AppData and form manager, with saves in the given folder.
 	/// </summary>

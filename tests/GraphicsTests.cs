@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Tests
 {
+	[Collection("game")]
 	public class GraphicsTests
 	{
 		const int BLACK = unchecked((int)0xFF000000);
@@ -15,6 +16,7 @@ namespace Tests
 			Image img = Image.CreateImage(size, size, Image.Format.RGB24, Image.Filter.Default);
 			g = img.GetGraphics();
 			g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
+			Graphics.drawnTexts_.Clear();
 			return img;
 		}
 

@@ -122,9 +122,17 @@ namespace Tests
 			Assert.Same(car, ad_.groups_[0].car_);
 			// The machine menu is gone with it (its stand is taken).
 			Assert.True(FormManager.GetInstance().GetTopForm() is RoomForm, Stack());
+			// The group's panel shows the progress.
+			Work(100);
+			Keys("key ok");
+			Assert.Equal(SubForm.TYPE_GROUPINFO, Top().type_);
+			Assert.Contains(bririlin.unity.ui.Canvas.lastTexts_, t => t.text.StartsWith(cd.name_ + "の開発"));
+			Keys("key soft2");
 			Work(2000);
 			Talk();
 			Assert.Equal(SubForm.TYPE_DEVELOPED_MACHINE, Top().type_);
+			// Halfway one of the development comments came.
+			Assert.Equal(1, ad_.eventNum_[AppData.EVENT_DEVELOPING_BAD] + ad_.eventNum_[AppData.EVENT_DEVELOPING_NORMAL] + ad_.eventNum_[AppData.EVENT_DEVELOPING_GOOD]);
 			// The values count up to the grown status; then the verdict event by the sum against the design.
 			GameBoot.Run(game_, "wait 60", "key ok", "wait 2");
 			int rate = (car.status_[0] + car.status_[1] + car.status_[2]) * 100 / (cd.GetStatus(1, 0) + cd.GetStatus(1, 1) + cd.GetStatus(1, 2));
@@ -176,7 +184,7 @@ namespace Tests
 			ad_.partsData_[0].ChangeState(2);
 			ad_.partsData_[2].ChangeState(2);
 			ad_.partsData_[3].ChangeState(2);
-			int speed = car.GetStatus(1);
+			int accel = car.GetStatus(1);
 			FormManager.GetInstance().Push(new SubForm(SubForm.TYPE_GARAGE));
 			// Garage page 1, the parts row.
 			Keys("key right", "key ok");
@@ -218,7 +226,7 @@ namespace Tests
 			Talk();
 			Assert.Equal(0, car.state_);
 			Assert.Equal(new[] { 1, 1, 0, 0 }, Array.ConvertAll(car.parts_, p => p[game.Car.PARTS_DONE]));
-			Assert.True(car.GetStatus(1) > speed);
+			Assert.True(car.GetStatus(1) > accel, "value " + car.parts_[0][3] + " " + car.parts_[1][3]);
 		}
 
 		[Fact]
@@ -349,7 +357,7 @@ namespace Tests
 			Assert.Equal(0, cd.exp_);
 			GameBoot.Run(game_, "wait 80", "key ok", "wait 2");
 			Assert.Equal(0, turbo.exp_);
-			Assert.DoesNotContain(f, new[] { FormManager.GetInstance().GetTopForm() });
+			Assert.NotSame(f, FormManager.GetInstance().GetTopForm());
 		}
 
 		[Fact]
@@ -365,8 +373,15 @@ namespace Tests
 			// Rename car 0 through the keyboard (left soft key 改名).
 			GameBoot.Run(game_, "key soft1", "type ネコ号", "wait 2");
 			Assert.Equal("ネコ号", a.name_);
-			// Sell it: はい is the first button.
-			Keys("key down", "key ok");
+			// Sell it: はい is the first button. (Not the car on the next page while it is being developed.)
+			Keys("key down");
+			ad_.StartDevelopCar(1, 0, 1, 0);
+			Keys("key right", "key ok");
+			Assert.Equal(SubForm.TYPE_GARAGE, Top().type_);
+			ad_.groups_[0].ResetWork();
+			ad_.groups_[0].SetCar(null);
+			ad_.garage_[1] = b;
+			Keys("key left", "key ok");
 			Assert.Equal(1, Top().type_);
 			Keys("key ok");
 			Talk();

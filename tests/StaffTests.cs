@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using bririlin.unity.form;
 using bririlin.unity.ui;
 using data;
 using form;
@@ -160,7 +159,7 @@ namespace Tests
 		{
 			ad_.save_.ints[AppData.SAVEI_FLAG] |= AppData.FLAG_MECHANIC;
 			long money = Money;
-			// The mechanics' list (tab 2 of the offer list) through an empty slot of the group panel.
+			// The mechanics' offer list for group 0, as its panel's free mechanic slot opens it.
 			SubForm list = new SubForm(SubForm.TYPE_OFFERLIST);
 			list.value1_ = 0;
 			list.arg1_ = 2;

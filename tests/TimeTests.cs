@@ -20,7 +20,7 @@ namespace Tests
 
 		private readonly string dir_ = Path.Combine(Path.GetTempPath(), "timetest_" + Guid.NewGuid().ToString("N"));
 		private readonly string oldDir_ = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
-		private readonly AppData ad_ = AppData.GetInstance();
+		private readonly AppData ad_;
 		private readonly RoomForm room_;
 
 		private static readonly MethodInfo UpdateTime = typeof(RoomForm).GetMethod("UpdateTime", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -28,6 +28,10 @@ namespace Tests
 		public TimeTests()
 		{
 			Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir_);
+			// A fresh AppData and form manager, as GameBoot makes them.
+			typeof(AppData).GetField("instance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			typeof(FormManager).GetField("instance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			ad_ = AppData.GetInstance();
 			ad_.InitSystemSaveData();
 			string stat = "40,120,35,110,30,100,20,80,10,60,10,60,100";
 			ad_.characterSource_ = new string[] {

@@ -540,7 +540,10 @@ namespace form
 			{
 				ints[AppData.SAVEI_TALK_CHARA] = AppData.CHARA_MINAKO;
 				ad.ExecEvent(AppData.EVENT_SPONSOR_PAY);
-				ad.Push(new SubForm(SubForm.TYPE_SPONSOR_PAY));
+				SubForm pay = new SubForm(SubForm.TYPE_SPONSOR_PAY);
+				// January pays the second half of the year just ended.
+				pay.arg1_ = ints[AppData.SAVEI_MONTH] == 0 ? 1 : 0;
+				ad.Push(pay);
 			}
 			ad.SaveGame(true);
 		}

@@ -354,7 +354,9 @@ namespace form {
 								return Push(dialog_);
 							}
 						}
-					} else {
+					} else if (car.state_ == 0) {
+						// The actions are for an idle car only (the cursor may still be on them
+						// from the page before).
 						int scroll = select_ - 1;
 						if (scroll == 0) {
 							dialog_ = MakeDialog(LT("<0>を\n売却します", car.name_), BUTTONSTR_HAI_IIE);
