@@ -123,8 +123,8 @@ namespace form
                     return this.formMan_.RemoveAllForms();
                 }
                 // SubForm dialogs need the common resources, so the native Dialog is used when
-                // Load failed before resCom_ was built.
-                if (this.apdat_.resCom_ != null)
+                // Load failed before resCom_ was built or loaded.
+                if (this.apdat_.resCom_ != null && this.apdat_.resCom_.seb.Length > 0)
                 {
                     this.dialog_ = SubForm.MakeDialog(this.error_);
                     return this.formMan_.Push((FormBase)this.dialog_);
