@@ -147,8 +147,10 @@ namespace Tests
 			// ｽﾎﾟﾝｻｰ, then 新しいｽﾎﾟﾝｻｰを探します: the three found sponsors are candidates.
 			Run(INFO);
 			Run("key ok", "wait 3");
+			CloseTalks();
 			Assert.Equal(26, TopType());
 			Run("key down", "wait 1", "key ok", "wait 3");
+			CloseTalks();
 			Assert.Equal(27, TopType());
 			Assert.Equal(new[] { 0, 1, 2 }, Top().list1_);
 			Assert.Equal(1, ad_.eventNum_[AppData.EVENT_SPONSOR_SEARCH]);

@@ -105,6 +105,7 @@ namespace Tests
 				Keys("key down", "wait 2");
 			}
 			Keys("key ok", "wait 3");
+			Drain();
 		}
 
 		private int Mechanics(int group)

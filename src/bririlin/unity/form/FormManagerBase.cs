@@ -123,8 +123,22 @@ namespace bririlin.unity.form
 		public bool Push(FormBase form)
 		{
 			forms_.Add(form);
-			form.Init();
+			InitForm(form);
 			return true;
+		}
+
+		/// <summary>
+		/// While a form's Init runs it is the current form, so what its Init pushes comes up over it.
+		/// </summary>
+		private void InitForm(FormBase form)
+		{
+			FormBase running = current_;
+			current_ = form;
+			form.Init();
+			if (current_ == form)
+			{
+				current_ = running;
+			}
 		}
 
 		/// <summary>
@@ -135,7 +149,7 @@ namespace bririlin.unity.form
 		{
 			int index = forms_.IndexOf(over);
 			forms_.Insert(index < 0 ? forms_.Count : index + 1, form);
-			form.Init();
+			InitForm(form);
 			return true;
 		}
 
