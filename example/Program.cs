@@ -28,7 +28,11 @@ namespace example
 			HostInput.OnHostCommand = delegate(string cmd)
 			{
 				string[] w = cmd.Split(new char[] { ' ' }, 2);
-				if (w[0] == "shot")
+				if (w[0] == "shot" && Canvas.lastFrame_ == null)
+				{
+					Console.WriteLine("shot: no frame drawn yet");
+				}
+				else if (w[0] == "shot")
 				{
 					WritePng(w[1], Canvas.lastFrame_, 240, 240);
 					Console.WriteLine("shot " + w[1]);

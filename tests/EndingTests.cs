@@ -64,6 +64,12 @@ namespace Tests
 			CarData car = ad.carData_[1];
 			car.ChangeState(1);
 			car.status_[0] += 50;
+			// One contracted sponsor and candidates: only the contract counts.
+			foreach (SponsorData sd in ad.sponsorData_)
+			{
+				sd.state_ = 1;
+			}
+			ad.sponsorData_[0].state_ = 2;
 
 			// As the room opens it at the ending: page 1 counts up items 0-3 and the subtotal.
 			ad.Push(new SubForm(14));
@@ -76,6 +82,7 @@ namespace Tests
 			Assert.Equal(6, page2.Length);
 			Assert.Equal(page1.Take(4).Sum(), page1[4]);
 			Assert.Equal(page1[4] + page2.Take(5).Sum(), page2[5]);
+			Assert.Equal(SubForm.POINT_MUL[8] / 100, page2[3]);
 			Assert.Equal(page2[5], ad.GetHighScore());
 			Assert.Equal("ネコ", ad.sysSave_.strs[0]);
 

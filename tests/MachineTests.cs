@@ -109,6 +109,7 @@ namespace Tests
 			Keys("key right", "key ok");
 			Talk();
 			Keys("key right", "key ok");
+			Talk();
 			Assert.True(SubForm.TYPE_DEVCAR_GROUP == Top().type_, Stack());
 			Keys("key ok");
 			Talk();
@@ -257,6 +258,7 @@ namespace Tests
 			Keys("key ok");
 			ad_.save_.ints[AppData.SAVEI_RESEARCH_DATA] = 25;
 			Keys("key ok");
+			Talk();
 			Assert.Equal(SubForm.TYPE_TUNEUP_GROUP, Top().type_);
 			Keys("key ok");
 			Talk();
@@ -303,6 +305,7 @@ namespace Tests
 			Keys("key ok");
 			ad_.save_.ints[AppData.SAVEI_RESEARCH_DATA] = 35;
 			Keys("key ok");
+			Talk();
 			Assert.Equal(SubForm.TYPE_TUNEUP_GROUP, Top().type_);
 			Keys("key ok");
 			Talk();
@@ -393,6 +396,7 @@ namespace Tests
 			Assert.Equal(0, Top().select_);
 			// Dismantle car 1 into research data.
 			Keys("key down", "key down", "key ok");
+			Talk();
 			Assert.Equal(1, Top().type_);
 			Keys("key ok");
 			Talk();

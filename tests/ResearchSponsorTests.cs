@@ -114,6 +114,7 @@ namespace Tests
 			Assert.Equal(29, TopType());
 			Assert.Equal(new[] { 0, 1 }, Top().list1_);
 			Run("key ok", "wait 3");
+			CloseTalks();
 			Assert.Equal(SubForm.TYPE_RESEARCH_GROUP, TopType());
 			Run("key ok", "wait 3");
 			CloseTalks();
@@ -157,6 +158,7 @@ namespace Tests
 			Run("key ok", "wait 3", "key ok", "wait 3");
 			CloseTalks();
 			Run("key ok", "wait 3");
+			CloseTalks();
 			Assert.Equal(new[] { 1, 2 }, Top().list1_);
 			Run("key ok", "wait 3", "key ok", "wait 3");
 			CloseTalks();
@@ -166,7 +168,9 @@ namespace Tests
 			Assert.Equal(2, ad_.eventNum_[AppData.EVENT_SPONSOR_CONTRACT]);
 
 			// A third with both slots (save_.ints[34]) taken: event 118 and no contract.
-			Run("key ok", "wait 3", "key ok", "wait 3");
+			Run("key ok", "wait 3");
+			CloseTalks();
+			Run("key ok", "wait 3");
 			Assert.Equal(1, ad_.eventNum_[AppData.EVENT_SPONSOR_FULL]);
 			Assert.Equal(2, ad_.sponsors_.Size());
 			Assert.Equal(1, ad_.sponsorData_[2].state_);

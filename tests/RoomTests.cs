@@ -93,6 +93,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void APromotionsYesOpensTheNextGrandPrixInALargerRoom()
+		{
+			Main game = NewGame("ネコ");
+			AppData ad = AppData.GetInstance();
+			FormManager fm = FormManager.GetInstance();
+			// The talks are read up to the question (event 188), はい; the room then runs event 190.
+			ad.ExecEvent(AppData.EVENT_PROMOTION1_ASK);
+			for (int i = 0; i < 60 && fm.GetTopForm() != ad.frmRoom_.promotion_; i++)
+			{
+				GameBoot.Run(game, "key ok", "wait 3");
+			}
+			GameBoot.Run(game, ad.frmRoom_.promotion_.select_ == 0 ? "wait 1" : "key left", "wait 2", "key ok", "wait 3");
+			for (int i = 0; i < 60 && !(ad.CheckAlreadyEvent(AppData.EVENT_PROMOTION1_START) && fm.GetTopForm() is RoomForm); i++)
+			{
+				GameBoot.Run(game, fm.GetTopForm() is RoomForm ? "wait 1" : "key ok", "wait 3");
+			}
+			Assert.Equal(1, ad.save_.ints[AppData.SAVEI_CATEGORY_RANK]);
+			Assert.Equal(2, ad.groups_.Length);
+			Assert.Equal(1, ad.entryData_[1].state_);
+			Assert.False(ad.CheckAlreadyEvent(AppData.EVENT_PROMOTION_CANCEL));
+		}
+
+		[Fact]
 		public void DeleteEmptiesTheChosenSlotForGood()
 		{
 			NewGame("イヌ");

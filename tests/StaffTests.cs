@@ -140,6 +140,7 @@ namespace Tests
 			Assert.Equal(SubForm.TYPE_OFFER, Top.type_);
 			Keys("key ok", "wait 3");
 			Assert.True(ad_.CheckAlreadyEvent(149));
+			Drain();
 			Assert.Equal(SubForm.TYPE_LAYOFF, Top.type_);
 			Keys("key ok", "wait 3");
 			Yes();
@@ -179,6 +180,7 @@ namespace Tests
 			// A third into the full group (2 mechanics): event 150 and the picker; backing out hires no one.
 			Keys("key ok", "wait 3");
 			Assert.True(ad_.CheckAlreadyEvent(150));
+			Drain();
 			Assert.Equal(SubForm.TYPE_LAYOFF, Top.type_);
 			Keys("key soft2", "wait 3");
 			Drain();
@@ -186,7 +188,9 @@ namespace Tests
 			Assert.Equal(SubForm.TYPE_OFFER, Top.type_);
 			// Now replace the first mechanic with the one on the card.
 			int card = Top.list1_[Top.page_];
-			Keys("key ok", "wait 3", "key ok", "wait 3");
+			Keys("key ok", "wait 3");
+			Drain();
+			Keys("key ok", "wait 3");
 			Yes();
 			Drain();
 			Assert.Equal(2, Mechanics(0));

@@ -166,6 +166,14 @@ namespace Tests
 			Assert.Equal(SubForm.TYPE_RECONTRACT, top.type_);
 			Assert.Equal(1, top.list1_[0]);
 			Assert.Equal(1, ad_.eventNum_[AppData.EVENT_RECONTRACT]);
+			// The month's autosave waits until its screens are answered: the last was made in month 1.
+			Assert.Equal(103, ad_.sysSave_.ints[AppData.SYSSAVEI_AUTO1_DATE]);
+			while (FormManager.GetInstance().GetFormsNum() > 0)
+			{
+				FormManager.GetInstance().Pop();
+			}
+			Frames(1);
+			Assert.Equal(200, ad_.sysSave_.ints[AppData.SYSSAVEI_AUTO1_DATE]);
 		}
 	}
 }

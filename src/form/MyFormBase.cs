@@ -50,9 +50,10 @@ namespace form
 			app_ = IApplication.GetCurrentApp();
 		}
 
+		/// <summary>Pushes over the current form, as AppData.Push does, so forms come up in the order they are pushed.</summary>
 		public bool Push(FormBase form)
 		{
-			return formMan_.Push(form);
+			return apdat_.Push(form);
 		}
 
 		public bool Pop()

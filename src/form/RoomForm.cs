@@ -346,6 +346,9 @@ namespace form
 		// The top form when UpdateTime began: a form opened since makes the room wait.
 		private bririlin.unity.form.FormBase timeTop_;
 
+		// A new month autosaves once its screens are answered and the room is the top form again.
+		private bool autoSave_;
+
 		/// <summary>
 		/// Keeps the game going after the ending (script 19/4, event 106): the clock runs again and
 		/// the ending does not come back (save_.ints[SAVEI_ENDING] 3).
@@ -356,7 +359,8 @@ namespace form
 		}
 
 		/// <summary>
-		/// Time passes while the room is the top form: the popups and effects, the promotion answer,
+		/// Time passes while the room is the top form: a new month's autosave, the popups and
+		/// effects, the promotion answer,
 		/// the ending (SAVEI_ENDING 1: event 101 was seen, the score screen 14 opens; 2: the game is
 		/// over and the clock stands until ExtensionMode), then 1 + the game speed (SAVEI_GAME_SPEED)
 		/// steps of FRAME_TIME seconds, then the timed scripts. Whatever opens a form ends the frame;
@@ -368,13 +372,33 @@ namespace form
 			apdat_.UpdatePopupMessage();
 			apdat_.UpdateEffect();
 			int[] ints = apdat_.save_.ints;
+			if (autoSave_)
+			{
+				autoSave_ = false;
+				apdat_.SaveGame(true);
+			}
 			if (promotion_ != null && formMan_.GetFormIndex(promotion_) < 0)
 			{
+				// Yes: the next category's start event (190, 192) and a larger room; no: event 194.
+				ints[AppData.SAVEI_TALK_CHARA] = AppData.CHARA_MINAKO;
 				if (promotion_.result_ == 0)
 				{
 					ints[AppData.SAVEI_CATEGORY_RANK]++;
+					if (ints[AppData.SAVEI_ROOM] < apdat_.GetRoomLevelMax())
+					{
+						apdat_.RoomLevelUp();
+					}
+					apdat_.ExecEvent(AppData.EVENT_PROMOTION1_START + (ints[AppData.SAVEI_CATEGORY_RANK] - 1) * 2);
+				}
+				else
+				{
+					apdat_.ExecEvent(AppData.EVENT_PROMOTION_CANCEL);
 				}
 				promotion_ = null;
+				if (TimeBusy())
+				{
+					return;
+				}
 			}
 			if (ints[AppData.SAVEI_ENDING] == 1)
 			{
@@ -496,7 +520,8 @@ namespace form
 		/// A new month (and year): the month's (and year's) report starts empty, the month's and
 		/// each third month the quarter's scripts, the mechanics' wages (REPORT_MECHANIC), the
 		/// drivers' contracts count down and at 0 ask for renewal (event 187, TYPE_RECONTRACT),
-		/// every half year the sponsors pay (event 160, TYPE_SPONSOR_PAY), then the autosave.
+		/// every half year the sponsors pay (event 160, TYPE_SPONSOR_PAY); the autosave follows
+		/// once these are answered.
 		/// </summary>
 		private void NewMonth(bool year)
 		{
@@ -545,7 +570,7 @@ namespace form
 				pay.arg1_ = ints[AppData.SAVEI_MONTH] == 0 ? 1 : 0;
 				ad.Push(pay);
 			}
-			ad.SaveGame(true);
+			autoSave_ = true;
 		}
 
 		/// <summary>Every REPAIR_INTERVAL steps the team's staff get 1 stamina and the idle garage cars 1 durability back.</summary>

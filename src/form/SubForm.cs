@@ -448,6 +448,7 @@ namespace form
 			for (int i = 0; i < selectButtons_.Length; i++)
 			{
 				int[] a = apdat_.GetEvenlyDivisionArea(left, left + w, 0, i, selectButtons_.Length);
+				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 				DrawCommand(g, selectButtons_[i], (a[0] + a[1]) / 2, top + h - 22, 2, i == select_, 5, i == select_, AppData.GetTouchCommandDLGSelect(i));
 			}
 		}
@@ -519,6 +520,7 @@ namespace form
 				bool sel = i == select_;
 				if (labels[i] == null)
 				{
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					DrawCommand(g, "ゲームスタート", 120, w[WNDRET_BOX_BOTTOM] - 22, 2, sel, 10, sel, AppData.GetTouchCommandDLGSelect(i));
 					break;
 				}
@@ -1232,7 +1234,7 @@ namespace form
 					for (int i = 0; i < apdat_.sponsorData_.Length; i++)
 					{
 						data.SponsorData sd = apdat_.sponsorData_[i];
-						if (sd.state_ == 1)
+						if (sd.state_ == 2)
 						{
 							counts[8]++;
 						}

@@ -998,6 +998,8 @@ namespace main
 	{
 		text = "dev=" + platform_ + "\nver" + 220 + "\n" + text;
 		Canvas canvas = Canvas.GetInstance();
+		// The send screen has no soft keys; the form's come back when it ends.
+		string[] labels = { canvas.softLabels_[0], canvas.softLabels_[1] };
 		canvas.SetSoftLabel(0, string.Empty);
 		canvas.SetSoftLabel(1, string.Empty);
 		JCalendar c = JCalendar.GetInstance();
@@ -1279,6 +1281,7 @@ namespace main
 				}
 			}
 		}
+		canvas.SetSoftLabel(labels[0], labels[1], null, null);
 	}
 	private void Draw(string err)
 	{

@@ -2614,6 +2614,8 @@ namespace main
 			currentSaveSlot_ = slot;
 			sysSave_.ints[SYSSAVEI_CURRENT_SAVE] = slot;
 			save_ = new Property(defSaveP_, defSaveI_, defSaveL_, defSaveS_, defSaveB_);
+			// The default name keeps TitleForm's "\b" marker until here.
+			teamName = StringUtil.Replace(teamName, "\b", string.Empty);
 			save_.strs[0] = teamName;
 			NewData();
 			teamData_[0].color_ = teamColor;

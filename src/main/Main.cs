@@ -21,6 +21,7 @@ namespace main
 		public void Start()
 		{
 			AppData apdat = AppData.GetInstance();
+			apdat.platform_ = UnityEngine.Application.platform.ToString();
 			apdat.frmBoot_ = new BootForm();
 			apdat.frmTitle_ = new TitleForm();
 			apdat.frmRoom_ = new RoomForm();

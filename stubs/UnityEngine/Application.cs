@@ -33,6 +33,12 @@ namespace UnityEngine
 			get { return Path.Combine(AppContext.BaseDirectory, "data"); }
 		}
 
+		/// <summary>The platform the program runs on.</summary>
+		public static RuntimePlatform platform
+		{
+			get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
+		}
+
 		public static void OpenURL(string url)
 		{
 			Debug.Log("OpenURL: " + url);
@@ -43,5 +49,12 @@ namespace UnityEngine
 		{
 			quitRequested_ = true;
 		}
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXPlayer,
+		WindowsPlayer,
+		LinuxPlayer
 	}
 }
