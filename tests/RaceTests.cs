@@ -156,6 +156,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ARaceDayWithNoCarToRacePlaysEvent137AndWithdraws()
+		{
+			EntryData ed = ad_.entryData_[0];
+			ed.Entry();
+			// The only car sold after entering.
+			ad_.RemoveGarageCar(0);
+			ad_.save_.ints[AppData.SAVEI_WEEK] = ed.circuits_[0][1] / 7;
+			Assert.True(ad_.frmRace_.CheckRaceDay());
+			Assert.True(ad_.CheckAlreadyEvent(AppData.EVENT_CAR_NOTHING));
+			Assert.True(RoomTop());
+			Assert.Equal(-1, ad_.save_.ints[AppData.SAVEI_OPEN_RACE]);
+			Assert.Equal(-1, ad_.save_.ints[AppData.SAVEI_ENTRY_GRASSRACE]);
+		}
+
+		[Fact]
 		public void RetiringFromTheRaceMenuEndsWithoutPrizeOrPlace()
 		{
 			EntryData ed = ad_.entryData_[0];

@@ -82,7 +82,7 @@ namespace form
 		/// At a day rollover: when the week of the next circuit of the entered grass race (ints[23])
 		/// or grand prix (ints[24]) has come (circuits_ rows {circuit, day of the year}, a year of
 		/// 12 months of 28 days as in AppData.DateToDays), opens that race (ints[25]) and pushes the
-		/// line-up; true = time stops.
+		/// line-up, or with no car to race plays event 137 and withdraws; true = time stops.
 		/// </summary>
 		public bool CheckRaceDay()
 		{
@@ -97,6 +97,23 @@ namespace form
 				int day = apdat_.entryData_[id].circuits_[apdat_.entryData_[id].nextCircuit_][1];
 				if (today <= day && day < today + 7)
 				{
+					// No car the line-up could pick (none, or all under development): withdrawn as its 棄権 does.
+					int cars = 0;
+					for (int i = 0; i < apdat_.garage_.Length; i++)
+					{
+						if (apdat_.garage_[i] != null && apdat_.garage_[i].state_ != 1)
+						{
+							cars++;
+						}
+					}
+					if (cars == 0)
+					{
+						EntryData ed = apdat_.entryData_[id];
+						apdat_.ExecEvent(AppData.EVENT_CAR_NOTHING);
+						apdat_.ExecEvent(ed.nextCircuit_ + 1 < ed.circuits_.Length ? AppData.EVENT_RETIRE_NEXT : AppData.EVENT_RETIRE_END, LT(ed.GetCircuit().name_));
+						ed.Retire();
+						return true;
+					}
 					apdat_.save_.ints[AppData.SAVEI_OPEN_RACE] = id;
 					lineup_ = new SubForm(20);
 					apdat_.Push(lineup_);
