@@ -199,6 +199,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TwoWinsFillTheDriversAuraBufferAndGiveAnAura()
+		{
+			// A car twice as strong as the rivals' wins; a win is 10 of the 20 a level takes.
+			for (int i = 0; i < 3; i++)
+			{
+				ad_.garage_[0].status_[i] *= 2;
+			}
+			EntryData ed = ad_.entryData_[0];
+			for (int r = 0; r < 2; r++)
+			{
+				Assert.Equal(-1, ad_.characters_[1].auraLevel_);
+				ed.Entry();
+				RaceDay(ed);
+				Run(RoomTop);
+			}
+			Assert.Equal(0, ad_.characters_[1].auraLevel_);
+		}
+
+		[Fact]
 		public void AGrandPrixOverItsCircuitsEndsWithStandingsAndTheCeremony()
 		{
 			// A car twice as strong as the rivals' wins every race.

@@ -237,6 +237,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AFullSponsorsFeeRisesAtTheHalfYearPayAndTheDriverCountsTheSponsor()
+		{
+			Hire(DRIVER);
+			ad_.SponsorContract(ad_.sponsorData_[0]);
+			Assert.Equal(1, ad_.characters_[DRIVER].sponsorPoint_);
+			ad_.sponsorData_[0].satisfaction_ = ad_.sponsorData_[0].GetMaxSatisfaction();
+			EndOfMonth(5);
+			CloseTalks();
+			Assert.Equal(SubForm.TYPE_SPONSOR_PAY, TopType());
+			// Base pay 300 raised 10%, and the full bonus 200.
+			Assert.Equal(1, ad_.sponsorData_[0].feeUpCount_);
+			Assert.Equal(330 + 200, Top().value3_);
+		}
+
+		[Fact]
 		public void TheReportTeamInfoAndMemberListShowTheTeam()
 		{
 			// With nobody yet, team info and the member list open, and ok on the empty list does nothing.

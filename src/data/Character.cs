@@ -69,6 +69,7 @@ namespace data
 		public int stamina_;
 		/// <summary>-1 = no aura, else 0-3.</summary>
 		public int auraLevel_;
+		/// <summary>Race points toward the next aura level (RaceForm.AURA_BUF).</summary>
 		public int auraBuf_;
 		public int useAuraType_;
 		public int useAuraLevel_;

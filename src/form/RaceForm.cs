@@ -33,6 +33,8 @@ namespace form
 		public const int STEPS = 20;
 		/// <summary>Championship points by place.</summary>
 		public static readonly int[] POINTS = { 10, 8, 6, 5, 4, 3, 2, 1 };
+		/// <summary>Aura buffer (the points of the driver's finishes) that raises the aura a level.</summary>
+		public const int AURA_BUF = 20;
 		/// <summary>Experience a car body takes per level (parts: PartsData.GetLevelExp).</summary>
 		public const int CAR_LEVEL_EXP = 100;
 		/// <summary>RGB of the team colours (AppData.TEAMCOLOR_*) for the cars on the course map.</summary>
@@ -507,7 +509,7 @@ namespace form
 		}
 
 		/// <summary>
-		/// Results of the player's cars: prize by place (money, report, totals), driver records,
+		/// Results of the player's cars: prize by place (money, report, totals), driver records, aura,
 		/// the circuit's best lap, publicity (sponsors' attention) and research data by place and
 		/// entry level, stamina, experience of the car body and its parts, the entry's best place,
 		/// and in a grand prix the points and the next circuit or the end.
@@ -536,6 +538,13 @@ namespace form
 				if (place == 0)
 				{
 					d.entryWin_++;
+				}
+				// Good finishes fill the aura buffer; each AURA_BUF of it raises the aura a level (0-3).
+				d.auraBuf_ += place < POINTS.Length ? POINTS[place] : 0;
+				if (d.auraBuf_ >= AURA_BUF)
+				{
+					d.auraBuf_ -= AURA_BUF;
+					d.auraLevel_ = Math.Min(d.auraLevel_ + 1, Character.AURAPARAM.Length - 1);
 				}
 				best = best == -1 ? place : Math.Min(best, place);
 				if (bestLap_[i] != -1 && (cd_.bestTime_ == -1 || bestLap_[i] < cd_.bestTime_))

@@ -520,8 +520,8 @@ namespace form
 		/// A new month (and year): the month's (and year's) report starts empty, the month's and
 		/// each third month the quarter's scripts, the mechanics' wages (REPORT_MECHANIC), the
 		/// drivers' contracts count down and at 0 ask for renewal (event 187, TYPE_RECONTRACT),
-		/// every half year the sponsors pay (event 160, TYPE_SPONSOR_PAY); the autosave follows
-		/// once these are answered.
+		/// every half year the sponsors pay (event 160, TYPE_SPONSOR_PAY; a full one's fee rises
+		/// first); the autosave follows once these are answered.
 		/// </summary>
 		private void NewMonth(bool year)
 		{
@@ -563,6 +563,15 @@ namespace form
 			}
 			if (ints[AppData.SAVEI_MONTH] % 6 == 0 && ad.sponsors_.Size() > 0)
 			{
+				// A sponsor at full satisfaction raises its fee a step, up to feeUpCountMax_.
+				for (int i = 0; i < ad.sponsors_.Size(); i++)
+				{
+					data.SponsorData sd = ad.sponsorData_[((java.lang.JInteger)ad.sponsors_.ElementAt(i)).IntValue()];
+					if (sd.satisfaction_ >= sd.GetMaxSatisfaction())
+					{
+						sd.feeUpCount_ = AppData.ClampMax(sd.feeUpCount_ + 1, sd.feeUpCountMax_);
+					}
+				}
 				ints[AppData.SAVEI_TALK_CHARA] = AppData.CHARA_MINAKO;
 				ad.ExecEvent(AppData.EVENT_SPONSOR_PAY);
 				SubForm pay = new SubForm(SubForm.TYPE_SPONSOR_PAY);

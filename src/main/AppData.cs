@@ -2913,11 +2913,21 @@ namespace main
 			return -1;
 		}
 
-		/// <summary>Signs the sponsor: it joins sponsors_ and becomes contracted (state 2).</summary>
+		/// <summary>
+		/// Signs the sponsor: it joins sponsors_ and becomes contracted (state 2), and counts as won
+		/// (sponsorPoint_) for each driver of the team's groups.
+		/// </summary>
 		public void SponsorContract(data.SponsorData sd)
 		{
 			sponsors_.AddElement(new java.lang.JInteger(sd.id_));
 			sd.ChangeState(2);
+			for (int i = 0; i < groups_.Length; i++)
+			{
+				if (groups_[i].driver_ != -1)
+				{
+					characters_[groups_[i].driver_].sponsorPoint_++;
+				}
+			}
 		}
 
 		/// <summary>Ends the sponsor's contract: it leaves sponsors_ and is a candidate again (state 1).</summary>
