@@ -360,10 +360,9 @@ namespace form
 
 		/// <summary>
 		/// Time passes while the room is the top form: a new month's autosave, the popups and
-		/// effects, the promotion answer,
-		/// the ending (SAVEI_ENDING 1: event 101 was seen, the score screen 14 opens; 2: the game is
-		/// over and the clock stands until ExtensionMode), then 1 + the game speed (SAVEI_GAME_SPEED)
-		/// steps of FRAME_TIME seconds, then the timed scripts. Whatever opens a form ends the frame;
+		/// effects, the promotion answer, the ending (SAVEI_ENDING 1: event 101 was seen, the score
+		/// screen 14 opens; 2: the game is over and the clock stands until ExtensionMode), then 1 +
+		/// the game speed (SAVEI_GAME_SPEED) steps of FRAME_TIME seconds, then the timed scripts. Whatever opens a form ends the frame;
 		/// the rest goes on once the room is the top form again.
 		/// </summary>
 		private void UpdateTime()
