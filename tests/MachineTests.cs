@@ -99,6 +99,12 @@ namespace Tests
 		public void ANewCarIsDevelopedIntoTheGarage()
 		{
 			ad_.carData_[1].ChangeState(1);
+			// A driver of skill 100 and a mechanic of 0 make the group's 100: rank 2 starts at -300
+			// and passes the bands 0-50 and 50-100, so the outlook is the -100..0 row.
+			for (int i = 0; i < ad_.characters_.Length; i++)
+			{
+				ad_.characters_[i].status_[data.Character.STATUS_SKILL] = i == ad_.groups_[0].driver_ ? 100 : 0;
+			}
 			// The empty stand 0 opens the machine menu; 新車開発 is its first item.
 			Keys("tap 26 162");
 			Assert.Equal(SubForm.TYPE_MACINE_MENU, Top().type_);
@@ -111,6 +117,7 @@ namespace Tests
 			Keys("key right", "key ok");
 			Talk();
 			Assert.True(SubForm.TYPE_DEVCAR_GROUP == Top().type_, Stack());
+			Assert.Contains("私達の技術力で開発するなら、すこし性能が悪くなるかも", string.Concat(bririlin.unity.ui.Canvas.lastTexts_.ConvertAll(t => t.text)));
 			Keys("key ok");
 			Talk();
 			data.CarData cd = ad_.carData_[1];
@@ -135,7 +142,7 @@ namespace Tests
 			// Halfway one of the development comments came.
 			Assert.Equal(1, ad_.eventNum_[AppData.EVENT_DEVELOPING_BAD] + ad_.eventNum_[AppData.EVENT_DEVELOPING_NORMAL] + ad_.eventNum_[AppData.EVENT_DEVELOPING_GOOD]);
 			// The values count up to the grown status; then the verdict event by the sum against the design.
-			GameBoot.Run(game_, "wait 60", "key ok", "wait 2");
+			GameBoot.Run(game_, "wait 120", "key ok", "wait 2");
 			int rate = (car.status_[0] + car.status_[1] + car.status_[2]) * 100 / (cd.GetStatus(1, 0) + cd.GetStatus(1, 1) + cd.GetStatus(1, 2));
 			int verdict = rate < 85 ? 175 : rate < 100 ? 174 : rate == 100 ? 173 : rate <= 115 ? 172 : 171;
 			Assert.True(ad_.CheckAlreadyEvent(verdict), "rate " + rate + Stack());
@@ -373,6 +380,25 @@ namespace Tests
 			int research = b.GetResearchFromAnalyze();
 			int research0 = ad_.save_.ints[AppData.SAVEI_RESEARCH_DATA];
 			FormManager.GetInstance().Push(new SubForm(SubForm.TYPE_GARAGE));
+			// In Chinese the drive name is drawn small; what follows keeps the size (the durability,
+			// right-aligned, stays where it is).
+			int DurabilityX()
+			{
+				int y = bririlin.unity.ui.Canvas.lastTexts_.Find(t => t.text == "耐").y;
+				return bririlin.unity.ui.Canvas.lastTexts_.Find(t => t.y == y && t.x > 100).x;
+			}
+			Keys("wait 1");
+			int x = DurabilityX();
+			bririlin.unity.util.Language.languageCode_ = "zh-CN";
+			try
+			{
+				Keys("wait 1");
+			}
+			finally
+			{
+				bririlin.unity.util.Language.languageCode_ = "ja-JP";
+			}
+			Assert.Equal(x, DurabilityX());
 			// Rename car 0 through the keyboard (left soft key 改名).
 			GameBoot.Run(game_, "key soft1", "type ネコ号", "wait 2");
 			Assert.Equal("ネコ号", a.name_);

@@ -95,6 +95,42 @@ namespace Tests
 		}
 
 		[Fact]
+		public async Task AnUnreadableSaveIsNotedAndTheInfoIsSentAlone()
+		{
+			int port = FreePort();
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			MemoryStream info = new MemoryStream();
+			Task serve = Task.Run(delegate
+			{
+				HttpListenerContext ctx = listener.GetContext();
+				Assert.Equal("info", ctx.Request.QueryString["file"]);
+				ctx.Request.InputStream.CopyTo(info);
+				ctx.Response.Close();
+			});
+			Config.URL_SP = "http://127.0.0.1:" + port + "/sp?";
+			AppData apdat = AppData.GetInstance();
+			apdat.InitSystemSaveData();
+			apdat.sysSave_.strs[10] = "memo";
+			// No record store in this folder: the slot's record cannot be read.
+			AppData.currentSaveSlot_ = 0;
+			while (HostInput.HasPending())
+			{
+				Canvas.GetInstance().DecideKeyState();
+			}
+			Canvas.GetInstance().DecideKeyState();
+
+			HostInput.Enqueue("key ok");
+			Task send = Task.Run(delegate { apdat.SendSaveData("user text"); });
+			Assert.Same(send, await Task.WhenAny(send, Task.Delay(10000)));
+			Assert.Same(serve, await Task.WhenAny(serve, Task.Delay(1000)));
+			listener.Stop();
+			Assert.Contains("RecordStore[", System.Text.Encoding.UTF8.GetString(info.ToArray()));
+			Assert.Equal("", apdat.sysSave_.strs[10]);
+		}
+
+		[Fact]
 		public void RefusedConnectionGivesTheAdvice()
 		{
 			Config.SERVER_URL = "http://127.0.0.1:" + FreePort() + "/";

@@ -519,22 +519,29 @@ namespace form
             // Progress is resumed from already completed files: two steps per file plus the
             // records already present.
             this.loadCnt_ = (int)this.apdat_.sysSave_.ints[2] * 2 + recordStore.GetNumRecords();
-            for (int index = (int)this.apdat_.sysSave_.ints[2]; index < resFilenames.Length; ++index)
+            try
             {
-                byte[][] numArray = this.apdat_.PhpDlFile((byte[])null, resFilenames[index]);
-                ++this.loadCnt_;
-                for (int num3 = 0; num3 < numArray.Length; ++num3)
+                for (int index = (int)this.apdat_.sysSave_.ints[2]; index < resFilenames.Length; ++index)
                 {
-                    recordStore.AddRecord(numArray[num3]);
+                    byte[][] numArray = this.apdat_.PhpDlFile((byte[])null, resFilenames[index]);
                     ++this.loadCnt_;
+                    for (int num3 = 0; num3 < numArray.Length; ++num3)
+                    {
+                        recordStore.AddRecord(numArray[num3]);
+                        ++this.loadCnt_;
+                    }
+                    ++this.loadCnt_;
+                    // The file index is saved after each file, so a restart continues with the next
+                    // file rather than the first.
+                    this.apdat_.sysSave_.ints[2]++;
+                    this.apdat_.SaveSystem();
                 }
-                ++this.loadCnt_;
-                // The file index is saved after each file, so a restart continues with the next
-                // file rather than the first.
-                this.apdat_.sysSave_.ints[2]++;
-                this.apdat_.SaveSystem();
             }
-            recordStore.CloseRecordStore();
+            finally
+            {
+                // Closed also when a download or a record write throws.
+                recordStore.CloseRecordStore();
+            }
             // Sets bit 1 of ints[1] once every file has been stored.
             this.apdat_.sysSave_.ints[1] = BitUtil.On(this.apdat_.sysSave_.ints[1], 1);
             this.apdat_.SaveSystem();

@@ -79,11 +79,14 @@ namespace form
 			}
 			this.bodyList_ = this.apdat_.IntegerVectorToIntAry(a);
 			a = new Vector();
-			// Every car slot is listed, including null entries; carList_ maps a position in this
-			// list to a carData_ index.
+			// Every car slot that holds a car is listed; carList_ maps a position in this list to a
+			// carData_ index.
 			for (int m = 0; m < this.apdat_.carData_.Length; m++)
 			{
-				a.AddElement(new JInteger(m));
+				if (this.apdat_.carData_[m] != null)
+				{
+					a.AddElement(new JInteger(m));
+				}
 			}
 			this.carList_ = this.apdat_.IntegerVectorToIntAry(a);
 			Vector vector = new Vector();

@@ -95,8 +95,8 @@ namespace form
 				{
 				}
 			}
-			this.oldTime_ = JSystem.CurrentTimeMillis();
 			long num3 = JSystem.CurrentTimeMillis() - this.oldTime_;
+			this.oldTime_ = JSystem.CurrentTimeMillis();
 			// A negative elapsed time is replaced by the full frame budget.
 			if (num3 < 0L)
 			{

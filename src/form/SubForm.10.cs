@@ -842,15 +842,15 @@ namespace form {
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyRepeat(Key.LEFT)) {
+				// An empty list has no page to turn or look up: the screen shows its notice, and
+				// OK or back closes it.
+				if (list1_.Length > 0 && canvas_.CheckKeyRepeat(Key.LEFT)) {
 					page_ = (page_ - 1 + list1_.Length) % list1_.Length;
-				} else if (canvas_.CheckKeyRepeat(Key.RIGHT)) {
+				} else if (list1_.Length > 0 && canvas_.CheckKeyRepeat(Key.RIGHT)) {
 					page_ = (page_ + 1 + list1_.Length) % list1_.Length;
 				}
-				EntryData ed = apdat_.entryData_[list1_[page_]];
+				EntryData ed = list1_.Length == 0 ? null : apdat_.entryData_[list1_[page_]];
 				if (canvas_.CheckKeyPulse(main.Key.OK)) {
-					// The page lookup just above already indexes list1_, so this empty check runs
-					// after it.
 					if (list1_.Length == 0) {
 						return Pop();
 					}
@@ -863,7 +863,7 @@ namespace form {
 						}
 					}
 					return Pop();
-				} else if (apdat_.IsPushSoftLabel(14)) {
+				} else if (ed != null && apdat_.IsPushSoftLabel(14)) {
 					SubForm next = new SubForm(19);
 					next.arg1_ = ed.id_;
 					next.page_ = 0;

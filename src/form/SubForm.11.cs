@@ -1017,6 +1017,14 @@ namespace form
 							return Pop();
 						}
 						int chosen = dialog_.result_;
+						// The cursor moves to the car the tuning screen was on, as the parts list does.
+						for (int i = 0; i < list1_.Length; i++)
+						{
+							if (list1_[i] == chosen)
+							{
+								select_ = i;
+							}
+						}
 						ScrollUpdate(list1_.Length, 6, select_);
 						dialog_ = null;
 						return true;

@@ -365,22 +365,13 @@ namespace form
             return base.GetTouchValue(type, index);
         }
 
-        private void OnClick()
+        /// <summary>
+        /// The click report, on its own thread. num is isclick, read on the main thread.
+        /// </summary>
+        private void OnClick(int num)
         {
             try
             {
-                int num;
-                // isclick is 0 on the first report on this device, and 1 from then on, once the
-                // PlayerPrefs key exists.
-                if (UnityEngine.PlayerPrefs.HasKey("isclick"))
-                {
-                    num = 1;
-                }
-                else
-                {
-                    UnityEngine.PlayerPrefs.SetInt("isclick", 1);
-                    num = 0;
-                }
                 string str = "&channel=" + ThirdPartyPlatform.ChannelId;
                 string str2 = "&pid=" + GameDefines.GAME_ID;
                 string str3 = "&roleid=" + Singleton<Globals>.Instance.MGameDataManager.MActorData.PlayerID;
@@ -491,9 +482,22 @@ namespace form
                 }
                 case 0x150000:
                 {
+                    // isclick is 0 on the first report on this device, and 1 from then on, once the
+                    // PlayerPrefs key exists. PlayerPrefs answers on the main thread only, so it is
+                    // read here.
+                    int num;
+                    if (UnityEngine.PlayerPrefs.HasKey("isclick"))
+                    {
+                        num = 1;
+                    }
+                    else
+                    {
+                        UnityEngine.PlayerPrefs.SetInt("isclick", 1);
+                        num = 0;
+                    }
                     // The HTTP report runs on its own thread, so opening the site is not held up
                     // by the request.
-                    java.lang.JThread thread = new java.lang.JThread(new System.Threading.ThreadStart(this.OnClick));
+                    java.lang.JThread thread = new java.lang.JThread(new System.Threading.ThreadStart(delegate { this.OnClick(num); }));
                     thread.Start();
                     UnityEngine.Application.OpenURL(GameDefines.ButtonsURL_SeltSite);
                     break;

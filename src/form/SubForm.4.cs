@@ -1084,8 +1084,10 @@ namespace form
 
 			if ( "zh-CN".Equals( prg ) ) {
 				Font font = g.GetFont( null );
+				int fsz = font.GetSize();
 				main.Lib.SetFontSize( g, font, 8 );
 				g.DrawString( apdat_.driveData_[ car.drive_ ].name_, base2A[ WNDRET_BOX_RIGHT ] - 5, baseY, 4 );
+				main.Lib.SetFontSize( g, font, fsz );
 			} else 
 				g.DrawString( apdat_.driveData_[ car.drive_ ].name_, base2A[ WNDRET_BOX_RIGHT ] - 5, baseY, 4 );
 		} else {

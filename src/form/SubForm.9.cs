@@ -1499,8 +1499,8 @@ namespace form
                                     mode_ = 3;
                                 }
                                 // Save int 35 counts consecutive mode-0 outcomes and resets on any
-                                // better result. Only the last of the 100 rolls remains in list1_
-                                // and mode_.
+                                // better result. As in the first setup, a second bad outcome in a
+                                // row is rolled again unless the driver is low on stamina.
                                 if (mode_ == 0)
                                 {
                                     apdat_.save_.ints[35]++;
@@ -1508,6 +1508,10 @@ namespace form
                                 else
                                 {
                                     apdat_.save_.ints[35] = 0;
+                                }
+                                if (apdat_.save_.ints[35] <= 1 || c.stamina_ < TYPE_OFFERLIST)
+                                {
+                                    break;
                                 }
                             }
                             // The final bonus is the roll plus the aura wait stored in list5_ for

@@ -73,7 +73,7 @@ namespace game {
 		public static readonly String[] DEVELOP_COMMENT = new String[] { "性能がとても悪化しそうです…", "性能がとても悪化しそうです…", "すこし性能が悪くなるかも", "設計通りの性能で作れそうです", "もっと性能を良く出来そうです", "限界まで性能を引き出せそうです" };
 		public static readonly String[] DEVELOP_DIFFICULTY = new String[] { "絶望的", "絶望的", "難しい", "普通", "簡単", "楽々" };
 		private static readonly int[][] DEVELOP_PARAM = new int[][] { new int[] { -300, -200, 20, 22, 20, 22 }, new int[] { -200, -100, 20, 40, 30, 50 }, new int[] { -100, 0, 70, 100, 90, 105 }, new int[] { 0, 50, 95, 105, 99, 105 }, new int[] { 50, 100, 100, 110, 110, 120 }, new int[] { 100, 200, 110, 130, 140, 150 } };
-		private static readonly int[] DEVBASE = new int[] { 0, 50, 100, 160, 240, 310, 380, 450, 520 };
+		private static readonly int[] DEVBASE = new int[] { 50, 100, 160, 240, 310, 380, 450, 520 };
 
 		private int[] getDevelopRatio_tmp = new int[3];
 

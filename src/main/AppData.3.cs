@@ -435,7 +435,7 @@ public partial class AppData {
      */
     public void DrawHuman(Graphics g, int x, int y, int sebId, int frame,
             int chara, int flag, int headDir, int color) {
-        DrawHuman(g, x, y, sebId, frame, chara, flag, -1, color, 0);
+        DrawHuman(g, x, y, sebId, frame, chara, flag, headDir, color, 0);
     }
 
     /**
@@ -481,6 +481,10 @@ public partial class AppData {
                 int y_off = sprites[i][7];
                 int index = sprites[i][1];
                   if (index < 0) {
+                    // The render mode pushed above is popped also for a sprite with no image.
+                    if (renderMode) {
+                        g.PopRenderMode();
+                    }
                     continue;
                 }
                 Image img = null;
@@ -530,6 +534,10 @@ public partial class AppData {
                 }
             }
 
+            // The whole-figure flip set at the start is reset on this path too.
+            if (BitUtil.Check(flag, 2)) {
+                g.SetFlipMode(0);
+            }
             return;
         }
 
@@ -736,8 +744,8 @@ public partial class AppData {
             }
         }
 
-        // This resets the whole-figure flip set at the start. Only the character path reaches this
-        // line.
+        // This resets the whole-figure flip set at the start; the vehicle path resets it before
+        // its return.
         if (BitUtil.Check(flag, 2)) {
             g.SetFlipMode(0);
         }

@@ -656,7 +656,7 @@ namespace main
 	//-----------------------------------------------
 	public void AddEffectSurplus(int map, int deckNo, int xi, int yi, int x, int y, int value)
 	{
-		// Layout is { 0, map, deckNo, xi, yi, x, y, 0, value }. UpdateEffect advances slot 5 as
+		// Layout is { 0, map, deckNo, xi, yi, x, y, 0, value }. UpdateEffect advances slot 0 as
 		// the frame counter.
 		effect_.AddElement(new int [] { 0, map, deckNo, xi, yi, x, y, 0, value });
 	}
@@ -672,12 +672,12 @@ namespace main
 	public void UpdateEffect()
 	{
 		// The loop iterates backwards so removing an element does not skip the next one. An effect
-		// stays alive while slot 5 is 20 or less.
+		// stays alive while its frame counter, slot 0, is 20 or less.
 		for (int i = effect_.Size() - 1; 0 <= i; i--)
 		{
 			int[] data = (int[])effect_.ElementAt(i);
-			data [5]++;
-			if (data [5] > 20)
+			data [0]++;
+			if (data [0] > 20)
 			{
 				effect_.RemoveElementAt(i);
 			}
@@ -928,8 +928,8 @@ namespace main
 	
 	public long IntsToLong(int hi, int lo)
 	{
-		// The two ints are only OR'd together, with no shift.
-		return hi | lo;
+		// hi fills the upper 32 bits and lo the lower 32, taken unsigned.
+		return ((long)hi << 32) | (lo & 0xFFFFFFFFL);
 	}
 	
 	public long GetHighScore()
@@ -1123,11 +1123,11 @@ namespace main
 						}
 						else if (type == 0)
 						{
+							RecordStore recordStore = null;
 							try
 							{
-								RecordStore recordStore = RecordStore.OpenRecordStore(0);
+								recordStore = RecordStore.OpenRecordStore(0);
 								save = RecordStore.ReadRecord(0, 1 + currentSaveSlot_);
-								recordStore.CloseRecordStore();
 							}
 							catch (Exception e)
 							{
@@ -1142,25 +1142,39 @@ namespace main
 								save = ScratchPad.ReadByteArray(0, 0, ScratchPad.GetSPSize(0));
 								retry = true;
 							}
+							finally
+							{
+								if (recordStore != null) recordStore.CloseRecordStore();
+							}
 						}
 					}
 					else if (Config.APPLI_TYPE == 1)
 					{
+						RecordStore recordStore = null;
 						try
 						{
-							RecordStore recordStore = RecordStore.OpenRecordStore(0);
+							recordStore = RecordStore.OpenRecordStore(0);
 							save = RecordStore.ReadRecord(0, 1 + currentSaveSlot_);
-							recordStore.CloseRecordStore();
 						}
-						catch (Exception)
+						catch (Exception e)
 						{
+							// As above, the failure is noted in the text once; with no scratchpad
+							// here, only the info chunk is sent.
+							if (! retry)
+							{
+								text = text + "\nRecordStore[" + e + "]";
+							}
+							save = new byte[0];
 							retry = true;
+						}
+						finally
+						{
+							if (recordStore != null) recordStore.CloseRecordStore();
 						}
 					}
 					string url = Config.URL_SP + "&ver=" + 220;
 					// Chunk 0 holds the info text. The save is split into 51200-byte chunks after
-					// it, so 120000 bytes give chunks 1 to 3 and an array of 4. This line throws
-					// if save is still null.
+					// it, so 120000 bytes give chunks 1 to 3 and an array of 4.
 					byte[][] datas = new byte[(save.Length + 51200 - 1) / 51200 + 1][];
 					string[] keys = new string[datas.Length];
 					string[] seqnos = new string[keys.Length];
@@ -1191,16 +1205,20 @@ namespace main
 					if (Config.DEBUG)
 					{
 						byte[] backup = StringEx.GetBytes((save_ == null ? string.Empty : save_.strs [0]) + "\n" + text + "\n");
+						RecordStore recordStore = null;
 						try
 						{
-							RecordStore recordStore = RecordStore.OpenRecordStore(0);
+							recordStore = RecordStore.OpenRecordStore(0);
 							byte[] data = RecordStore.ReadRecord(0, 1 + currentSaveSlot_);
 							Property backupSave = new Property(defSaveP_, defSaveI_, defSaveL_, defSaveS_, defSaveB_);
 							backupSave.Load(data);
-							recordStore.CloseRecordStore();
 						}
 						catch (Exception)
 						{}
+						finally
+						{
+							if (recordStore != null) recordStore.CloseRecordStore();
+						}
 						datas [0] = backup;
 					}
 					else

@@ -1254,9 +1254,9 @@ namespace main
 		
 		public const int EVENT_RACE_READY = EVENT_SECRET_MONEY1 + 1;
 		
-		public const int EVENT_DEPARTURE_RACE = EVENT_RACE_READY + 1;
+		public const int EVENT_DEPARTURE_RACE = EVENT_RACE_READY + 2;
 		
-		public const int EVENT_EMPLOY_FULL = EVENT_DEPARTURE_RACE + 2;
+		public const int EVENT_EMPLOY_FULL = EVENT_DEPARTURE_RACE + 1;
 		
 		public const int EVENT_TRANSFER_ASK = EVENT_EMPLOY_FULL + 1;
 		
