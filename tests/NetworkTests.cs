@@ -59,7 +59,7 @@ namespace Tests
 			MemoryStream info = new MemoryStream(), save = new MemoryStream();
 			Task serve = Task.Run(delegate
 			{
-				for (int n = 0; n < 3; n++)
+				for (int n = 0; n < 4; n++)
 				{
 					HttpListenerContext ctx = listener.GetContext();
 					string file = ctx.Request.QueryString["file"];
@@ -86,48 +86,21 @@ namespace Tests
 			HostInput.Enqueue("key ok");
 			Task send = Task.Run(delegate { apdat.SendSaveData("user text"); });
 			Assert.Same(send, await Task.WhenAny(send, Task.Delay(20000)));
-			Assert.Same(serve, await Task.WhenAny(serve, Task.Delay(1000)));
-			listener.Stop();
 			Assert.Equal(new string[] { "info0", "save0", "save1" }, files.ToArray());
 			Assert.Contains("user text", System.Text.Encoding.UTF8.GetString(info.ToArray()));
 			Assert.Equal(record, save.ToArray());
 			Assert.Equal("", apdat.sysSave_.strs[10]);
-		}
 
-		[Fact]
-		public async Task AnUnreadableSaveIsNotedAndTheInfoIsSentAlone()
-		{
-			int port = FreePort();
-			HttpListener listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
-			MemoryStream info = new MemoryStream();
-			Task serve = Task.Run(delegate
-			{
-				HttpListenerContext ctx = listener.GetContext();
-				Assert.Equal("info", ctx.Request.QueryString["file"]);
-				ctx.Request.InputStream.CopyTo(info);
-				ctx.Response.Close();
-			});
-			Config.URL_SP = "http://127.0.0.1:" + port + "/sp?";
-			AppData apdat = AppData.GetInstance();
-			apdat.InitSystemSaveData();
-			apdat.sysSave_.strs[10] = "memo";
-			// No record store in this folder: the slot's record cannot be read.
-			AppData.currentSaveSlot_ = 0;
-			while (HostInput.HasPending())
-			{
-				Canvas.GetInstance().DecideKeyState();
-			}
-			Canvas.GetInstance().DecideKeyState();
-
+			// A save that cannot be read is noted in the text, which is sent alone.
+			File.Delete(Path.Combine(dir_, "rs0_1.dat"));
 			HostInput.Enqueue("key ok");
-			Task send = Task.Run(delegate { apdat.SendSaveData("user text"); });
+			send = Task.Run(delegate { apdat.SendSaveData("user text"); });
 			Assert.Same(send, await Task.WhenAny(send, Task.Delay(10000)));
 			Assert.Same(serve, await Task.WhenAny(serve, Task.Delay(1000)));
 			listener.Stop();
+			Assert.Equal(new string[] { "info0", "save0", "save1", "info0" }, files.ToArray());
 			Assert.Contains("RecordStore[", System.Text.Encoding.UTF8.GetString(info.ToArray()));
-			Assert.Equal("", apdat.sysSave_.strs[10]);
+			Assert.Equal(record, save.ToArray());
 		}
 
 		[Fact]
