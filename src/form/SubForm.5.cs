@@ -48,7 +48,7 @@ namespace form
 				}
 				// list2_ holds the column tab ids here, so its length sets the page count, and
 				// page_ indexes it to pick the active tab.
-				int[] rect = DrawWindow(g, width, height, title, 8, 24, pitchY, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, list2_.Length);
+				int[] rect = DrawWindow(g, width, height, title, 8, 24, pitchY, 80, WNDFLAG_BOX, page_, list2_.Length);
 				int left = rect[WNDRET_BOX_LEFT] + 10;
 				int y = GetBoxHeaderY(rect[WNDRET_BOX_TOP]);
 				int tab = list2_[page_];
@@ -72,14 +72,14 @@ namespace form
 					DrawScroll(g, rect, scrollCount, rowCount, 0, 131072);
 				}
 				y = GetBoxHeaderY(rect[WNDRET_BOX_TOP]);
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+				g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 				if (tab == 0)
 				{
-					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + 30, y);
 				}
 				else if (tab == 1)
 				{
-					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + 30, y);
 					for (int i = 0; i < Character.MECHANIC_STATUS.Length; i++)
 					{
 						int statusIndex = Character.MECHANIC_STATUS[i];
@@ -105,11 +105,11 @@ namespace form
 				}
 				else if (tab == 2)
 				{
-					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + 30, y);
 					for (int j = 0; j < Character.DRIVER_STATUS.Length; j++)
 					{
 						int statusIndex = Character.DRIVER_STATUS[j];
-						int x = rect[WNDRET_BOX_RIGHT] - MENU_RETIRE - (Character.DRIVER_STATUS.Length - j - 1) * 35;
+						int x = rect[WNDRET_BOX_RIGHT] - 30 - (Character.DRIVER_STATUS.Length - j - 1) * 35;
 						g.DrawString(Character.STATUSNAME[statusIndex], x, y, 4);
 					}
 				}
@@ -140,13 +140,13 @@ namespace form
 				}
 				else if (tab == 4)
 				{
-					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + 30, y);
 					g.DrawString("現在", rect[WNDRET_BOX_RIGHT] - 40, y, 4);
-					apdat_.resCom_.DrawSeb(g, rect[WNDRET_BOX_RIGHT] - 24, y - 2, TYPE_TALENT_MENU);
+					apdat_.resCom_.DrawSeb(g, rect[WNDRET_BOX_RIGHT] - 24, y - 2, main.AppData.RESCOM_SEB_RESEARCH_DATA);
 				}
 				else if (tab == 5)
 				{
-					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+					g.DrawString("名前", rect[WNDRET_BOX_LEFT] + 30, y);
 					if (arg1_ == 0 || arg1_ == 1)
 					{
 						g.DrawString("契約金", rect[WNDRET_BOX_RIGHT] - 10, y, 4);
@@ -165,7 +165,7 @@ namespace form
 				}
 				if (list1_.Length == 0)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					if (type_ == TYPE_OFFERLIST)
 					{
 						g.DrawString("応募が一件もありません", 120f, y + 4, 2);
@@ -217,11 +217,11 @@ namespace form
 						g.SetColor(Graphics.GetColorOfRGB(0, 0, 255));
 						if (entry == -1)
 						{
-							g.DrawString("ﾄﾞﾗｲﾊﾞｰと契約する", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+							g.DrawString("ﾄﾞﾗｲﾊﾞｰと契約する", rect[WNDRET_BOX_LEFT] + 30, y);
 						}
 						else if (entry == -2)
 						{
-							g.DrawString("ﾒｶﾆｯｸを雇用する", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+							g.DrawString("ﾒｶﾆｯｸを雇用する", rect[WNDRET_BOX_LEFT] + 30, y);
 						}
 						else
 						{
@@ -229,18 +229,18 @@ namespace form
 							int lineRight = rect[WNDRET_BOX_RIGHT] - 2 - 5;
 							g.SetColor(Graphics.GetColorOfRGB(255, 255, 200));
 							g.FillRect(lineLeft, y - 2, lineRight - lineLeft, 16f);
-							g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+							g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 							if (-10 >= entry && entry > -15)
 							{
-								g.DrawString("ﾄﾞﾗｲﾊﾞｰ", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+								g.DrawString("ﾄﾞﾗｲﾊﾞｰ", rect[WNDRET_BOX_LEFT] + 30, y);
 							}
 							else if (-15 >= entry && entry > -20)
 							{
-								g.DrawString("ﾒｶﾆｯｸ", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+								g.DrawString("ﾒｶﾆｯｸ", rect[WNDRET_BOX_LEFT] + 30, y);
 							}
 							else if (entry == -100 || entry == -101)
 							{
-								g.DrawString("ｸﾞﾙｰﾌﾟ", rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+								g.DrawString("ｸﾞﾙｰﾌﾟ", rect[WNDRET_BOX_LEFT] + 30, y);
 							}
 							g.SetColor(Graphics.GetColorOfRGB(153, 153, 153));
 							g.DrawLine(lineLeft, y + 14, lineRight - 1, y + 14, 1f);
@@ -261,7 +261,7 @@ namespace form
 							// colour owns two icon cells, hence color_ * 2.
 							if (iconIndex >= 0 && apdat_.groups_.Length > 1)
 							{
-								apdat_.resRoom_.DrawSeb(g, lineRight - 14, y - 2, MENU_RETIRE, apdat_.teamData_[0].color_ * 2 + iconIndex);
+								apdat_.resRoom_.DrawSeb(g, lineRight - 14, y - 2, main.AppData.RESROOM_SEB_GROUPNUMBER, apdat_.teamData_[0].color_ * 2 + iconIndex);
 							}
 						}
 					}
@@ -272,53 +272,53 @@ namespace form
 						apdat_.DrawHuman(g, left + 5, y + 12, 0, 0, character.id_, 0, -1, apdat_.teamData_[0].color_);
 						if (tab == 0)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
-							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + 30, y);
 							if (character.Check(4))
 							{
-								g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
-								g.DrawString("残り", rect[WNDRET_BOX_RIGHT] - TYPE_MEMBER, y, 4);
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+								g.DrawString("残り", rect[WNDRET_BOX_RIGHT] - 58, y, 4);
+								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 								g.DrawString(LT("<0>ヶ月", character.contract_), rect[WNDRET_BOX_RIGHT] - 10, y, 4);
 							}
 							else
 							{
-								g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
-								g.DrawString("月給", rect[WNDRET_BOX_RIGHT] - TYPE_MEMBER, y, 4);
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+								g.DrawString("月給", rect[WNDRET_BOX_RIGHT] - 58, y, 4);
+								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 								g.DrawString(YEN("万", character.cost_), rect[WNDRET_BOX_RIGHT] - 10, y, 4);
 							}
 						}
 						else if (tab == 1)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
-							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + 30, y);
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 							for (int m = 0; m < Character.MECHANIC_STATUS.Length; m++)
 							{
 								int statusIndex = Character.MECHANIC_STATUS[m];
 								int x = rect[WNDRET_BOX_RIGHT] - 10 - (Character.MECHANIC_STATUS.Length - m - 1) * 29;
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 								int value = character.status_[statusIndex];
 								g.DrawString(java.lang.JString.ValueOf(value), x, y, 4);
 							}
 						}
 						else if (tab == 2)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
-							g.DrawString(character.omit_, rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+							g.DrawString(character.omit_, rect[WNDRET_BOX_LEFT] + 30, y);
 							g.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
 							for (int n = 0; n < Character.DRIVER_STATUS.Length; n++)
 							{
 								int statusIndex = Character.DRIVER_STATUS[n];
-								int x = rect[WNDRET_BOX_RIGHT] - MENU_RETIRE - (Character.DRIVER_STATUS.Length - n - 1) * 35;
+								int x = rect[WNDRET_BOX_RIGHT] - 30 - (Character.DRIVER_STATUS.Length - n - 1) * 35;
 								int value = character.status_[statusIndex];
 								// Character.Check(4) holds for the characters whose stats are
 								// shown. For anyone else the driver columns show a dash instead of
 								// numbers.
 								if (character.Check(4))
 								{
-									apdat_.DrawNumImage(g, TYPE_OFFERLIST, value, x - 4, y + 2, 0, 4);
+									apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM17, value, x - 4, y + 2, 0, 4);
 								}
 								else
 								{
@@ -328,12 +328,12 @@ namespace form
 						}
 						else if (tab == 3)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 							for (int s = 0; s < Character.MAIN_STATUS.Length; s++)
 							{
 								int statusIndex = Character.MAIN_STATUS[s];
 								int x = rect[WNDRET_BOX_RIGHT] - 10 - (Character.MAIN_STATUS.Length - s - 1) * 29;
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 								int value = character.status_[statusIndex];
 								// A zero status on a mechanic (Check(8)) shows as a dash.
 								if (character.Check(8) && value == 0)
@@ -348,8 +348,8 @@ namespace form
 						}
 						else if (tab == 4)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
-							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + 30, y);
 							if (character.Check(8))
 							{
 								if (GameDefines.ISForShenHe)
@@ -367,25 +367,25 @@ namespace form
 									// the number is drawn in a different number style.
 									if (levelupData > apdat_.save_.ints[22])
 									{
-										apdat_.DrawNumImage(g, TYPE_ENTRY_MENU, character.GetLevelupData(), rect[WNDRET_BOX_RIGHT] - 10, y, 0, 4);
+										apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM30, character.GetLevelupData(), rect[WNDRET_BOX_RIGHT] - 10, y, 0, 4);
 									}
 									else
 									{
-										apdat_.DrawNumImage(g, TYPE_MACINE_MENU, character.GetLevelupData(), rect[WNDRET_BOX_RIGHT] - 10, y, 0, 4);
+										apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM12, character.GetLevelupData(), rect[WNDRET_BOX_RIGHT] - 10, y, 0, 4);
 									}
 								}
 							}
 						}
 						else if (tab == 5)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
-							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + MENU_RETIRE, y);
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + 30, y);
 							// A negative cost_ means the character brings money in. It is shown in
 							// blue as a positive amount under the 持込 label.
 							if (character.cost_ < 0)
 							{
 								g.SetColor(Graphics.GetColorOfRGB(0, 0, 255));
-								g.DrawString("持込", rect[WNDRET_BOX_RIGHT] - TYPE_MEMBER, y, 4);
+								g.DrawString("持込", rect[WNDRET_BOX_RIGHT] - 58, y, 4);
 								g.DrawString(YEN("万", -character.cost_), rect[WNDRET_BOX_RIGHT] - 10, y, 4);
 							}
 							else
@@ -394,11 +394,11 @@ namespace form
 								{
 									if (character.Check(8))
 									{
-										g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
-										g.DrawString("月給", rect[WNDRET_BOX_RIGHT] - TYPE_MEMBER, y, 4);
+										g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+										g.DrawString("月給", rect[WNDRET_BOX_RIGHT] - 58, y, 4);
 									}
 								}
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 								// save_.lngs[0] is compared against every price in this file. Any
 								// price above it is drawn in red.
 								if (apdat_.save_.lngs[0] < character.cost_)
@@ -431,7 +431,7 @@ namespace form
 					y = GetBoxFooterY(rect[WNDRET_BOX_BOTTOM]);
 					if (type_ != TYPE_OFFERLIST || list1_.Length != 0)
 					{
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("タッチで詳細を見ます", 120f, y, 2);
 					}
 				}
@@ -457,11 +457,11 @@ namespace form
 				// through list1_ with page_.
 				if (type_ == TYPE_RECONTRACT)
 				{
-					rect = DrawWindow(g, 218, 150 + extraHeight, title, 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+					rect = DrawWindow(g, 218, 150 + extraHeight, title, 8, 8, 21, 80, WNDFLAG_BOX);
 				}
 				else
 				{
-					rect = DrawWindow(g, 218, 150 + extraHeight, title, 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, list1_.Length);
+					rect = DrawWindow(g, 218, 150 + extraHeight, title, 8, 8, 21, 80, WNDFLAG_BOX, page_, list1_.Length);
 				}
 				int left = rect[WNDRET_BOX_LEFT] + 10;
 				int y = GetBoxHeaderY(rect[WNDRET_BOX_TOP]);
@@ -487,22 +487,22 @@ namespace form
 					type = 1;
 				}
 				int labelX = 120;
-				int humanX = left + MENU_RETIRE;
-				int humanY = y + TYPE_GROUPINFO + 4;
+				int humanX = left + 30;
+				int humanY = y + 43 + 4;
 				apdat_.DrawHuman(g, humanX, humanY, type, apdat_.GetBodyFrame(type, loopCounter_), character.id_, 8, -1, apdat_.teamData_[0].color_);
 				// centerX is the midpoint between labelX (120) and the right box edge minus 10.
 				int centerX = labelX + (rect[WNDRET_BOX_RIGHT] - 10 - labelX) / 2;
 				int lineY = y;
-				g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 				g.DrawString(character.name_, humanX + 5, lineY, 2);
 				if (type_ == TYPE_LAYOFF || type_ == TYPE_MEMBER)
 				{
 					if (apdat_.groups_.Length > 1)
 					{
-						apdat_.resRoom_.DrawSeb(g, centerX - MENU_RETIRE, lineY - 2, MENU_RETIRE, apdat_.teamData_[0].color_ * 2 + character.GetGroup());
+						apdat_.resRoom_.DrawSeb(g, centerX - 30, lineY - 2, main.AppData.RESROOM_SEB_GROUPNUMBER, apdat_.teamData_[0].color_ * 2 + character.GetGroup());
 					}
 				}
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+				g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 				if (character.Check(8))
 				{
 					g.DrawString("ﾒｶﾆｯｸ", centerX - 10, lineY);
@@ -519,12 +519,12 @@ namespace form
 				{
 					if (type_ == TYPE_OFFER || type_ == TYPE_RECONTRACT)
 					{
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString(LT("<0>出身", character.home_), centerX, lineY, 2);
 					}
 					else
 					{
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						Font font = g.GetFont(null);
 						int size = font.GetSize();
 						if (En())
@@ -533,14 +533,14 @@ namespace form
 						}
 						g.DrawString("残り契約", labelX, lineY + (!En() ? 0 : 1));
 						Lib.SetFontSize(g, font, size);
-						g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 						g.DrawString(LT("<0>ヶ月", character.contract_), rect[WNDRET_BOX_RIGHT] - 10, lineY, 4);
 					}
 				}
 				else
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					if (!GameDefines.ISForShenHe)
 					{
 						g.DrawString(LT("Lv.") + character.level_, rect[WNDRET_BOX_RIGHT] - 10, lineY, 4);
@@ -555,9 +555,9 @@ namespace form
 				// (negative cost) or a signing fee.
 				if (character.Check(8))
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString("  月給", labelX - 9, lineY);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					// The red over-budget colour is used only on the hire card, where the cost
 					// would actually be paid.
 					if (type_ == TYPE_OFFER && apdat_.save_.lngs[0] < character.cost_)
@@ -568,16 +568,16 @@ namespace form
 				}
 				else if (character.cost_ < 0)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString("持込金", labelX, lineY);
 					g.SetColor(Graphics.GetColorOfRGB(0, 0, 255));
 					g.DrawString(YEN("万", -character.cost_), rect[WNDRET_BOX_RIGHT] - 10, lineY, 4);
 				}
 				else
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString("契約金", labelX, lineY);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					if (type_ == TYPE_OFFER && apdat_.save_.lngs[0] < character.cost_)
 					{
 						g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
@@ -598,7 +598,7 @@ namespace form
 					{
 						continue;
 					}
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					Font font = g.GetFont(null);
 					int size = font.GetSize();
 					int offset = 0;
@@ -617,24 +617,24 @@ namespace form
 					{
 						offset = 4;
 					}
-					apdat_.DrawNumImage(g, TYPE_OFFERLIST, value, area[1] + offset, lineY + 2, 0, 4);
+					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM17, value, area[1] + offset, lineY + 2, 0, 4);
 				}
 				y = rect[WNDRET_BOX_BOTTOM] - 18;
 				if (type_ == TYPE_MEMBER)
 				{
 					if (character.Check(8))
 					{
-						apdat_.resCom_.DrawSeb(g, rect[WNDRET_BOX_LEFT] + 15, y - 2, TYPE_TALENT_MENU);
+						apdat_.resCom_.DrawSeb(g, rect[WNDRET_BOX_LEFT] + 15, y - 2, main.AppData.RESCOM_SEB_RESEARCH_DATA);
 						int shift = 0;
 						if (En())
 						{
 							shift = -32;
 						}
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("研究ﾃﾞｰﾀを", 124 + shift + ((!En()) ? 0 : (-4)), y, 4);
 						if (character.CheckLevelMax())
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 							g.DrawString("--", 145 + shift + ((!En()) ? 0 : (-7)), y, 4);
 						}
 						else
@@ -642,33 +642,33 @@ namespace form
 							int levelupData = character.GetLevelupData();
 							if (levelupData > apdat_.save_.ints[22])
 							{
-								apdat_.DrawNumImage(g, TYPE_ENTRY_MENU, levelupData, 145 + shift, y, 0, 4);
+								apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM30, levelupData, 145 + shift, y, 0, 4);
 							}
 							else
 							{
-								apdat_.DrawNumImage(g, TYPE_MACINE_MENU, levelupData, 145 + shift, y, 0, 4);
+								apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM12, levelupData, 145 + shift, y, 0, 4);
 							}
 						}
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("消費して", 148 + shift, y);
 					}
 				}
 				else if (type_ == TYPE_LAYOFF)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString(character.layoffComment_, 120f, y, 2);
 				}
 				else if (type_ == TYPE_OFFER)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString(character.employComment_, 120f, y, 2);
 				}
 				else if (type_ == TYPE_RECONTRACT)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString("更新料", 110f, y, 4);
 					int reContractCost = character.GetReContractCost();
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					// The fee is drawn red only when it is positive and above the funds. A fee of
 					// zero or less is never red.
 					if (reContractCost > 0 && apdat_.save_.lngs[0] < reContractCost)
@@ -678,7 +678,7 @@ namespace form
 					g.DrawString(YEN("万", reContractCost), 130f, y);
 				}
 				y = GetBoxFooterY(rect[WNDRET_BOX_BOTTOM]);
-				g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 				if (type_ == TYPE_OFFER)
 				{
 					DrawCommand(g, "雇用する", 120, y, 2, true, 10, true, main.AppData.GetTouchCommandClick());
@@ -705,7 +705,7 @@ namespace form
 				else if (type_ == TYPE_RECONTRACT)
 				{
 					int reContractCost = character.GetReContractCost();
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					// The grey is only a set colour before DrawCommand. Whether that command still
 					// takes the colour depends on DrawCommand.
 					if (reContractCost > 0 && apdat_.save_.lngs[0] < reContractCost)
@@ -714,8 +714,8 @@ namespace form
 					}
 					// select_ 0 is recontract and 1 is release. The touch ids are DLGSelect(0) and
 					// DLGSelect(1).
-					DrawCommand(g, "再契約する", TYPE_TUNEUPD_PARTS, y, 2, select_ == 0, 5, select_ == 0, main.AppData.GetTouchCommandDLGSelect(0));
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+					DrawCommand(g, "再契約する", 70, y, 2, select_ == 0, 5, select_ == 0, main.AppData.GetTouchCommandDLGSelect(0));
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					DrawCommand(g, "契約を解除", 170, y, 2, select_ == 1, 5, select_ == 1, main.AppData.GetTouchCommandDLGSelect(1));
 				}
 			}
@@ -726,11 +726,11 @@ namespace form
 					string[] periodNames = new string[2] { "月間", "年間" };
 					// page_ 0 is the monthly report and 1 is the yearly one. The title takes the
 					// period, the page number and the total of 2, split by tabs.
-					int[] rect = DrawWindow(g, 218, 170, LT("収支報告(<0>) <1>/<2>", LT(periodNames[page_]) + "\t" + (page_ + 1) + "\t" + 2), 8, 24, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX | WNDFLAG_LEFT_ARW | WNDFLAG_RIGHT_ARW);
+					int[] rect = DrawWindow(g, 218, 170, LT("収支報告(<0>) <1>/<2>", LT(periodNames[page_]) + "\t" + (page_ + 1) + "\t" + 2), 8, 24, 21, 80, WNDFLAG_BOX | WNDFLAG_LEFT_ARW | WNDFLAG_RIGHT_ARW);
 					int left = rect[WNDRET_BOX_LEFT];
 					int y = rect[WNDRET_BOX_TOP];
 					y = GetBoxHeaderY(rect[WNDRET_BOX_TOP]);
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString("収入", left + 83, y);
 					g.DrawString("支出", left + 156, y);
 					y = rect[WNDRET_BOX_TOP];
@@ -755,30 +755,30 @@ namespace form
 						{
 							Lib.SetFontSize(g, font, 10);
 						}
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
-						g.DrawString(label, left + TYPE_GETITEM, rowY, 4);
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
+						g.DrawString(label, left + 76, rowY, 4);
 						Lib.SetFontSize(g, font, size);
 						// Flag bit 1 shows the income value and bit 2 shows the expense value, for
 						// each row.
 						if (bririlin.unity.util.BitUtil.Check(main.AppData.REPORTFLAGS[row], 1))
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, 230));
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 230));
 							g.DrawString(YEN("万", income), left + 119, rowY, 4);
 						}
 						if (bririlin.unity.util.BitUtil.Check(main.AppData.REPORTFLAGS[row], 2))
 						{
-							g.SetColor(Graphics.GetColorOfRGB(230, MENU_RETIRE, MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(230, 30, 30));
 							g.DrawString(YEN("万", expense), left + 197, rowY, 4);
 						}
 						g.SetColor(Graphics.GetColorOfRGB(240, 240, 255));
 						g.DrawLine(left + 24, rowY + 12, rect[WNDRET_BOX_RIGHT] - 6, rowY + 12, 1f);
 					}
 					y = GetBoxFooterY(rect[WNDRET_BOX_BOTTOM]);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
-					g.DrawString("合計", left + TYPE_GETITEM, y, 4);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, 230));
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+					g.DrawString("合計", left + 76, y, 4);
+					g.SetColor(Graphics.GetColorOfRGB(30, 30, 230));
 					g.DrawString(YEN("万", incomeTotal), left + 119, y, 4);
-					g.SetColor(Graphics.GetColorOfRGB(230, MENU_RETIRE, MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(230, 30, 30));
 					g.DrawString(YEN("万", expenseTotal), left + 197, y, 4);
 				}
 				else if (type_ == TYPE_SETUP)
@@ -791,13 +791,13 @@ namespace form
 					{
 						extra = 16;
 					}
-					int[] rect = DrawWindow(g, 202, 155 + extra, LT("<0> 走行中", driver.name_), 8, 8, TYPE_MEMBER + extra, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+					int[] rect = DrawWindow(g, 202, 155 + extra, LT("<0> 走行中", driver.name_), 8, 8, 58 + extra, 80, WNDFLAG_BOX);
 					int boxLeft = rect[WNDRET_BOX_LEFT];
 					int roadY = rect[WNDRET_BOX_TOP];
 					// The clip keeps the sky, road and car inside the box, 2 pixels in from each
 					// edge. It is cleared before the corner pieces are drawn.
 					g.SetClip(rect[WNDRET_BOX_LEFT] + 2, rect[WNDRET_BOX_TOP] + 2, rect[WNDRET_BOX_RIGHT] - rect[WNDRET_BOX_LEFT] - 4, rect[WNDRET_BOX_BOTTOM] - rect[WNDRET_BOX_TOP] - 4);
-					roadY = rect[WNDRET_BOX_BOTTOM] - TYPE_TALENT_MENU;
+					roadY = rect[WNDRET_BOX_BOTTOM] - 45;
 					int skyBottom = rect[WNDRET_BOX_BOTTOM] - 40;
 					int skyHeight = skyBottom - rect[WNDRET_BOX_TOP];
 					// A vertical gradient: each scan line eases from the top colour to the bottom
@@ -812,17 +812,17 @@ namespace form
 					}
 					// The road tiles start one step early and shift left by value2_ modulo the
 					// tile step, so scrolling wraps with no gaps.
-					int chipStart = boxLeft - MENU_RETIRE - value2_ % TYPE_OFFERLIST;
-					for (int chipX = chipStart; chipX < rect[WNDRET_BOX_RIGHT]; chipX += TYPE_OFFERLIST)
+					int chipStart = boxLeft - 30 - value2_ % 60;
+					for (int chipX = chipStart; chipX < rect[WNDRET_BOX_RIGHT]; chipX += 60)
 					{
 						apdat_.resChip_[1].DrawSeb(g, chipX, roadY, 0, 8);
-						apdat_.resChip_[1].DrawSeb(g, chipX + MENU_RETIRE, roadY + 15, 0, 0);
-						apdat_.resChip_[1].DrawSeb(g, chipX, roadY + MENU_RETIRE, 0, 0);
+						apdat_.resChip_[1].DrawSeb(g, chipX + 30, roadY + 15, 0, 0);
+						apdat_.resChip_[1].DrawSeb(g, chipX, roadY + 30, 0, 0);
 						apdat_.resChip_[0].DrawSeb(g, chipX, roadY, apdat_.chipModels_[25].seb_, 7);
 					}
 					// The car moves by value1_ and the camera by value2_, so the car's screen x is
 					// their difference.
-					int carX = rect[WNDRET_BOX_LEFT] - MENU_RETIRE + value1_ - value2_;
+					int carX = rect[WNDRET_BOX_LEFT] - 30 + value1_ - value2_;
 					int carY = roadY + 39;
 					int carFlags = 0;
 					if (driver.useAuraType_ != 4)
@@ -849,11 +849,11 @@ namespace form
 						{
 							balloon = 5;
 						}
-						apdat_.DrawFukidashi(g, carX, carY - MENU_RETIRE, balloon, 1);
+						apdat_.DrawFukidashi(g, carX, carY - 30, balloon, 1);
 					}
-					if (driver.useAuraType_ == 4 && page_ == 0 && 12 < frame_ && frame_ < TYPE_LEVELUP)
+					if (driver.useAuraType_ == 4 && page_ == 0 && 12 < frame_ && frame_ < 42)
 					{
-						apdat_.DrawFukidashi(g, carX, carY - MENU_RETIRE, 21, 1);
+						apdat_.DrawFukidashi(g, carX, carY - 30, 21, 1);
 					}
 					if (page_ == 4 && frame_ > 20)
 					{
@@ -861,14 +861,14 @@ namespace form
 						g.DrawStringBold(apdat_.GetTimeString(result_), 120f, carY - 23, Graphics.GetColorOfRGB(0, 0, 255), 2);
 					}
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawStringBold("ﾄｯﾌﾟﾀｲﾑ", rect[WNDRET_BOX_RIGHT] - 5 - TYPE_SALE_CAR, rect[WNDRET_BOX_TOP] + 5, Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200), 4);
+					g.DrawStringBold("ﾄｯﾌﾟﾀｲﾑ", rect[WNDRET_BOX_RIGHT] - 5 - 56, rect[WNDRET_BOX_TOP] + 5, Graphics.GetColorOfRGB(60, 100, 200), 4);
 					string topTime = "--:--:--";
 					if (arg3_ != -1)
 					{
 						topTime = apdat_.GetTimeString(arg3_);
 					}
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawStringBold(topTime, rect[WNDRET_BOX_RIGHT] - 5, rect[WNDRET_BOX_TOP] + 5, Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE), 4);
+					g.DrawStringBold(topTime, rect[WNDRET_BOX_RIGHT] - 5, rect[WNDRET_BOX_TOP] + 5, Graphics.GetColorOfRGB(30, 30, 30), 4);
 					g.ClearClip();
 					apdat_.resCom_.DrawSeb(g, rect[WNDRET_BOX_LEFT] + 2, rect[WNDRET_BOX_TOP] + 2, 2, 4);
 					apdat_.resCom_.DrawSeb(g, rect[WNDRET_BOX_RIGHT] - 4, rect[WNDRET_BOX_TOP] + 2, 2, 5);
@@ -888,29 +888,29 @@ namespace form
 					{
 						if (driver.useAuraType_ == 4)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+							g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 							g.DrawString("ｵｰﾗを発動しました!!", 120f, roadY, 2);
 						}
 						else
 						{
-							g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+							g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 							DrawCommand(g, "ｵｰﾗを使ってﾎﾞｰﾅｽ上昇", 120, roadY, 2, true, 5, false, main.AppData.GetTouchCommandClick());
 						}
 					}
 					roadY += extra;
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString("ﾏｼﾝ性能", rect[WNDRET_BOX_LEFT] + 5 + 3, roadY + 16);
 					g.DrawString(" ﾎﾞｰﾅｽ", rect[WNDRET_BOX_LEFT] + 5, roadY + 32);
 					int[] statusIds = new int[3] { 0, 1, 2 };
 					for (int index = 0; index < statusIds.Length; index++)
 					{
-						int[] area = apdat_.GetEvenlyDivisionArea(rect[WNDRET_BOX_LEFT] + TYPE_OFFERLIST, rect[WNDRET_BOX_RIGHT], 0, index, statusIds.Length);
+						int[] area = apdat_.GetEvenlyDivisionArea(rect[WNDRET_BOX_LEFT] + 60, rect[WNDRET_BOX_RIGHT], 0, index, statusIds.Length);
 						carX = area[0] + (area[1] - area[0]) / 2;
 						carY = roadY + 1 + 16;
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString(CarData.STATUSNAME[statusIds[index]], carX, roadY, 2);
-						g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
-						apdat_.DrawNumImage(g, TYPE_OFFERLIST, human_.car_.GetStatus(statusIds[index], true, false), carX, carY + 2, 0, 2);
+						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+						apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM17, human_.car_.GetStatus(statusIds[index], true, false), carX, carY + 2, 0, 2);
 						carY += 16;
 						int bonus = list1_[index];
 						apdat_.resCom_.DrawSeb(g, carX - 21, carY, 24, 11);
@@ -920,7 +920,7 @@ namespace form
 						{
 							if (list4_[index] < 5)
 							{
-								carY = Graph.Easing(carY, carY - 5, 5, list4_[index], TYPE_TAKEWINDOW);
+								carY = Graph.Easing(carY, carY - 5, 5, list4_[index], 80);
 							}
 							else
 							{
@@ -928,10 +928,10 @@ namespace form
 							}
 							apdat_.DrawNumImage(g, 24, bonus, carX, carY, 0, 2);
 							// After 10 frames a mark shows when the bonus beats a stored positive
-							// value in save_.ints[TYPE_LEVELUP + index].
-							if (list4_[index] >= 10 && apdat_.save_.ints[TYPE_LEVELUP + index] > 0 && apdat_.save_.ints[TYPE_LEVELUP + index] < bonus)
+							// value in save_.ints[SAVEI_HIGHBONUS_SPEED + index].
+							if (list4_[index] >= 10 && apdat_.save_.ints[main.AppData.SAVEI_HIGHBONUS_SPEED + index] > 0 && apdat_.save_.ints[main.AppData.SAVEI_HIGHBONUS_SPEED + index] < bonus)
 							{
-								apdat_.resCom_.DrawSeb(g, carX - 11, carY + 12, TYPE_REPORT, 0);
+								apdat_.resCom_.DrawSeb(g, carX - 11, carY + 12, main.AppData.RESCOM_SEB_BEST, 0);
 							}
 							list4_[index]++;
 							continue;
@@ -1001,13 +1001,13 @@ namespace form
 					{
 						string title = LT("ｽﾎﾟﾝｻｰ料 ");
 						title = ((arg1_ != 0) ? (title + " " + LT("下半期")) : (title + " " + LT("上半期")));
-						int[] rect = DrawWindow(g, 232, 162, title, 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+						int[] rect = DrawWindow(g, 232, 162, title, 8, 8, 21, 80, WNDFLAG_BOX);
 						int iconX = rect[WNDRET_BOX_LEFT] + 5;
 						int y = rect[WNDRET_BOX_TOP];
-						int bonusColumn = rect[WNDRET_BOX_RIGHT] - 5 - TYPE_RACE_MACHINE + 3;
-						int baseColumn = bonusColumn - TYPE_RACE_MACHINE;
+						int bonusColumn = rect[WNDRET_BOX_RIGHT] - 5 - 52 + 3;
+						int baseColumn = bonusColumn - 52;
 						y = rect[WNDRET_BOX_TOP] + 6;
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("ｽﾎﾟﾝｻｰ", rect[WNDRET_BOX_LEFT] + (baseColumn - rect[WNDRET_BOX_LEFT]) / 2, y, 2);
 						if (page_ == 0)
 						{
@@ -1040,7 +1040,7 @@ namespace form
 							if (page_ == 1 || qlist1_[index][0] >= 0)
 							{
 								apdat_.resCom_.DrawSeb(g, iconX, y - 2, 8, sponsorData.icon_);
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 								g.DrawString(sponsorData.name_, iconX + 20, y);
 							}
 							if (page_ == 0)
@@ -1057,14 +1057,14 @@ namespace form
 								}
 								if (qlist1_[index][1] >= 0)
 								{
-									int baseAmountX = rect[WNDRET_BOX_RIGHT] - 5 - TYPE_RACE_MACHINE;
+									int baseAmountX = rect[WNDRET_BOX_RIGHT] - 5 - 52;
 									// Amounts of 10000 or more move 2 pixels right to fit their
 									// wider text.
 									if (qlist1_[index][1] >= 10000)
 									{
 										baseAmountX += 2;
 									}
-									g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+									g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 									// qlist2_ counts frames for each cell. Easing over one frame
 									// moves the new amount in from 1 pixel left.
 									g.DrawString(YEN("万", qlist1_[index][1]), baseAmountX + Graph.Easing(-1, 0, 1, qlist2_[index][1]++, 0) + offsetX, y + offsetY, 4);
@@ -1076,17 +1076,17 @@ namespace form
 									{
 										bonusAmountX += 2;
 									}
-									g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+									g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 									g.DrawString(YEN("万", qlist1_[index][2]), bonusAmountX + Graph.Easing(-1, 0, 1, qlist2_[index][2]++, 0), y + offsetY, 4);
 								}
 								Lib.SetFontSize(g, amountFont, amountSize);
 							}
 							else
 							{
-								apdat_.resCom_.DrawSeb(g, baseColumn + 4, y + 1, TYPE_SPONSOR_PAY, 2);
+								apdat_.resCom_.DrawSeb(g, baseColumn + 4, y + 1, main.AppData.RESCOM_SEB_PUB_GAUGE, 2);
 								// The satisfaction gauge is scaled to thousandths of the maximum.
 								// GetMaxSatisfaction must not be zero.
-								apdat_.DrawSeb(g, baseColumn + 4, y + 1, apdat_.resCom_.seb[TYPE_SPONSOR_PAY], apdat_.resCom_.img, 3, sponsorData.satisfaction_ * 1000 / sponsorData.GetMaxSatisfaction(), 1000);
+								apdat_.DrawSeb(g, baseColumn + 4, y + 1, apdat_.resCom_.seb[main.AppData.RESCOM_SEB_PUB_GAUGE], apdat_.resCom_.img, 3, sponsorData.satisfaction_ * 1000 / sponsorData.GetMaxSatisfaction(), 1000);
 								if (qlist1_[index][0] > 0)
 								{
 									g.SetColor(Graphics.GetColorOfRGB(0, 0, 255));
@@ -1103,12 +1103,12 @@ namespace form
 										int rise = main.AppData.ClampMax(qlist2_[index][0] - 8, 12);
 										if (sponsorData.satisfaction_ < sponsorData.GetMaxSatisfaction())
 										{
-											g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+											g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 											g.DrawString(java.lang.JString.ValueOf(sponsorData.satisfaction_), rect[WNDRET_BOX_RIGHT] - 5, y + 12 - rise, 4);
 										}
 										else
 										{
-											apdat_.resCom_.DrawSeb(g, rect[WNDRET_BOX_RIGHT] - MENU_RETIRE, y + 12 - rise + 2, TYPE_MEMBER);
+											apdat_.resCom_.DrawSeb(g, rect[WNDRET_BOX_RIGHT] - 30, y + 12 - rise + 2, main.AppData.RESCOM_SEB_MAX);
 										}
 									}
 									g.ClearClip();
@@ -1132,14 +1132,14 @@ namespace form
 						}
 						g.DrawLine(rect[WNDRET_BOX_LEFT] + 2, totalLineY, rect[WNDRET_BOX_RIGHT] - 3, totalLineY, 1f);
 						y = rect[WNDRET_BOX_BOTTOM] - 17;
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("合計", rect[WNDRET_BOX_LEFT] + (baseColumn - rect[WNDRET_BOX_LEFT]) / 2, y, 2);
 						// The total sits in an extra row of qlist1_ and qlist2_ at index
 						// sponsors_.Size(), so both arrays need one more row than there are
 						// sponsors.
 						if (page_ == 1 || qlist1_[apdat_.sponsors_.Size()][0] >= 0)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 							float totalX = baseColumn + (rect[WNDRET_BOX_RIGHT] - baseColumn) / 2;
 							g.DrawString(YEN("万", qlist1_[apdat_.sponsors_.Size()][0]), totalX, y + Graph.Easing(-2, 0, 1, qlist2_[apdat_.sponsors_.Size()][2]++, 0), 2);
 						}
@@ -1162,14 +1162,14 @@ namespace form
 					else if (type_ == TYPE_PARTS_EQUIP)
 					{
 						Car car = apdat_.garage_[arg1_];
-						int[] rect = DrawWindow(g, 218, 186, LT("<0> パーツ", car.name_), 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+						int[] rect = DrawWindow(g, 218, 186, LT("<0> パーツ", car.name_), 8, 8, 21, 80, WNDFLAG_BOX);
 						int iconX = rect[WNDRET_BOX_LEFT] + 10;
 						int y = rect[WNDRET_BOX_TOP];
 						y = GetBoxHeaderY(rect[WNDRET_BOX_TOP]);
 						y = rect[WNDRET_BOX_TOP] + 8;
-						int ratioX = rect[WNDRET_BOX_RIGHT] - 5 - 21 - TYPE_DEVPARTS_GROUP;
+						int ratioX = rect[WNDRET_BOX_RIGHT] - 5 - 21 - 50;
 						int difficultyX = rect[WNDRET_BOX_RIGHT] - 5 - 21;
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("パーツ", rect[WNDRET_BOX_LEFT] + 10, y);
 						g.DrawString("性能比", ratioX, y, 2);
 						g.DrawString("難易度", difficultyX, y, 2);
@@ -1200,9 +1200,9 @@ namespace form
 								apdat_.resCom_.DrawSeb(g, iconX, y - 2, 8, 18);
 								if (list4_ != null && list4_[0] == slot)
 								{
-									apdat_.resCom_.DrawSeb(g, iconX + 8, y - 2 + 8, TYPE_DEVCAR_GROUP, list4_[1]);
+									apdat_.resCom_.DrawSeb(g, iconX + 8, y - 2 + 8, main.AppData.RESCOM_SEB_BLACKSMOKE, list4_[1]);
 								}
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 								g.DrawString("------------", iconX + 24, y);
 							}
 							else
@@ -1214,7 +1214,7 @@ namespace form
 								// set (value1_ == -1).
 								if (qlist1_[slot][1] == 1)
 								{
-									g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+									g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 								}
 								else
 								{
@@ -1253,9 +1253,9 @@ namespace form
 						g.SetColor(Graphics.GetColorOfRGB(153, 153, 153));
 						g.DrawLine(rect[WNDRET_BOX_LEFT] + 2 + 5, y, rect[WNDRET_BOX_RIGHT] - 3 - 5, y, 1f);
 						y += 6;
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("作業者", rect[WNDRET_BOX_LEFT] + 10, y);
-						g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 						if (value1_ == -1)
 						{
 							// Select index qlist1_.Length is the worker row and qlist1_.Length + 1
@@ -1276,7 +1276,7 @@ namespace form
 							DrawCommand(g, workerName, rect[WNDRET_BOX_RIGHT] - 10, y, 4, select_ == qlist1_.Length, 1, select_ == qlist1_.Length, main.AppData.GetTouchCommandDLGSelect(qlist1_.Length));
 						}
 						y += 16;
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("開発費", rect[WNDRET_BOX_LEFT] + 10, y);
 						int selectedCount = 0;
 						int totalCost = 0;
@@ -1289,15 +1289,15 @@ namespace form
 								totalCost += apdat_.partsData_[qlist1_[index][0]].cost_;
 							}
 						}
-						g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 						if (totalCost > 0 && apdat_.save_.lngs[0] < totalCost)
 						{
 							g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 						}
 						g.DrawString(YEN("万", totalCost), 135f, y, 4);
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST, 100, 200));
+						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("技術力", rect[WNDRET_BOX_RIGHT] - 10 - 24 - 5, y, 4);
-						g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 						if (value1_ != -1)
 						{
 							g.DrawString(java.lang.JString.ValueOf(apdat_.groups_[value1_].GetStatus(8)), rect[WNDRET_BOX_RIGHT] - 10, y, 4);
