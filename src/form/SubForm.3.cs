@@ -34,7 +34,7 @@ namespace form
 				}
 				String head="ﾚｰｽ ｴﾝﾄﾘｰ";
 				if(grandPrix)head="ｸﾞﾗﾝﾌﾟﾘ ｴﾝﾄﾘｰ";
-				int[]	pos	=	DrawWindow(g, 218, height, head, 8, MENU_RETIRE, LIST_HEADER_HEIGHT, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, list1_.Length);
+				int[]	pos	=	DrawWindow(g, 218, height, head, 8, 30, LIST_HEADER_HEIGHT, 80, WNDFLAG_BOX, page_, list1_.Length);
 				int	x0	=	pos[WNDRET_BOX_LEFT]	+	10;
 				int	y	=	GetBoxHeaderY(pos[WNDRET_BOX_TOP]);
 				y =GetBoxHeaderY(pos[WNDRET_BOX_TOP]);
@@ -112,11 +112,11 @@ namespace form
 
 						// Table rows are anchored from the box bottom; with fewer than six
 						// circuits the table starts 16 lower, matching the shorter window.
-						y	=	pos[WNDRET_BOX_BOTTOM]-TYPE_TUNEUPD_PARTS;
+						y	=	pos[WNDRET_BOX_BOTTOM]-70;
 						y	-=	16	+	13;
 						if(entryData.circuits_.Length<6)y	+=	16;
 						int	x0_c	=	pos[WNDRET_BOX_LEFT]+10;
-						int	x1_c	=	pos[WNDRET_BOX_LEFT]+MENU_RETIRE;
+						int	x1_c	=	pos[WNDRET_BOX_LEFT]+30;
 						int	x2_c	=	pos[WNDRET_BOX_RIGHT]-85;
 						int	x3_c	=	pos[WNDRET_BOX_RIGHT]-10;
 						//	サーキット
@@ -184,12 +184,12 @@ namespace form
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 						g.DrawString(CarData.STATUSNAME[11+circuitData.road_], x-5, y, (int) Graphics.HRIGHT);
 						//	時間
-						apdat_.resCom_.DrawSeb(g, x+5+5, pos[WNDRET_BOX_TOP]+5+3,TYPE_REPORT);
+						apdat_.resCom_.DrawSeb(g, x+5+5, pos[WNDRET_BOX_TOP]+5+3,AppData.RESCOM_SEB_BEST);
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 						g.DrawString(apdat_.GetTimeString(circuitData.bestTime_),pos[WNDRET_BOX_RIGHT]-10,pos[WNDRET_BOX_TOP]+5, (int) Graphics.HRIGHT);
 						//	コース図
-						int	width	=	TYPE_SCRAP;
-						int	mapHeight	=	TYPE_TUNEUP_GROUP;
+						int	width	=	55;
+						int	mapHeight	=	48;
 						int	mapX	=	x+(pos[WNDRET_BOX_RIGHT]-x)/2-width/2;
 						int	mapY =	pos[WNDRET_BOX_TOP]+19;
 						// The course image is chosen by page_, not by circuit, so imgCircuits_ has
@@ -197,7 +197,7 @@ namespace form
 						Image cirImg =	imgCircuits_[page_];
 						int[]	ImgCrs	=	apdat_.mapInfo_[circuitData.course_];
 						// mapInfo_ entries hold the source x, y, width and height at indices 1..4;
-						// the image is centred in the TYPE_SCRAP by TYPE_TUNEUP_GROUP area.
+						// the image is centred in the 55 by 48 area.
 						g.DrawImage(cirImg,	mapX+(width-ImgCrs[3])/2, mapY+(mapHeight-ImgCrs[4])/2, ImgCrs[1], ImgCrs[2], ImgCrs[3], ImgCrs[4]);
 						apdat_.resCom_.DrawSeb(g, x+2,y+16-12, 32,apdat_.circuitData_[entryData.circuits_[0][0]].icon_);					
 						y	+=	16;
