@@ -70,7 +70,7 @@ namespace form
             {
                  // The ride character is stored before ExecuteScript, so the value is in place
                  // when the delayed script runs.
-                 apdat_.save_.ints[8] = delayEvent_.rideChara_;
+                 apdat_.save_.ints[main.AppData.SAVEI_TALK_CHARA] = delayEvent_.rideChara_;
                  apdat_.ExecuteScript(apdat_.GetDelayScript(delayEvent_.delayId_), true, delayEvent_.args_, delayEvent_.argi_, delayEvent_.line_);
             }
             return true;
@@ -107,10 +107,10 @@ namespace form
 
             // 上下同時や左右同時があったらキーバッファを捨てる
             int p = 0;
-            if (canvas_.CheckKeyState(131072)) p++;
-            if (canvas_.CheckKeyState(524288)) p++;
-            if (canvas_.CheckKeyState(65536)) p++;
-            if (canvas_.CheckKeyState(262144)) p++;
+            if (canvas_.CheckKeyState(main.Key.UP)) p++;
+            if (canvas_.CheckKeyState(main.Key.DOWN)) p++;
+            if (canvas_.CheckKeyState(main.Key.LEFT)) p++;
+            if (canvas_.CheckKeyState(main.Key.RIGHT)) p++;
             // Any two of the four direction keys held together empty the key buffer.
             if (p > 1)
             {
