@@ -11,12 +11,12 @@ public partial class SubForm : MyFormBase
 		int y = y_;
 		if ((view_.GetGameWidth() > 240) || (view_.GetGameHeight() > 240))
 		{
-			bririlin.unity.form.FormBase b = formMan_.GetForm(0);
-			int max = b.GetId();
-			if (!(((max == 2) || (max == 3)) && IsMenu()))
+			bririlin.unity.form.FormBase bottomForm = formMan_.GetForm(0);
+			int bottomFormId = bottomForm.GetId();
+			if (!(((bottomFormId == main.AppData.FORMID_ROOM) || (bottomFormId == main.AppData.FORMID_RACE)) && IsMenu()))
 			{
 				// Centres the 240-pixel area; e.g. width 480 adds (480-240)/2 = 120. Skipped when
-				// the front form's id is 2 or 3 with a menu open.
+				// the bottom form's id is 2 or 3 with a menu open.
 				x += (view_.GetGameWidth() - 240) / 2;
 				y += (view_.GetGameHeight() - 240) / 2;
 			}
