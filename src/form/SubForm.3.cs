@@ -54,11 +54,11 @@ namespace form
 					
 					if(entryData.type_==0){
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(entryData.name_, 120, y, (int)Graphics.HCENTER);
+						g.DrawString(entryData.name_, 120, y, Graphics.HCENTER);
 					}
 					else{
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(entryData.name_, 120, y, (int) Graphics.HCENTER);
+						g.DrawString(entryData.name_, 120, y, Graphics.HCENTER);
 					}
 				}
 				if(entryData!=null && entryData.new_){
@@ -73,8 +73,8 @@ namespace form
 					// below it.
 					int yy =	pos[WNDRET_BOX_TOP] +(pos[WNDRET_BOX_BOTTOM]-pos[WNDRET_BOX_TOP])/2;
 					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-					g.DrawString("エントリー出来る大会は", 120, yy-18+4, (int) Graphics.HCENTER);
-					g.DrawString("開催されていません", 120, yy+2, (int) Graphics.HCENTER);
+					g.DrawString("エントリー出来る大会は", 120, yy-18+4, Graphics.HCENTER);
+					g.DrawString("開催されていません", 120, yy+2, Graphics.HCENTER);
 				}
 				else{
 					//	レベル
@@ -97,18 +97,18 @@ namespace form
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("参加", 135, y);
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(LT("<0> ﾁｰﾑ",entryData.entries_), (int)pos[WNDRET_BOX_RIGHT]-10, y, (int) Graphics.HRIGHT);
+						g.DrawString(LT("<0> ﾁｰﾑ",entryData.entries_), pos[WNDRET_BOX_RIGHT]-10, y, Graphics.HRIGHT);
 						//	優勝賞金
 						y	+=	18;
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("優勝", x0, y);
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(YEN("万",entryData.GetPrize(0)), 125, y, (int) Graphics.HRIGHT);
+						g.DrawString(YEN("万",entryData.GetPrize(0)), 125, y, Graphics.HRIGHT);
 						//	挑戦状況
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("挑戦", 135, y);
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(LT("<0>回",entryData.entryCount_), (int)pos[WNDRET_BOX_RIGHT]-10, y, (int) Graphics.HRIGHT);
+						g.DrawString(LT("<0>回",entryData.entryCount_), pos[WNDRET_BOX_RIGHT]-10, y, Graphics.HRIGHT);
 
 						// Table rows are anchored from the box bottom; with fewer than six
 						// circuits the table starts 16 lower, matching the shorter window.
@@ -144,7 +144,7 @@ namespace form
 							g.DrawString(circuitData.name_, x1_c+25, yy);
 							String	s =	CarData.STATUSNAME[11+circuitData.road_];
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString(s, x2_c+(x3_c-x2_c)/2, yy, (int) Graphics.HCENTER);
+							g.DrawString(s, x2_c+(x3_c-x2_c)/2, yy, Graphics.HCENTER);
 						}
 						Lib.SetFontSize(g, f, fontsz);
 						g.SetColor(Graphics.GetColorOfRGB(200, 200, 200));
@@ -170,23 +170,23 @@ namespace form
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("優勝", x0, y);
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(YEN("万",entryData.GetPrize(0)), x-5, y, (int) Graphics.HRIGHT);
+						g.DrawString(YEN("万",entryData.GetPrize(0)), x-5, y, Graphics.HRIGHT);
 						//	挑戦状況
 						y	+=	18;
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("成績", x0, y);
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(LT("<0>戦<1>勝",""+entryData.entryCount_+"\t"+entryData.championCount_), x-5, y, (int) Graphics.HRIGHT);
+						g.DrawString(LT("<0>戦<1>勝",""+entryData.entryCount_+"\t"+entryData.championCount_), x-5, y, Graphics.HRIGHT);
 						//	路面
 						y	+=	18;
 						g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 						g.DrawString("路面", x0, y);
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(CarData.STATUSNAME[11+circuitData.road_], x-5, y, (int) Graphics.HRIGHT);
+						g.DrawString(CarData.STATUSNAME[11+circuitData.road_], x-5, y, Graphics.HRIGHT);
 						//	時間
 						apdat_.resCom_.DrawSeb(g, x+5+5, pos[WNDRET_BOX_TOP]+5+3,AppData.RESCOM_SEB_BEST);
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						g.DrawString(apdat_.GetTimeString(circuitData.bestTime_),pos[WNDRET_BOX_RIGHT]-10,pos[WNDRET_BOX_TOP]+5, (int) Graphics.HRIGHT);
+						g.DrawString(apdat_.GetTimeString(circuitData.bestTime_),pos[WNDRET_BOX_RIGHT]-10,pos[WNDRET_BOX_TOP]+5, Graphics.HRIGHT);
 						//	コース図
 						int	width	=	55;
 						int	mapHeight	=	48;
@@ -210,12 +210,12 @@ namespace form
 						if(entryData.circuits_.Length==1){
 							y	=	pos[WNDRET_BOX_BOTTOM]-35;
 							int	x0_h	=	pos[WNDRET_BOX_LEFT]+40;
-							TextLayout.Draw(g, circuitData.hint_, x0_h,	y,	pos[WNDRET_BOX_RIGHT]-10-x0_h, 28, Graphics.GetColorOfRGB(60, 100, 200),(int)Graphics.HRIGHT,0);
+							TextLayout.Draw(g, circuitData.hint_, x0_h,	y,	pos[WNDRET_BOX_RIGHT]-10-x0_h, 28, Graphics.GetColorOfRGB(60, 100, 200),Graphics.HRIGHT,0);
 							apdat_.DrawResident(g, pos[WNDRET_BOX_LEFT]+20,y+16+12, 2, loopCounter_%apdat_.resResident_.seb[2].GetMaxFrame(), apdat_.characters_[0].talk_);
 						}	
 					}
 					y =	GetBoxFooterY(pos[WNDRET_BOX_BOTTOM]);
-					DrawCommand(g, "エントリーする", 120, y, (int)Graphics.HCENTER, true, 10, true, AppData.GetTouchCommandClick());
+					DrawCommand(g, "エントリーする", 120, y, Graphics.HCENTER, true, 10, true, AppData.GetTouchCommandClick());
 				}
 			}else {
 				_draw3(g);
