@@ -24,7 +24,7 @@ namespace form
 				if(page_<list1_.Length)entryData	=	apdat_.entryData_[list1_[page_]];
 				Boolean grandPrix = false;
 				if(entryData!=null && entryData.type_==1)grandPrix	=	true;
-				const	int	LIST_HEADER_HEIGHT	=	21;
+				const	int	FOOTER_HEIGHT	=	21;
 				int	height =	186;
 				// A grand prix window is 8 taller, and 16 taller again once it has six or more
 				// circuits, so the circuit table has room for its extra row.
@@ -34,7 +34,7 @@ namespace form
 				}
 				String head="ﾚｰｽ ｴﾝﾄﾘｰ";
 				if(grandPrix)head="ｸﾞﾗﾝﾌﾟﾘ ｴﾝﾄﾘｰ";
-				int[]	pos	=	DrawWindow(g, 218, height, head, 8, 30, LIST_HEADER_HEIGHT, 80, WNDFLAG_BOX, page_, list1_.Length);
+				int[]	pos	=	DrawWindow(g, 218, height, head, 8, 30, FOOTER_HEIGHT, 80, WNDFLAG_BOX, page_, list1_.Length);
 				int	x0	=	pos[WNDRET_BOX_LEFT]	+	10;
 				int	y	=	GetBoxHeaderY(pos[WNDRET_BOX_TOP]);
 				y =GetBoxHeaderY(pos[WNDRET_BOX_TOP]);
@@ -142,9 +142,9 @@ namespace form
 							apdat_.resCom_.DrawSeb(g, x1_c+5, yy, 32,circuitData.icon_,0);
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 							g.DrawString(circuitData.name_, x1_c+25, yy);
-							String	s =	CarData.STATUSNAME[11+circuitData.road_];
+							String	roadName =	CarData.STATUSNAME[11+circuitData.road_];
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString(s, x2_c+(x3_c-x2_c)/2, yy, Graphics.HCENTER);
+							g.DrawString(roadName, x2_c+(x3_c-x2_c)/2, yy, Graphics.HCENTER);
 						}
 						Lib.SetFontSize(g, f, fontsz);
 						g.SetColor(Graphics.GetColorOfRGB(200, 200, 200));
@@ -188,17 +188,17 @@ namespace form
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 						g.DrawString(apdat_.GetTimeString(circuitData.bestTime_),pos[WNDRET_BOX_RIGHT]-10,pos[WNDRET_BOX_TOP]+5, Graphics.HRIGHT);
 						//	コース図
-						int	width	=	55;
+						int	mapWidth	=	55;
 						int	mapHeight	=	48;
-						int	mapX	=	x+(pos[WNDRET_BOX_RIGHT]-x)/2-width/2;
+						int	mapX	=	x+(pos[WNDRET_BOX_RIGHT]-x)/2-mapWidth/2;
 						int	mapY =	pos[WNDRET_BOX_TOP]+19;
 						// The course image is chosen by page_, not by circuit, so imgCircuits_ has
 						// to follow the same order as list1_.
 						Image cirImg =	imgCircuits_[page_];
-						int[]	ImgCrs	=	apdat_.mapInfo_[circuitData.course_];
+						int[]	mapInfo	=	apdat_.mapInfo_[circuitData.course_];
 						// mapInfo_ entries hold the source x, y, width and height at indices 1..4;
-						// the image is centred in the 55 by 48 area.
-						g.DrawImage(cirImg,	mapX+(width-ImgCrs[3])/2, mapY+(mapHeight-ImgCrs[4])/2, ImgCrs[1], ImgCrs[2], ImgCrs[3], ImgCrs[4]);
+						// the image is centred in the mapWidth by mapHeight area.
+						g.DrawImage(cirImg,	mapX+(mapWidth-mapInfo[3])/2, mapY+(mapHeight-mapInfo[4])/2, mapInfo[1], mapInfo[2], mapInfo[3], mapInfo[4]);
 						apdat_.resCom_.DrawSeb(g, x+2,y+16-12, 32,apdat_.circuitData_[entryData.circuits_[0][0]].icon_);					
 						y	+=	16;
 						g.SetColor(Graphics.GetColorOfRGB(153, 153, 153));
