@@ -106,13 +106,13 @@ namespace form
             }
 
             // 上下同時や左右同時があったらキーバッファを捨てる
-            int p = 0;
-            if (canvas_.CheckKeyState(main.Key.UP)) p++;
-            if (canvas_.CheckKeyState(main.Key.DOWN)) p++;
-            if (canvas_.CheckKeyState(main.Key.LEFT)) p++;
-            if (canvas_.CheckKeyState(main.Key.RIGHT)) p++;
+            int heldDirections = 0;
+            if (canvas_.CheckKeyState(main.Key.UP)) heldDirections++;
+            if (canvas_.CheckKeyState(main.Key.DOWN)) heldDirections++;
+            if (canvas_.CheckKeyState(main.Key.LEFT)) heldDirections++;
+            if (canvas_.CheckKeyState(main.Key.RIGHT)) heldDirections++;
             // Any two of the four direction keys held together empty the key buffer.
-            if (p > 1)
+            if (heldDirections > 1)
             {
                 canvas_.ClearKeyBuffer();
             }
@@ -138,12 +138,12 @@ namespace form
             apdat_.resCom_.seb[1].Frame();
 
             // サブフォームごとの処理
-            bool p2 = _update();
+            bool result = _update();
 
             // ソフトラベル更新
             SetSoftlabel();
 
-            return p2;
+            return result;
         }
     }
 }
