@@ -363,9 +363,9 @@ namespace form
 								if (!character.CheckLevelMax())
 								{
 									int levelupData = character.GetLevelupData();
-									// When the level-up cost is above the stock in save_.ints[22],
+									// When the level-up cost is above the stock in save_.ints[SAVEI_RESEARCH_DATA],
 									// the number is drawn in a different number style.
-									if (levelupData > apdat_.save_.ints[22])
+									if (levelupData > apdat_.save_.ints[main.AppData.SAVEI_RESEARCH_DATA])
 									{
 										apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM30, character.GetLevelupData(), rect[WNDRET_BOX_RIGHT] - 10, y, 0, 4);
 									}
@@ -399,9 +399,9 @@ namespace form
 									}
 								}
 								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-								// save_.lngs[0] is compared against every price in this file. Any
+								// save_.lngs[SAVEL_MONEY] is compared against every price in this file. Any
 								// price above it is drawn in red.
-								if (apdat_.save_.lngs[0] < character.cost_)
+								if (apdat_.save_.lngs[main.AppData.SAVEL_MONEY] < character.cost_)
 								{
 									g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 								}
@@ -560,7 +560,7 @@ namespace form
 					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					// The red over-budget colour is used only on the hire card, where the cost
 					// would actually be paid.
-					if (type_ == TYPE_OFFER && apdat_.save_.lngs[0] < character.cost_)
+					if (type_ == TYPE_OFFER && apdat_.save_.lngs[main.AppData.SAVEL_MONEY] < character.cost_)
 					{
 						g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 					}
@@ -578,7 +578,7 @@ namespace form
 					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString("契約金", labelX, lineY);
 					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-					if (type_ == TYPE_OFFER && apdat_.save_.lngs[0] < character.cost_)
+					if (type_ == TYPE_OFFER && apdat_.save_.lngs[main.AppData.SAVEL_MONEY] < character.cost_)
 					{
 						g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 					}
@@ -640,7 +640,7 @@ namespace form
 						else
 						{
 							int levelupData = character.GetLevelupData();
-							if (levelupData > apdat_.save_.ints[22])
+							if (levelupData > apdat_.save_.ints[main.AppData.SAVEI_RESEARCH_DATA])
 							{
 								apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM30, levelupData, 145 + shift, y, 0, 4);
 							}
@@ -671,7 +671,7 @@ namespace form
 					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					// The fee is drawn red only when it is positive and above the funds. A fee of
 					// zero or less is never red.
-					if (reContractCost > 0 && apdat_.save_.lngs[0] < reContractCost)
+					if (reContractCost > 0 && apdat_.save_.lngs[main.AppData.SAVEL_MONEY] < reContractCost)
 					{
 						g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 					}
@@ -708,7 +708,7 @@ namespace form
 					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 					// The grey is only a set colour before DrawCommand. Whether that command still
 					// takes the colour depends on DrawCommand.
-					if (reContractCost > 0 && apdat_.save_.lngs[0] < reContractCost)
+					if (reContractCost > 0 && apdat_.save_.lngs[main.AppData.SAVEL_MONEY] < reContractCost)
 					{
 						g.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
 					}
@@ -1290,7 +1290,7 @@ namespace form
 							}
 						}
 						g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-						if (totalCost > 0 && apdat_.save_.lngs[0] < totalCost)
+						if (totalCost > 0 && apdat_.save_.lngs[main.AppData.SAVEL_MONEY] < totalCost)
 						{
 							g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 						}
@@ -1305,7 +1305,7 @@ namespace form
 						y = GetBoxFooterY(rect[WNDRET_BOX_BOTTOM]);
 						// The start command is greyed when the money is short, nothing is chosen,
 						// or no worker is set.
-						if ((totalCost > 0 && apdat_.save_.lngs[0] < totalCost) || selectedCount == 0 || value1_ == -1)
+						if ((totalCost > 0 && apdat_.save_.lngs[main.AppData.SAVEL_MONEY] < totalCost) || selectedCount == 0 || value1_ == -1)
 						{
 							g.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
 						}
