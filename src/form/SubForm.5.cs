@@ -274,7 +274,7 @@ namespace form
 						{
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + 30, y);
-							if (character.Check(4))
+							if (character.Check(Character.FLAG_DRIVER))
 							{
 								g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 								g.DrawString("残り", rect[WNDRET_BOX_RIGHT] - 58, y, 4);
@@ -316,7 +316,7 @@ namespace form
 								// Character.Check(4) holds for the characters whose stats are
 								// shown. For anyone else the driver columns show a dash instead of
 								// numbers.
-								if (character.Check(4))
+								if (character.Check(Character.FLAG_DRIVER))
 								{
 									apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM17, value, x - 4, y + 2, 0, 4);
 								}
@@ -336,7 +336,7 @@ namespace form
 								g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 								int value = character.status_[statusIndex];
 								// A zero status on a mechanic (Check(8)) shows as a dash.
-								if (character.Check(8) && value == 0)
+								if (character.Check(Character.FLAG_MECHA) && value == 0)
 								{
 									g.DrawString("－", x, y, 4);
 								}
@@ -350,7 +350,7 @@ namespace form
 						{
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 							g.DrawString(character.name_, rect[WNDRET_BOX_LEFT] + 30, y);
-							if (character.Check(8))
+							if (character.Check(Character.FLAG_MECHA))
 							{
 								if (GameDefines.ISForShenHe)
 								{
@@ -392,7 +392,7 @@ namespace form
 							{
 								if (arg1_ == 0 || arg1_ == 1)
 								{
-									if (character.Check(8))
+									if (character.Check(Character.FLAG_MECHA))
 									{
 										g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 										g.DrawString("月給", rect[WNDRET_BOX_RIGHT] - 58, y, 4);
@@ -482,7 +482,7 @@ namespace form
 				// The body sprite type is 8 by default and 1 for Check(4) characters. The same
 				// value also picks the animation frame.
 				int type = 8;
-				if (character.Check(4))
+				if (character.Check(Character.FLAG_DRIVER))
 				{
 					type = 1;
 				}
@@ -503,7 +503,7 @@ namespace form
 					}
 				}
 				g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
-				if (character.Check(8))
+				if (character.Check(Character.FLAG_MECHA))
 				{
 					g.DrawString("ﾒｶﾆｯｸ", centerX - 10, lineY);
 				}
@@ -515,7 +515,7 @@ namespace form
 				lineY += 4;
 				// Check(4) characters show their origin on the hire and recontract cards, and
 				// their remaining contract on the others. The rest show their level.
-				if (character.Check(4))
+				if (character.Check(Character.FLAG_DRIVER))
 				{
 					if (type_ == TYPE_OFFER || type_ == TYPE_RECONTRACT)
 					{
@@ -553,7 +553,7 @@ namespace form
 				lineY += 16;
 				// Mechanics (Check(8)) show a monthly wage. Others show either money brought in
 				// (negative cost) or a signing fee.
-				if (character.Check(8))
+				if (character.Check(Character.FLAG_MECHA))
 				{
 					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
 					g.DrawString("  月給", labelX - 9, lineY);
@@ -594,7 +594,7 @@ namespace form
 					lineY = y + index / 3 * 16;
 					int value = character.status_[statusIndex];
 					// Zero stats of a mechanic leave an empty grid cell, not a dash.
-					if (character.Check(8) && value == 0)
+					if (character.Check(Character.FLAG_MECHA) && value == 0)
 					{
 						continue;
 					}
@@ -622,7 +622,7 @@ namespace form
 				y = rect[WNDRET_BOX_BOTTOM] - 18;
 				if (type_ == TYPE_MEMBER)
 				{
-					if (character.Check(8))
+					if (character.Check(Character.FLAG_MECHA))
 					{
 						apdat_.resCom_.DrawSeb(g, rect[WNDRET_BOX_LEFT] + 15, y - 2, main.AppData.RESCOM_SEB_RESEARCH_DATA);
 						int shift = 0;
@@ -685,7 +685,7 @@ namespace form
 				}
 				else if (type_ == TYPE_MEMBER)
 				{
-					if (character.Check(4))
+					if (character.Check(Character.FLAG_DRIVER))
 					{
 						DrawCommand(g, "訓練する", 120, y, 2, true, 10, true, main.AppData.GetTouchCommandClick());
 					}
