@@ -67,14 +67,14 @@ namespace form
 			}
 		}
 
-		int[] base2A = DrawWindow( g, 218, 186, headerText, 8, 24, 21, TYPE_TAKEWINDOW, formFlag );
+		int[] base2A = DrawWindow( g, 218, 186, headerText, 8, 24, 21, 80, formFlag );
 		int baseX = base2A[ WNDRET_BOX_LEFT ] + 10;
 		int baseY = GetBoxHeaderY( base2A[ WNDRET_BOX_TOP ] );
 		
 
-		int leftSide = TYPE_DEVPARTS_GROUP;
+		int leftSide = 50;
 
-		g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+		g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
 		if ( selectPage == 0 ) {
 			g.DrawString( "車種", baseX - 5, baseY );
@@ -82,15 +82,15 @@ namespace form
 			g.DrawString( "駆動", baseX - 5, baseY );
 		}
 
-		g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+		g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 		g.DrawString( bigHeader, 100, baseY, 2 );
 		int fontAdj = 0;
 		if ( En() ) {
 			fontAdj = -8;
 		}
-		apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - TYPE_TUNEUPD_PARTS + fontAdj, baseY, TYPE_DEVPARTS_GROUP );
-		apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - TYPE_DEVPARTS_GROUP + fontAdj, baseY, 35, carData.level_ );
-		g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+		apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - 70 + fontAdj, baseY, AppData.RESCOM_SEB_LEVEL );
+		apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - 50 + fontAdj, baseY, 35, carData.level_ );
+		g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 		g.DrawString( "ﾗﾝｸ", base2A[ WNDRET_BOX_RIGHT ] - 17, baseY, 4 );
 		apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - 13, baseY, 34, carData.rank_ );
 		baseY = base2A[ WNDRET_BOX_TOP ] + 4;
@@ -109,11 +109,11 @@ namespace form
 		int right = baseX + leftSide + 10 - 5;
 		int cy = baseY;
 
-		g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+		g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
-		TextLayout.Draw( g, explain, right, cy, base2A[ WNDRET_BOX_RIGHT ] - 5 - right, 44, Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ), 4, 0 );
+		TextLayout.Draw( g, explain, right, cy, base2A[ WNDRET_BOX_RIGHT ] - 5 - right, 44, Graphics.GetColorOfRGB( 60, 100, 200 ), 4, 0 );
 
-		baseY = baseY + TYPE_TALENT_MENU;
+		baseY = baseY + 45;
 
 		g.SetColor( Graphics.GetColorOfRGB( 153, 153, 153 ) );
 		g.DrawLine( base2A[ WNDRET_BOX_LEFT ] + 2, baseY, base2A[ WNDRET_BOX_RIGHT ] - 3, baseY, 1.0f );
@@ -137,14 +137,14 @@ namespace form
 				main.Lib.SetFontSize( g, g.GetFont( null ), 10 );
 			}
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( CarData.STATUSNAME2[ statKey ], base2A[ WNDRET_BOX_LEFT ] + 10 + fontAdj, cy2 );
 			main.Lib.SetFontSize( g, g.GetFont( null ), fsz );
 
 			int stMe = carData.GetStatus( -1, statKey );
 			int stTe = carData.GetStatus( drive, statKey );
 
-			g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 
 			if ( stMe < stTe ) {
 				g.SetColor( Graphics.GetColorOfRGB( 0, 0, 200 )
@@ -178,7 +178,7 @@ namespace form
 			int cy2 = baseY + ( i % 3 ) * 17;
 			
 			int statKey = stList[ i ];
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( CarData.STATUSNAME2[ statKey ], arA[ 0 ], cy2 );
 
 			int stMe = carData.GetStatus( -1, statKey );
@@ -193,7 +193,7 @@ namespace form
 				}
 			} else {
 				if ( statKey == 4 ) {
-					g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+					g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 
 					if ( stMe < stTe ) {
 						g.SetColor( Graphics.GetColorOfRGB( 0, 0, 255 )
@@ -205,7 +205,7 @@ namespace form
 
 					g.DrawString( JString.ValueOf( stTe ), arA[ 1 ], cy2, 4 );
 				} else {
-					g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE )
+					g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 )
 					);
 
 					if ( stMe < stTe ) {
@@ -221,7 +221,7 @@ namespace form
 			}
 		}
 
-		baseY = baseY + TYPE_RACE_GROUP;
+		baseY = baseY + 51;
 
 		baseY = baseY - 2;
 
@@ -230,12 +230,12 @@ namespace form
 
 		baseY = baseY + 4;
 
-		g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+		g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 		g.DrawString( "開発費", right2 + 10, baseY );
 
 		int expense = carData.GetStatus( drive, 14 );
 
-		g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+		g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 		
 		if ( type_ == 31 && ( apdat_.save_.lngs[ 0 ] < expense ) ) {
 			g.SetColor( Graphics.GetColorOfRGB( 255, 0, 0 ) );
@@ -244,7 +244,7 @@ namespace form
 
 		baseY = GetBoxFooterY( base2A[ WNDRET_BOX_BOTTOM ] );
 
-		g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+		g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 
 		if ( type_ == TYPE_TAKECARS ) {
 			DrawCommand( g, "設定する", 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
@@ -263,7 +263,7 @@ namespace form
 			headerText = "引き継ぐパーツの設定";
 		}
 
-		int[] base2A = DrawWindow( g, 218, 186, headerText, 8, 24, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, qlist1_.Length );
+		int[] base2A = DrawWindow( g, 218, 186, headerText, 8, 24, 21, 80, WNDFLAG_BOX, page_, qlist1_.Length );
 		int baseX = base2A[ WNDRET_BOX_LEFT ] + 10;
 		int baseY = GetBoxHeaderY( base2A[ WNDRET_BOX_TOP ] );
 
@@ -280,7 +280,7 @@ namespace form
 
 			baseY = GetBoxHeaderY( base2A[ WNDRET_BOX_TOP ] );
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
 			if ( list1_[ page_ ] == -1 ) {
 				//無し
@@ -292,9 +292,9 @@ namespace form
 				g.DrawString( ptData.name_, base2A[ WNDRET_BOX_LEFT ] + 20, baseY );	
 			}
 
-			apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - TYPE_MEMBER - 36, baseY, TYPE_DEVPARTS_GROUP );
+			apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - 58 - 36, baseY, AppData.RESCOM_SEB_LEVEL );
 
-			g.DrawString( "ﾗﾝｸ", base2A[ WNDRET_BOX_RIGHT ] - TYPE_SCRAP + ( !En() ? 0 : 8 ), baseY, 4 );
+			g.DrawString( "ﾗﾝｸ", base2A[ WNDRET_BOX_RIGHT ] - 55 + ( !En() ? 0 : 8 ), baseY, 4 );
 
 			g.DrawString( "費用", base2A[ WNDRET_BOX_RIGHT ] - 10, baseY, 4 );
 
@@ -334,22 +334,22 @@ namespace form
 			surface.GameView.AddTouch( g, 11, x1, baseY - 1, ( base2A[ WNDRET_BOX_RIGHT ] - 10 ) - x1 + 1, 14, 0x110000 | i, TouchOption.Create( 16 ) );
 
 			if ( data == null ) {
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 				g.DrawString( "パーツを外す", base2A[ WNDRET_BOX_LEFT ] + ( base2A[ WNDRET_BOX_RIGHT ] - base2A[ WNDRET_BOX_LEFT ] ) / 2, baseY, 2 );
 
 			} else {
 				apdat_.resCom_.DrawSeb( g, baseX, baseY - 2, 8, apdat_.partsTypeData_[ data.type_ ].icon_ );
 
 				if ( data.levelMax_ == 0 ) {
-					g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+					g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 					g.DrawString( "－", base2A[ WNDRET_BOX_RIGHT ] - 90, baseY );
 				} else {
 					apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - 90, baseY, 35, data.level_ );
 				}
 
-				apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - TYPE_DEVELOPED_MACHINE, baseY, 34, data.rank_ );
+				apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - 68, baseY, 34, data.rank_ );
 
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 				g.DrawString( data.GetName(), baseX + 25, baseY );
 
 				Font font = g.GetFont( null );
@@ -422,7 +422,7 @@ namespace form
 					int py = baseY + i / maxRowNum * 16;
 
 					if ( st == -1 ) {
-						g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+						g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 						g.DrawString( data2.GetPartsType().name_, ar[ 0 ] + ( ar[ 1 ] - ar[ 0 ] ) / 2, py, 2 );
 
 					} else {
@@ -438,7 +438,7 @@ namespace form
 							adj2 = 1;
 						}
 						
-						g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+						g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 						g.DrawString( statName, ar[ 0 ], py + adj2 );
 
 						int sl = g.GetFont( null ).StringWidth( statName ) + StringEx.Length( JString.ValueOf( statValue ) ) * ( 6 ) + ( statValue > 0 ? 6 : 0 );
@@ -449,12 +449,12 @@ namespace form
 
 						main.Lib.SetFontSize( g, font, originSize );
 
-						g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE )
+						g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 )
 						);
 
 						if ( statValue != 0 ) {
 							if ( statValue > 0 ) {
-								g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE )
+								g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 )
 								);
 							} else {
 								g.SetColor( Graphics.GetColorOfRGB( 255, 0, 0 )
@@ -467,14 +467,14 @@ namespace form
 				}
 
 				if ( StringEx.Length( data2.explain_ ) > 0 && ic.Size() <= 3 ) {
-					g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+					g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 					g.DrawString2( data2.explain_, 120, baseY + 16, 2 );
 				}
 			}
 
 		baseY = GetBoxFooterY( base2A[ WNDRET_BOX_BOTTOM ] );
 
-		g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+		g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
 		if ( this.type_ == TYPE_TAKEPARTS ) {
 			g.DrawString( "タッチで引き継ぎ設定します", 120, baseY, 2 );
@@ -504,7 +504,7 @@ namespace form
 			headerText= "車種の改良";
 		}
 
-		int[] base2A = DrawWindow( g, 218, 186, headerText, 8, 24, 21, TYPE_TAKEWINDOW, formFlag );
+		int[] base2A = DrawWindow( g, 218, 186, headerText, 8, 24, 21, 80, formFlag );
 		int baseX = base2A[ WNDRET_BOX_LEFT ] + 10;
 		int baseY = GetBoxHeaderY( base2A[ WNDRET_BOX_TOP ] );
 
@@ -526,7 +526,7 @@ namespace form
 
 		baseY = GetBoxHeaderY( base2A[ WNDRET_BOX_TOP ] );
 
-		g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+		g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
 		if ( type_ == 37 ) {
 			//車両一覧
@@ -547,7 +547,7 @@ namespace form
 			}
 		}
 
-		g.DrawString( "ﾗﾝｸ", base2A[ WNDRET_BOX_RIGHT ] - TYPE_MEMBER, baseY, 4 );
+		g.DrawString( "ﾗﾝｸ", base2A[ WNDRET_BOX_RIGHT ] - 58, baseY, 4 );
 
 		{
 			Font font = g.GetFont( null );
@@ -564,7 +564,7 @@ namespace form
 		baseY = base2A[ WNDRET_BOX_TOP ] + 9;
 
 		if ( list.Length == 0 ) {
-			g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			g.DrawString( "パーツを持っていません", 120, baseY, 2 );
 		}
 
@@ -591,7 +591,7 @@ namespace form
 
 				apdat_.resCom_.DrawSeb( g, baseX, baseY - 2, 8, apdat_.partsTypeData_[ data.type_ ].icon_ );
 
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 
 				if ( apdat_.GetTunePartsGroup( data.id_ ) != -1 ) {
 					g.SetColor( Graphics.GetColorOfRGB( 128, 128, 128 ) );
@@ -599,7 +599,7 @@ namespace form
 
 				g.DrawString( data.GetName(), baseX + 25, baseY );
 
-				apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - TYPE_TUNEUPD_PARTS, baseY, 34, data.rank_ );
+				apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - 70, baseY, 34, data.rank_ );
 
 				if ( apdat_.GetTunePartsGroup( data.id_ ) == -1 ) {
 					g.DrawString( ( data.GetTuneRatio() ) + "%", base2A[ WNDRET_BOX_RIGHT ] - 10, baseY, 4 );
@@ -614,7 +614,7 @@ namespace form
 
 				apdat_.resCom_.DrawSeb( g, baseX, baseY - 2, 8, 31 );
 
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 
 				if ( apdat_.GetTuneCarGroup( data.id_ ) != -1 ) {
 					g.SetColor( Graphics.GetColorOfRGB( 128, 128, 128 ) );
@@ -622,7 +622,7 @@ namespace form
 
 				g.DrawString( data.GetName(), baseX + 25, baseY );
 
-				apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - TYPE_TUNEUPD_PARTS, baseY, 34, data.rank_ );
+				apdat_.resCom_.DrawSeb( g, base2A[ WNDRET_BOX_RIGHT ] - 70, baseY, 34, data.rank_ );
 
 				if ( apdat_.GetTuneCarGroup( data.id_ ) == -1 ) {
 					g.DrawString( ( data.GetTuneRatio() ) + "%", base2A[ WNDRET_BOX_RIGHT ] - 10, baseY, 4 );
@@ -643,7 +643,7 @@ namespace form
 
 			baseY = GetBoxFooterY( base2A[ WNDRET_BOX_BOTTOM ] );
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
 			if ( type_ == 35 ) {
 				g.DrawString( "改良すると性能が向上します", 120, baseY, 2 );
@@ -708,7 +708,7 @@ namespace form
 			opos = 8;
 		}
 
-		int[] base2A = DrawWindow( g, 218, height, bigHeader, 8, 8, opos, TYPE_TAKEWINDOW, fuiTypeFlag );
+		int[] base2A = DrawWindow( g, 218, height, bigHeader, 8, 8, opos, 80, fuiTypeFlag );
 
 		if ( type_ == TYPE_GROUPINFO ) {
 			DrawScroll( g, base2A, 2, 1, 0, 0x20000 );
@@ -737,7 +737,7 @@ namespace form
 
 				int px = 120 - ( mn - 1 ) * 27 / 2 + i * 27;
 
-				int py2 = baseY + MENU_RETIRE;
+				int py2 = baseY + 30;
 
 				apdat_.resRoom_.DrawSeb( g, px + 4, py2, 19, i == 0 ? 1 : 0 );
 
@@ -778,25 +778,25 @@ namespace form
 				driver = apdat_.characters_[ group.driver_ ];
 			}
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( "成績", base2A[ WNDRET_BOX_LEFT ] + 10, baseY );
 
 			if ( driver != null ) {
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 				g.DrawString( LT( "<0>戦<1>勝", driver.entryCount_ + "\t" + driver.entryWin_ ), 115, baseY, 4 );
 			}
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( "ｽﾎﾟﾝｻｰ獲得", 125, baseY );
 
 			if ( driver != null ) {
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 				g.DrawString( JString.ValueOf( driver.sponsorPoint_ ), base2A[ WNDRET_BOX_RIGHT ] - 10, baseY, 4 );
 			}
 
 			baseY = baseY + 18;
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
 			if ( driver != null && driver.prizeTotal_ >= 1000000 ) {
 				g.DrawString( "賞金", base2A[ WNDRET_BOX_LEFT ] + 4, baseY );
@@ -806,16 +806,16 @@ namespace form
 
 
 			if ( driver != null ) {
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 				g.DrawString( YEN( "万", driver.prizeTotal_ ), 115, baseY, 4 );
 			}
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( "更新料", 125, baseY );
 
 
 			if ( driver != null ) {
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 				g.DrawString( YEN( "万", driver.GetReContractCost() ), base2A[ WNDRET_BOX_RIGHT ] - 10, baseY, 4 );
 			}
 
@@ -833,7 +833,7 @@ namespace form
 				pm = ( group.mecTime_ * 100 ) / group.mecMaxTime_;
 			}
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
 			Font font2 = g.GetFont( null );
 			int fsz2 = font2.GetSize();
@@ -900,7 +900,7 @@ namespace form
 						//（「〜完了」はなし）
 						CarData car = apdat_.carData_[ this.arg1_ ];
 
-						g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+						g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 						g.DrawString( ( group.GetMemberNum() != 1 ? "私達" : "私" ) + "の技術力で開発するなら、", 120, baseY - 18, 2 );
 
 						g.DrawString( group.GetDevelopComment( car.rank_, false ), 120, baseY, 2 );
@@ -916,7 +916,7 @@ namespace form
 						}
 					}
 					if ( str2 != null ) {
-						g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+						g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 						g.DrawString2( LT( "<0>まで約 <co=3c64c8><1>週間</co>必要です", LT( str2 ) + "\t" + est ), 120, baseY, 2 );
 					}
 
@@ -955,7 +955,7 @@ namespace form
 		baseY = base2A[ WNDRET_BOX_BOTTOM ] - 20;
 
 		if ( type_ == TYPE_GROUPINFO ) {
-			g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 
 			if ( group.driver_ == -1 ) {
 				g.SetColor( Graphics.GetColorOfRGB( 128, 128, 128 )
@@ -979,7 +979,7 @@ namespace form
 				}
 
 				if ( ok ) {
-					g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+					g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 					DrawCommand( g, array[ i ], ar[ 0 ] + ( ar[ 1 ] - ar[ 0 ] ) / 2, baseY, 2, i == this.value3_, 5, i == this.value3_, AppData.GetTouchCommandDLGSelect( 0xE0000, i ) );
 				} else {
 					g.SetColor( Graphics.GetColorOfRGB( 128, 128, 128 ) );
@@ -988,13 +988,13 @@ namespace form
 			}
 
 		} else if ( type_ == TYPE_RACE_GROUP ) {
-			g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			DrawCommand( g, "設定する", 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
 		} else if ( type_ == TYPE_EMPROY_GROUP ) {
-			g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			DrawCommand( g, "配属する", 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
 		} else if ( type_ == TYPE_DEVPARTS_GROUP ) {
-			g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			DrawCommand( g, "設定する", 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
 		} else {
 			string str = string.Empty;
@@ -1008,7 +1008,7 @@ namespace form
 			}
 
 			if ( group.GetMemberNum() > 0 && group.CheckWorkOccupy() == false ) {
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE )
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 )
 				);
 			} else {
 				g.SetColor( Graphics.GetColorOfRGB( 128, 128, 128 )
@@ -1027,7 +1027,7 @@ namespace form
 
 			int mst = Character.MAIN_STATUS[ i ];
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			
 			Font font3 = g.GetFont( null );
 			int fsz3 = font3.GetSize();
@@ -1048,7 +1048,7 @@ namespace form
 				adj4 = 4;
 			}
 
-			apdat_.DrawNumImage( g, TYPE_OFFERLIST, group.GetStatus( mst ), ar[ 1 ] + adj4, py + 2 );
+			apdat_.DrawNumImage( g, AppData.RESCOM_SEB_NUM17, group.GetStatus( mst ), ar[ 1 ] + adj4, py + 2 );
 
 		}
 
@@ -1063,7 +1063,7 @@ namespace form
 			headerText = "修理するマシン";
 		}
 
-		int[] base2A = DrawWindow( g, 218, 178, headerText, 8, 24, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, list1_.Length );
+		int[] base2A = DrawWindow( g, 218, 178, headerText, 8, 24, 21, 80, WNDFLAG_BOX, page_, list1_.Length );
 		int baseX = base2A[ WNDRET_BOX_LEFT ] + 10;
 		int baseY = GetBoxHeaderY( base2A[ WNDRET_BOX_TOP ] );
 
@@ -1071,14 +1071,14 @@ namespace form
 
 		baseY = GetBoxHeaderY( base2A[ WNDRET_BOX_TOP ] );
 
-		g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+		g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 		g.DrawString( LT( "第 <0>車庫", list1_[ page_ ] + 1 ), base2A[ WNDRET_BOX_LEFT ] + 5, baseY );
 
-		g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+		g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 
 		if ( car != null ) {
 			g.DrawString( car.name_, 135, baseY, 2 );
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
 			string prg = Language.GetLanguageCode();
 
@@ -1111,7 +1111,7 @@ namespace form
 			int teamColor = -1;
 
 			if ( car.id_ == apdat_.save_.ints[ 31 ] ) {
-				teamColor = apdat_.save_.ints[ MENU_RETIRE ];
+				teamColor = apdat_.save_.ints[ 30 ];
 			} else if ( car.id_ == apdat_.save_.ints[ 33 ] ) {
 				teamColor = apdat_.save_.ints[ 32 ];
 			}
@@ -1135,9 +1135,9 @@ namespace form
 		for ( int i = 0; i < array2.Length; i++ ) {
 			int py = baseY + i * 17 - 3;
 			g.SetColor( Graphics.GetColorOfRGB( 200, 200, 200 ) );
-			g.DrawLine( baseX + TYPE_MEMBER, py + 12, base2A[ WNDRET_BOX_RIGHT ] - 10, py + 12, 1f );
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
-			g.DrawString( array2[ i ], baseX + TYPE_OFFERLIST, py );
+			g.DrawLine( baseX + 58, py + 12, base2A[ WNDRET_BOX_RIGHT ] - 10, py + 12, 1f );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
+			g.DrawString( array2[ i ], baseX + 60, py );
 
 			if ( car != null ) {
 				int value = car.GetStatus( ar2[ i ] );
@@ -1145,7 +1145,7 @@ namespace form
 
 				int px = 152;
 
-				apdat_.resCom_.DrawSeb( g, px, py + 1, TYPE_PARTS_EQUIP, 0 );
+				apdat_.resCom_.DrawSeb( g, px, py + 1, AppData.RESCOM_SEB_CAR_GAUGE, 0 );
 
 				int nn = 0;
 				if ( value < 400 ) {
@@ -1155,18 +1155,18 @@ namespace form
 				}
 				nn = AppData.Clamp( nn, 0, 1000 );
 
-				apdat_.DrawSeb( g, px, py + 1, apdat_.resCom_.seb[ TYPE_PARTS_EQUIP ], apdat_.resCom_.img, 1, nn, 1000 );
+				apdat_.DrawSeb( g, px, py + 1, apdat_.resCom_.seb[ AppData.RESCOM_SEB_CAR_GAUGE ], apdat_.resCom_.img, 1, nn, 1000 );
 			}
 		}
 		
 		main.Lib.SetFontSize( g, font2, fsz2 );
 
-		baseY = baseY + TYPE_TUNEUP_GROUP;
+		baseY = baseY + 48;
 
 
 		g.SetColor( Graphics.GetColorOfRGB( 153, 153, 153 ) );
 		g.DrawLine( base2A[ WNDRET_BOX_LEFT ] + 2, baseY, base2A[ WNDRET_BOX_RIGHT ] - 3, baseY, 1.0f );
-		g.DrawLine( baseX + TYPE_DEVPARTS_GROUP, base2A[ WNDRET_BOX_TOP ] + 2, baseX + TYPE_DEVPARTS_GROUP, baseY, 1.0f );
+		g.DrawLine( baseX + 50, base2A[ WNDRET_BOX_TOP ] + 2, baseX + 50, baseY, 1.0f );
 
 		baseY = baseY + 5;
 
@@ -1174,21 +1174,21 @@ namespace form
 
 		if ( si == 0 ) {
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( "耐久度", baseX, baseY );
 
 			if ( car != null ) {
 
-				apdat_.resCom_.DrawSeb( g, baseX + 40 + 5 + value2, baseY, TYPE_RESEARCH_GROUP, 4 );
-				apdat_.DrawSeb( g, baseX + 40 + 5 + value2, baseY, apdat_.resCom_.seb[ TYPE_RESEARCH_GROUP ], apdat_.resCom_.img, 5, car.durability_ * 1000 / car.GetStatus( 3 ), 1000 );
+				apdat_.resCom_.DrawSeb( g, baseX + 40 + 5 + value2, baseY, AppData.RESCOM_SEB_DURABLE_GAUGE, 4 );
+				apdat_.DrawSeb( g, baseX + 40 + 5 + value2, baseY, apdat_.resCom_.seb[ AppData.RESCOM_SEB_DURABLE_GAUGE ], apdat_.resCom_.img, 5, car.durability_ * 1000 / car.GetStatus( 3 ), 1000 );
 				
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 				g.DrawString( car.durability_ + " / " + car.GetStatus( 3 ), base2A[ WNDRET_BOX_RIGHT ] - 10, baseY, 4 );
 			}
 
 			baseY = baseY + 18;
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( "パーツ", baseX, baseY );
 
 			if ( car != null ) {
@@ -1212,7 +1212,7 @@ namespace form
 					}
 				}
 				
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 				g.DrawString2( LT( "", notPartsCount ), base2A[ WNDRET_BOX_RIGHT ] - 10, baseY, 4 );
 			}
 
@@ -1223,10 +1223,10 @@ namespace form
 			int fpx2= baseX;
 			int spx2 = 160 + ( base2A[ WNDRET_BOX_RIGHT ] - 10 - 160 ) / 2;
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( "売却価格", fpx2, baseY );
 
-			g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			g.DrawString( YEN( "万", car.GetSalePrice() ), 126, baseY, 2 );
 
 			DrawCommand( g, "売却", spx2, baseY, 2, valuePrice == 0, 5, valuePrice == 0, AppData.GetTouchCommandDLGSelect( 1 ) );
@@ -1239,7 +1239,7 @@ namespace form
 				main.Lib.SetFontSize( g, font31, 10 );
 			}
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( "分析価値", fpx2, baseY + ( !En() ? 0 : 2 ) );
 
 			int ms = car.GetData().GetAnalyzeResearchDataMax();
@@ -1251,7 +1251,7 @@ namespace form
 
 			if ( per >= 100 ) {
 				str2 = "非常に高い";
-			} else if ( per >= TYPE_TUNEUPD_PARTS ) {
+			} else if ( per >= 70 ) {
 				str2 = "高い";
 			} else if ( per >= 40 ) {
 				str2 = "それなり";
@@ -1261,7 +1261,7 @@ namespace form
 				str2 = "非常に低い";
 			}
 
-			g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			g.DrawString( str2, 126, baseY + ( !En() ? 0 : 2 ), 2 );
 
 			DrawCommand( g, "分解", spx2, baseY + ( !En() ? 0 : 2 ), 2, valuePrice == 1, 5, valuePrice == 1, AppData.GetTouchCommandDLGSelect( 2 ) );
@@ -1271,15 +1271,15 @@ namespace form
 			baseY = baseY + 18;
 
 			if ( BitUtil.Check( apdat_.save_.ints[ 6 ], 32 ) ) {
-				g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+				g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 				g.DrawString( "ペイント", baseX, baseY );
 
 				if ( car.GetData().Check( 8 ) ) {
-					g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+					g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 					g.DrawString( AppData.TEAMCOLOR_NAME[ car.color_ ], 126, baseY, 2 );
 					DrawCommand( g, "変更", spx2, baseY, 2, valuePrice == 2, 5, valuePrice == 2, AppData.GetTouchCommandDLGSelect( 3 ) );
 				} else {
-					g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+					g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 					g.DrawString( "ｵﾘｼﾞﾅﾙ", 126, baseY, 2 );
 					g.SetColor( Graphics.GetColorOfRGB( 128, 128, 128 )
 					);
@@ -1295,13 +1295,13 @@ namespace form
 			EntryData entry = apdat_.entryData_[ apdat_.save_.ints[ 25 ] ];
 			CircuitData circuit = entry.GetCircuit();
 
-			g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 			g.DrawString( "路面効果", 135, baseY, 4 );
 
 			int roadEffect = car.GetStatus( 11 + circuit.road_ ) - 100;
 
 			if ( roadEffect == 0 ) {
-				g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			} else if ( roadEffect > 0 ) {
 				g.SetColor( Graphics.GetColorOfRGB( 0, 0, 255 ) );
 			} else {
@@ -1316,7 +1316,7 @@ namespace form
 
 				int statKey = 11 + i;
 
-				g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+				g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
 				Font font3 = g.GetFont( null );
 				int fsz3 = font3.GetSize();
@@ -1335,7 +1335,7 @@ namespace form
 				int statValue = car.GetStatus( 11 + i );
 				int rank = apdat_.GetCompatiRank( statValue );
 
-				apdat_.resCom_.DrawSeb( g, ar[ 1 ] - 14 + adjX, baseY - 1, TYPE_GROUPINFO, rank );
+				apdat_.resCom_.DrawSeb( g, ar[ 1 ] - 14 + adjX, baseY - 1, AppData.RESCOM_SEB_COMPATI, rank );
 			}
 		}
 
@@ -1343,7 +1343,7 @@ namespace form
 
 		baseY = GetBoxFooterY( base2A[ WNDRET_BOX_BOTTOM ] );
 
-		g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+		g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 
 		if ( type_ == TYPE_GARAGE ) {
 
@@ -1362,7 +1362,7 @@ namespace form
 
 				int value = select_ - 1;
 
-				g.SetColor( Graphics.GetColorOfRGB( TYPE_OFFERLIST, 100, 200 ) );
+				g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 				
 				if ( value == 0 ) {
 					g.DrawString( "売却してお金を手に入れます", 120, baseY, 2 );
@@ -1390,7 +1390,7 @@ namespace form
 
 			DrawCommand( g, "設定する", 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
 		} else if ( type_ == TYPE_REPAIR_CAR ) {
-			g.SetColor( Graphics.GetColorOfRGB( MENU_RETIRE, MENU_RETIRE, MENU_RETIRE ) );
+			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			DrawCommand( g, "修理する", 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
 		}
 
