@@ -31,10 +31,10 @@ namespace form
 				{
 					window_height_r__ += 20;
 				}
-				int[] rect_r__ = DrawWindow(g, 203, window_height_r__, s__, 8, 8, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+				int[] rect_r__ = DrawWindow(g, 203, window_height_r__, s__, 8, 8, 8, 80, WNDFLAG_BOX);
 				int event_id_ = eventIds_[page_];
 				resEvents_[event_id_].seb[0].DrawFrame(g, rect_r__[WNDRET_BOX_LEFT] + 4, rect_r__[WNDRET_BOX_TOP] + 4, resEvents_[event_id_].img, 0, -1);
-				int y = rect_r__[WNDRET_BOX_TOP] + 4 + TYPE_TAKEPARTS;
+				int y = rect_r__[WNDRET_BOX_TOP] + 4 + 79;
 				int anim_frame_ = 0;
 				if (select_ >= list1_.Length && list3_[0] > list3_[1])
 				{
@@ -139,7 +139,7 @@ namespace form
 							apdat_.DrawNumImage(g, 23, (long)list1_[row_], start_x_, row_y_ + 1, 0, 4);
 							if (car_data_.highRecord_[row_] > 0 && car_data_.highRecord_[row_] < list1_[row_])
 							{
-								apdat_.resCom_.DrawSeb(g, 201, row_y_ + 2, TYPE_REPORT);
+								apdat_.resCom_.DrawSeb(g, 201, row_y_ + 2, main.AppData.RESCOM_SEB_BEST);
 							}
 							if (row_ < select_)
 							{
@@ -160,13 +160,13 @@ namespace form
 								{
 									g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 255));
 									g.DrawString("+" + diff_, start_x_ + 5, row_y_);
-									apdat_.resCom_.DrawSeb(g, start_x_ + 35 + 5, row_y_ - 1 + bririlin.unity.graph.Graph.Easing(3, 0, 5, list2_[row_], TYPE_TAKEWINDOW), TYPE_RACE_GROUP, 0);
+									apdat_.resCom_.DrawSeb(g, start_x_ + 35 + 5, row_y_ - 1 + bririlin.unity.graph.Graph.Easing(3, 0, 5, list2_[row_], 80), main.AppData.RESCOM_SEB_UP_DOWN, 0);
 								}
 								else if (diff_ < 0)
 								{
 									g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 0, 0));
 									g.DrawString(java.lang.JString.ValueOf(diff_), start_x_ + 5, row_y_);
-									apdat_.resCom_.DrawSeb(g, start_x_ + 35, row_y_ - 1 - bririlin.unity.graph.Graph.Easing(3, 0, 5, list2_[row_], TYPE_TAKEWINDOW), TYPE_RACE_GROUP, 1);
+									apdat_.resCom_.DrawSeb(g, start_x_ + 35, row_y_ - 1 - bririlin.unity.graph.Graph.Easing(3, 0, 5, list2_[row_], 80), main.AppData.RESCOM_SEB_UP_DOWN, 1);
 								}
 								list2_[row_]++;
 							}
@@ -206,7 +206,7 @@ namespace form
 							g.DrawString(java.lang.JString.ValueOf(list1_[i]) + "%", start_x_2, row_y_, 4);
 							if (parts_data_.highRecord_ > 0 && parts_data_.highRecord_ < list1_[i])
 							{
-								apdat_.resCom_.DrawSeb(g, 201, row_y_ + 2, TYPE_REPORT);
+								apdat_.resCom_.DrawSeb(g, 201, row_y_ + 2, main.AppData.RESCOM_SEB_BEST);
 							}
 							if (i < select_)
 							{
@@ -227,13 +227,13 @@ namespace form
 								{
 									g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 255));
 									g.DrawString("+" + rate_diff_, start_x_2 + 5, row_y_);
-									apdat_.resCom_.DrawSeb(g, start_x_2 + 28 + 5, row_y_ - 1 + bririlin.unity.graph.Graph.Easing(3, 0, 5, list2_[i], TYPE_TAKEWINDOW), TYPE_RACE_GROUP, 0);
+									apdat_.resCom_.DrawSeb(g, start_x_2 + 28 + 5, row_y_ - 1 + bririlin.unity.graph.Graph.Easing(3, 0, 5, list2_[i], 80), main.AppData.RESCOM_SEB_UP_DOWN, 0);
 								}
 								else if (rate_diff_ < 0)
 								{
 									g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 0, 0));
 									g.DrawString(java.lang.JString.ValueOf(rate_diff_), start_x_2 + 5, row_y_);
-									apdat_.resCom_.DrawSeb(g, start_x_2 + 28, row_y_ - 1 - bririlin.unity.graph.Graph.Easing(3, 0, 5, list2_[i], TYPE_TAKEWINDOW), TYPE_RACE_GROUP, 1);
+									apdat_.resCom_.DrawSeb(g, start_x_2 + 28, row_y_ - 1 - bririlin.unity.graph.Graph.Easing(3, 0, 5, list2_[i], 80), main.AppData.RESCOM_SEB_UP_DOWN, 1);
 								}
 								list2_[i]++;
 							}
@@ -296,7 +296,7 @@ namespace form
 					}
 					results_ = qlist1_;
 				}
-				int[] rect_r__2 = DrawWindow(g, 203, 186, title_, 8, 24, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+				int[] rect_r__2 = DrawWindow(g, 203, 186, title_, 8, 24, 21, 80, WNDFLAG_BOX);
 				int text_y_ = GetBoxHeaderY(rect_r__2[WNDRET_BOX_TOP]);
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 				if (partsData != null)
@@ -309,7 +309,7 @@ namespace form
 				}
 				int event_id_2 = eventIds_[page_];
 				resEvents_[event_id_2].seb[0].DrawFrame(g, rect_r__2[WNDRET_BOX_LEFT] + 4, rect_r__2[WNDRET_BOX_TOP] + 4, resEvents_[event_id_2].img, 0, -1);
-				int base_y_ = rect_r__2[WNDRET_BOX_TOP] + 4 + TYPE_TAKEPARTS;
+				int base_y_ = rect_r__2[WNDRET_BOX_TOP] + 4 + 79;
 				int anim_frame_ = 0;
 				resEvents_[event_id_2].DrawSeb(g, 120, base_y_ - 39, 1);
 				if (carData != null)
@@ -324,14 +324,14 @@ namespace form
 				int template_x_ = 133;
 				int human_y_ = base_y_ - 10;
 				int body_type_ = 14;
-				if (frame_ < TYPE_REPORT)
+				if (frame_ < 64)
 				{
 					anim_frame_ = 6 + frame_ / main.AppData.BODY_PARAMS[14][1] % 2;
 				}
-				else if (frame_ > TYPE_REPORT)
+				else if (frame_ > 64)
 				{
 					body_type_ = 10;
-					anim_frame_ = apdat_.GetBodyFrame(10, frame_ - TYPE_REPORT);
+					anim_frame_ = apdat_.GetBodyFrame(10, frame_ - 64);
 				}
 				else
 				{
@@ -342,7 +342,7 @@ namespace form
 				if (type_ == TYPE_LEVELUP_MACHINE_PARTS && frame_ >= 40)
 				{
 					anim_frame_ = frame_ - 40;
-					apdat_.resCom_.DrawSeb(g, 120, base_y_ - 13 - 17 - bririlin.unity.graph.Graph.Easing(0, 25, 10, anim_frame_, 90), TYPE_SALE_CAR);
+					apdat_.resCom_.DrawSeb(g, 120, base_y_ - 13 - 17 - bririlin.unity.graph.Graph.Easing(0, 25, 10, anim_frame_, 90), main.AppData.RESCOM_SEB_LEVELUP);
 				}
 				if (frame_ >= 24)
 				{
@@ -514,42 +514,42 @@ namespace form
 					return;
 				}
 				game.Car car2 = apdat_.garage_[arg1_];
-				int[] rect_r__3 = DrawWindow(g, 203, 186, "車の分解", 8, 24, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+				int[] rect_r__3 = DrawWindow(g, 203, 186, "車の分解", 8, 24, 8, 80, WNDFLAG_BOX);
 				int text_y_3 = GetBoxHeaderY(rect_r__3[WNDRET_BOX_TOP]);
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 				g.DrawString(car2.name_, 120, text_y_3, 2);
 				int event_id_3 = eventIds_[page_];
 				resEvents_[event_id_3].seb[0].DrawFrame(g, rect_r__3[WNDRET_BOX_LEFT] + 4, rect_r__3[WNDRET_BOX_TOP] + 4, resEvents_[event_id_3].img, 0, -1);
-				int base_y_3 = rect_r__3[WNDRET_BOX_TOP] + 4 + TYPE_TAKEPARTS;
+				int base_y_3 = rect_r__3[WNDRET_BOX_TOP] + 4 + 79;
 				int anim_frame_ = 0;
 				resEvents_[event_id_3].DrawSeb(g, 120, base_y_3 - 39, 1);
-				if (frame_ < TYPE_DEVPARTS_GROUP)
+				if (frame_ < 50)
 				{
 					apdat_.DrawCar(g, 120, base_y_3 - 39 + 24, car2.GetData(), 4, car2.color_, -1, anim_frame_);
 				}
 				else
 				{
-					anim_frame_ = (frame_ - TYPE_DEVPARTS_GROUP) / 2;
-					if (anim_frame_ < apdat_.resCom_.seb[TYPE_GARAGE].GetMaxFrame())
+					anim_frame_ = (frame_ - 50) / 2;
+					if (anim_frame_ < apdat_.resCom_.seb[main.AppData.RESCOM_SEB_BOMB].GetMaxFrame())
 					{
-						apdat_.resCom_.DrawSeb(g, 120, base_y_3 - 39 + 24 - 12, TYPE_GARAGE, anim_frame_);
+						apdat_.resCom_.DrawSeb(g, 120, base_y_3 - 39 + 24 - 12, main.AppData.RESCOM_SEB_BOMB, anim_frame_);
 					}
 				}
-				if (frame_ >= TYPE_MEMBER)
+				if (frame_ >= 58)
 				{
-					anim_frame_ = frame_ - TYPE_MEMBER;
+					anim_frame_ = frame_ - 58;
 					int icon_y_ = base_y_3 - 30;
 					if (anim_frame_ < 7)
 					{
-						icon_y_ += bririlin.unity.graph.Graph.Easing(0, -25, 10, 3 + anim_frame_, TYPE_TAKEWINDOW);
+						icon_y_ += bririlin.unity.graph.Graph.Easing(0, -25, 10, 3 + anim_frame_, 80);
 					}
 					else
 					{
 						icon_y_ += bririlin.unity.graph.Graph.Easing(-25, 0, 10, anim_frame_ - 7, -80);
 					}
 					int count_ = bririlin.unity.graph.Graph.Easing(0, value1_, 17, anim_frame_, 0);
-					apdat_.resCom_.DrawSeb(g, 103, icon_y_, TYPE_TALENT_MENU);
-					apdat_.DrawNumImage(g, TYPE_MACINE_MENU, (long)count_, 123, icon_y_ + 2, 2);
+					apdat_.resCom_.DrawSeb(g, 103, icon_y_, main.AppData.RESCOM_SEB_RESEARCH_DATA);
+					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM12, (long)count_, 123, icon_y_ + 2, 2);
 				}
 				if (list1_.Length > 0)
 				{
@@ -571,10 +571,10 @@ namespace form
 							anim_frame_ = 0 + frame_ / 5 % 2;
 						}
 					}
-					else if (frame_ > TYPE_REPORT)
+					else if (frame_ > 64)
 					{
 						body_type_3 = 10;
-						anim_frame_ = apdat_.GetBodyFrame(10, frame_ - TYPE_REPORT);
+						anim_frame_ = apdat_.GetBodyFrame(10, frame_ - 64);
 						x -= 38;
 						human_y_3 += 6;
 					}
@@ -588,14 +588,14 @@ namespace form
 					apdat_.DrawHuman(g, x, human_y_3, body_type_3, anim_frame_, chara_id_, 8, -1, apdat_.teamData_[0].color_);
 				}
 				text_y_3 = base_y_3 + 14;
-				int clip_height_ = main.AppData.ClampMax((frame_ - TYPE_SPONSOR_INTRODUCTION) * 3, 32);
+				int clip_height_ = main.AppData.ClampMax((frame_ - 75) * 3, 32);
 				if (clip_height_ > 0)
 				{
 					g.SetClip(0, text_y_3, 240, clip_height_);
 					bririlin.unity.ui.TextLayout.Draw(g, LT("", (long)value1_), rect_r__3[WNDRET_BOX_LEFT] + 5, text_y_3, rect_r__3[WNDRET_BOX_RIGHT] - rect_r__3[WNDRET_BOX_LEFT] - 10, 28, bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30), 4, 2);
 					g.ClearClip();
 				}
-				if (frame_ < TYPE_TALENT_MENU)
+				if (frame_ < 45)
 				{
 					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 					g.DrawString("分析中…", 120, text_y_3 + 6, 2);
@@ -613,7 +613,7 @@ namespace form
 				if (type_ == TYPE_PAINT)
 				{
 					game.Car car3 = apdat_.garage_[arg1_];
-					int[] rect_r__4 = DrawWindow(g, 154, 138, "ペイント", 8, 8, 21, TYPE_OFFERLIST, WNDFLAG_BOX, page_, list1_.Length);
+					int[] rect_r__4 = DrawWindow(g, 154, 138, "ペイント", 8, 8, 21, 60, WNDFLAG_BOX, page_, list1_.Length);
 					int left_x_ = rect_r__4[WNDRET_BOX_LEFT] + 10;
 					int text_y_4 = GetBoxHeaderY(rect_r__4[WNDRET_BOX_TOP]);
 					text_y_4 = rect_r__4[WNDRET_BOX_TOP] + 10;
