@@ -13,10 +13,10 @@ namespace form
 				game.Group group_ = apdat_.groups_[arg1_];
 				game.Car car = group_.car_;
 				data.CarData car_data_ = car.GetData();
-				string s__ = "マシンの開発結果";
+				string title_ = "マシンの開発結果";
 				if (type_ == TYPE_DEVELOPED_PARTS)
 				{
-					s__ = "パーツの組み込み結果";
+					title_ = "パーツの組み込み結果";
 				}
 				int window_height_r__ = 170;
 				if (type_ == TYPE_DEVELOPED_PARTS)
@@ -31,7 +31,7 @@ namespace form
 				{
 					window_height_r__ += 20;
 				}
-				int[] rect_r__ = DrawWindow(g, 203, window_height_r__, s__, 8, 8, 8, 80, WNDFLAG_BOX);
+				int[] rect_r__ = DrawWindow(g, 203, window_height_r__, title_, 8, 8, 8, 80, WNDFLAG_BOX);
 				int event_id_ = eventIds_[page_];
 				resEvents_[event_id_].seb[0].DrawFrame(g, rect_r__[WNDRET_BOX_LEFT] + 4, rect_r__[WNDRET_BOX_TOP] + 4, resEvents_[event_id_].img, 0, -1);
 				int y = rect_r__[WNDRET_BOX_TOP] + 4 + 79;
@@ -44,21 +44,21 @@ namespace form
 				apdat_.DrawCar(g, 120, y - 39 + 24, car.GetData(), 4, car.color_, -1, anim_frame_);
 				if (group_.GetMemberNum() == 0)
 				{
-					int frame_index_ = 2;
+					int seb_ = 2;
 					if (select_ >= list1_.Length && list3_[0] < list3_[1])
 					{
-						frame_index_ = 4;
+						seb_ = 4;
 					}
-					resEvents_[event_id_].DrawSeb(g, 60, y - 1, frame_index_, frame_ % resEvents_[event_id_].seb[frame_index_].GetMaxFrame());
-					resEvents_[event_id_].DrawSeb(g, 180, y - 1, frame_index_, frame_ % resEvents_[event_id_].seb[frame_index_].GetMaxFrame());
+					resEvents_[event_id_].DrawSeb(g, 60, y - 1, seb_, frame_ % resEvents_[event_id_].seb[seb_].GetMaxFrame());
+					resEvents_[event_id_].DrawSeb(g, 180, y - 1, seb_, frame_ % resEvents_[event_id_].seb[seb_].GetMaxFrame());
 				}
 				else
 				{
-					int num_ = group_.GetMemberNum();
-					int base_ = 0;
+					int member_num_ = group_.GetMemberNum();
+					int first_slot_ = 0;
 					if (group_.driver_ == -1)
 					{
-						base_ = 1;
+						first_slot_ = 1;
 					}
 					int[] member_x_ = new int[]
 					{
@@ -70,7 +70,7 @@ namespace form
 						-77,
 						77
 					};
-					for (int i = 0; i < num_; i++)
+					for (int i = 0; i < member_num_; i++)
 					{
 						int man_id_ = -1;
 						int human_y_ = y - 1;
@@ -87,14 +87,14 @@ namespace form
 						{
 							man_id_ = ((java.lang.JInteger)group_.mechanic_.ElementAt(i - 1)).IntValue();
 						}
-						int slot_ = base_ + i;
-						int frame_index_2 = 3;
+						int slot_ = first_slot_ + i;
+						int body_type_ = 3;
 						if (select_ >= list1_.Length && list3_[0] < list3_[1])
 						{
-							frame_index_2 = 4;
+							body_type_ = 4;
 						}
-						anim_frame_ = frame_ + main.AppData.BODY_PARAMS[frame_index_2][1] - 4;
-						apdat_.DrawHuman(g, 120 + member_x_[slot_], human_y_, frame_index_2, apdat_.GetBodyFrame(frame_index_2, anim_frame_), man_id_, 0, -1, apdat_.teamData_[0].color_);
+						anim_frame_ = frame_ + main.AppData.BODY_PARAMS[body_type_][1] - 4;
+						apdat_.DrawHuman(g, 120 + member_x_[slot_], human_y_, body_type_, apdat_.GetBodyFrame(body_type_, anim_frame_), man_id_, 0, -1, apdat_.teamData_[0].color_);
 					}
 				}
 				int row_y_ = y + 6;
@@ -258,7 +258,7 @@ namespace form
 				data.PartsData partsData = null;
 				string title_ = string.Empty;
 				int[][] results_ = null;
-				int color_2_ = apdat_.teamData_[0].color_;
+				int car_color_ = apdat_.teamData_[0].color_;
 				if (type_ == TYPE_LEVELUP_MACHINE_PARTS)
 				{
 					int[] target_ = (int[])ary1_.FirstElement();
@@ -266,7 +266,7 @@ namespace form
 					if (target_[0] == 0)
 					{
 						carData = apdat_.carData_[target_[1]];
-						color_2_ = target_[2];
+						car_color_ = target_[2];
 					}
 					else
 					{
@@ -314,14 +314,14 @@ namespace form
 				resEvents_[event_id_2].DrawSeb(g, 120, base_y_ - 39, 1);
 				if (carData != null)
 				{
-					apdat_.DrawCar(g, 120, base_y_ - 39 + 24, carData, 4, color_2_, -1, anim_frame_);
+					apdat_.DrawCar(g, 120, base_y_ - 39 + 24, carData, 4, car_color_, -1, anim_frame_);
 				}
 				else if (partsData != null)
 				{
 					resEvents_[event_id_2].DrawSeb(g, 120, base_y_ - 39 + 24, 3);
 					apdat_.resCom_.DrawSeb(g, 112, base_y_ - 39 + 24 - 13 + partsData.GetPartsType().offset_ / 2, 8, partsData.GetTypeIcon(), 1);
 				}
-				int template_x_ = 133;
+				int human_x_ = 133;
 				int human_y_ = base_y_ - 10;
 				int body_type_ = 14;
 				if (frame_ < 64)
@@ -338,7 +338,7 @@ namespace form
 					body_type_ = 10;
 					anim_frame_ = 0;
 				}
-				apdat_.DrawHuman(g, template_x_, human_y_, body_type_, anim_frame_, character_id_, 0, -1, apdat_.teamData_[0].color_);
+				apdat_.DrawHuman(g, human_x_, human_y_, body_type_, anim_frame_, character_id_, 0, -1, apdat_.teamData_[0].color_);
 				if (type_ == TYPE_LEVELUP_MACHINE_PARTS && frame_ >= 40)
 				{
 					anim_frame_ = frame_ - 40;
@@ -355,13 +355,13 @@ namespace form
 				text_y_ = base_y_ + 7;
 				if (results_ != null)
 				{
-					int val__ = 2;
+					int columns_ = 2;
 					if (partsData != null)
 					{
-						val__ = main.AppData.ClampMax(results_.Length, 3);
+						columns_ = main.AppData.ClampMax(results_.Length, 3);
 						if (results_.Length == 4)
 						{
-							val__ = 2;
+							columns_ = 2;
 						}
 						if (results_.Length <= 3)
 						{
@@ -373,28 +373,28 @@ namespace form
 						int[] area_ = null;
 						if (partsData != null)
 						{
-							area_ = apdat_.GetEvenlyDivisionArea(rect_r__2[WNDRET_BOX_LEFT] + 7, rect_r__2[WNDRET_BOX_RIGHT] - 7, 5, j % val__, val__);
+							area_ = apdat_.GetEvenlyDivisionArea(rect_r__2[WNDRET_BOX_LEFT] + 7, rect_r__2[WNDRET_BOX_RIGHT] - 7, 5, j % columns_, columns_);
 						}
 						else if (carData != null)
 						{
-							area_ = apdat_.GetEvenlyDivisionArea(rect_r__2[WNDRET_BOX_LEFT] + 30, rect_r__2[WNDRET_BOX_RIGHT] - 30, 10, j % val__, val__);
+							area_ = apdat_.GetEvenlyDivisionArea(rect_r__2[WNDRET_BOX_LEFT] + 30, rect_r__2[WNDRET_BOX_RIGHT] - 30, 10, j % columns_, columns_);
 						}
-						int item_y_ = text_y_ + j / val__ * 17;
-						if (partsData != null && j == val__ - 1 && results_.Length >= 5)
+						int item_y_ = text_y_ + j / columns_ * 17;
+						if (partsData != null && j == columns_ - 1 && results_.Length >= 5)
 						{
 							item_y_ += 17;
 						}
-						string s__2 = string.Empty;
+						string label_ = string.Empty;
 						if (partsData != null)
 						{
-							s__2 = data.PartsData.PERNAMES[results_[j][0]];
+							label_ = data.PartsData.PERNAMES[results_[j][0]];
 						}
 						else if (carData != null)
 						{
-							s__2 = data.CarData.STATUSNAME2[data.CarData.TUNESTATUS[results_[j][0]]];
+							label_ = data.CarData.STATUSNAME2[data.CarData.TUNESTATUS[results_[j][0]]];
 						}
 						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(60, 100, 200));
-						g.DrawString(s__2, area_[0], item_y_);
+						g.DrawString(label_, area_[0], item_y_);
 						if (frame_ < 24)
 						{
 							continue;
@@ -474,31 +474,31 @@ namespace form
 						}
 						else if (type_ == TYPE_LEVELUP_MACHINE_PARTS)
 						{
-							string s__3 = string.Empty;
-							bool flag_ = false;
+							string target_name_ = string.Empty;
+							bool at_max_level_ = false;
 							if (partsData != null)
 							{
-								s__3 = partsData.name_;
+								target_name_ = partsData.name_;
 								if (partsData.level_ >= partsData.levelMax_)
 								{
-									flag_ = true;
+									at_max_level_ = true;
 								}
 							}
 							else
 							{
-								s__3 = carData.name_;
+								target_name_ = carData.name_;
 								if (carData.level_ >= carData.levelMax_)
 								{
-									flag_ = true;
+									at_max_level_ = true;
 								}
 							}
-							if (flag_)
+							if (at_max_level_)
 							{
 								g.DrawString("最大レベルに達しました!!", 120, text_y_, 2);
 							}
 							else
 							{
-								g.DrawString(LT("<0> がﾚﾍﾞﾙｱｯﾌﾟ!!", LT(s__3)), 120, text_y_, 2);
+								g.DrawString(LT("<0> がﾚﾍﾞﾙｱｯﾌﾟ!!", LT(target_name_)), 120, text_y_, 2);
 							}
 						}
 						apdat_.resCom_.seb[4].Draw(g, rect_r__2[WNDRET_BOX_RIGHT] - 5, rect_r__2[WNDRET_BOTTOM] - 5, apdat_.resCom_.img, -1);
