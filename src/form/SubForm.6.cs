@@ -136,7 +136,7 @@ namespace form
 							g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 							g.DrawString(java.lang.JString.ValueOf(car_data_.GetStatus(car.drive_, status_id_)), 100, row_y_, 4);
 							int start_x_ = 140;
-							apdat_.DrawNumImage(g, 23, (long)list1_[row_], start_x_, row_y_ + 1, 0, 4);
+							apdat_.DrawNumImage(g, 23, list1_[row_], start_x_, row_y_ + 1, 0, 4);
 							if (car_data_.highRecord_[row_] > 0 && car_data_.highRecord_[row_] < list1_[row_])
 							{
 								apdat_.resCom_.DrawSeb(g, 201, row_y_ + 2, main.AppData.RESCOM_SEB_BEST);
@@ -549,7 +549,7 @@ namespace form
 					}
 					int count_ = bririlin.unity.graph.Graph.Easing(0, value1_, 17, anim_frame_, 0);
 					apdat_.resCom_.DrawSeb(g, 103, icon_y_, main.AppData.RESCOM_SEB_RESEARCH_DATA);
-					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM12, (long)count_, 123, icon_y_ + 2, 2);
+					apdat_.DrawNumImage(g, main.AppData.RESCOM_SEB_NUM12, count_, 123, icon_y_ + 2, 2);
 				}
 				if (list1_.Length > 0)
 				{
@@ -592,7 +592,7 @@ namespace form
 				if (clip_height_ > 0)
 				{
 					g.SetClip(0, text_y_3, 240, clip_height_);
-					bririlin.unity.ui.TextLayout.Draw(g, LT("", (long)value1_), rect_r__3[WNDRET_BOX_LEFT] + 5, text_y_3, rect_r__3[WNDRET_BOX_RIGHT] - rect_r__3[WNDRET_BOX_LEFT] - 10, 28, bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30), 4, 2);
+					bririlin.unity.ui.TextLayout.Draw(g, LT("", value1_), rect_r__3[WNDRET_BOX_LEFT] + 5, text_y_3, rect_r__3[WNDRET_BOX_RIGHT] - rect_r__3[WNDRET_BOX_LEFT] - 10, 28, bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30), 4, 2);
 					g.ClearClip();
 				}
 				if (frame_ < 45)
@@ -636,7 +636,7 @@ namespace form
 						{
 							g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 0, 0));
 						}
-						g.DrawString(YEN("万", (long)cost_), 125, text_y_4);
+						g.DrawString(YEN("万", cost_), 125, text_y_4);
 					}
 					text_y_4 = GetBoxFooterY(rect_r__4[WNDRET_BOX_BOTTOM]);
 					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(60, 100, 200));
