@@ -384,51 +384,51 @@ namespace form
 
 			
 			if ( data2 != null ) {
-				int[] p = data2.GetPerformance( true );
+				int[] performance = data2.GetPerformance( true );
 
-				Vector ic = new Vector();
+				Vector shownStats = new Vector();
 
-				ic.AddElement( new JInteger( -1 ) );
+				shownStats.AddElement( new JInteger( -1 ) );
 
-				for ( int i = 0; i < p.Length; i++ ) {
+				for ( int i = 0; i < performance.Length; i++ ) {
 
-					if ( p[ i ] == 0 || PartsData.PERPARAMS[ i ][ 1 ] == 0 ) {
+					if ( performance[ i ] == 0 || PartsData.PERPARAMS[ i ][ 1 ] == 0 ) {
 						continue;
 					}
 					
-					if ( p[ i ] != 0 ) {
-						ic.AddElement( new JInteger( i ) );
+					if ( performance[ i ] != 0 ) {
+						shownStats.AddElement( new JInteger( i ) );
 					}
 				}
 
 				int maxRowNum = 0;
 
-				if ( ic.Size() == 1 ) {
+				if ( shownStats.Size() == 1 ) {
 					maxRowNum = 1;
-				} else if ( ic.Size() == 2 ) {
+				} else if ( shownStats.Size() == 2 ) {
 					maxRowNum = 2;
-				} else if ( ic.Size() == 3 ) {
+				} else if ( shownStats.Size() == 3 ) {
 					maxRowNum = 3;
-				} else if ( ic.Size() == 4 ) {
+				} else if ( shownStats.Size() == 4 ) {
 					maxRowNum = 2;
 				} else {
 					maxRowNum = 3;
 				}
 
-				for ( int i = 0; i < ic.Size(); ++i ) {
+				for ( int i = 0; i < shownStats.Size(); ++i ) {
 
 					int[] ar = apdat_.GetEvenlyDivisionArea( base2A[ WNDRET_BOX_LEFT ] + 10, base2A[ WNDRET_BOX_RIGHT ] - 10, 10, i % maxRowNum, maxRowNum );
-					int st = ( ( JInteger )ic.ElementAt( i ) ).IntValue();
+					int stat = ( ( JInteger )shownStats.ElementAt( i ) ).IntValue();
 					int py = baseY + i / maxRowNum * 16;
 
-					if ( st == -1 ) {
+					if ( stat == -1 ) {
 						g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 						g.DrawString( data2.GetPartsType().name_, ar[ 0 ] + ( ar[ 1 ] - ar[ 0 ] ) / 2, py, 2 );
 
 					} else {
 
-						string statName = PartsData.PERNAMES[ st ];
-						int statValue = p[ st ];
+						string statName = PartsData.PERNAMES[ stat ];
+						int statValue = performance[ stat ];
 
 						Font font = g.GetFont( null );
 						int originSize = font.GetSize();
@@ -441,10 +441,10 @@ namespace form
 						g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 						g.DrawString( statName, ar[ 0 ], py + adj2 );
 
-						int sl = g.GetFont( null ).StringWidth( statName ) + StringEx.Length( JString.ValueOf( statValue ) ) * ( 6 ) + ( statValue > 0 ? 6 : 0 );
+						int width = g.GetFont( null ).StringWidth( statName ) + StringEx.Length( JString.ValueOf( statValue ) ) * ( 6 ) + ( statValue > 0 ? 6 : 0 );
 
-						if ( sl > ( ar[ 1 ] - ar[ 0 ] ) ) {
-							ar[ 1 ] = ar[ 0 ] + sl;
+						if ( width > ( ar[ 1 ] - ar[ 0 ] ) ) {
+							ar[ 1 ] = ar[ 0 ] + width;
 						}
 
 						main.Lib.SetFontSize( g, font, originSize );
@@ -466,7 +466,7 @@ namespace form
 					}
 				}
 
-				if ( StringEx.Length( data2.explain_ ) > 0 && ic.Size() <= 3 ) {
+				if ( StringEx.Length( data2.explain_ ) > 0 && shownStats.Size() <= 3 ) {
 					g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 					g.DrawString2( data2.explain_, 120, baseY + 16, 2 );
 				}
@@ -701,14 +701,14 @@ namespace form
 			height = height - 18;
 		}
 
-		int opos = 37;
+		int footer = 37;
 
 		//成績・ｽﾎﾟﾝｻｰ獲得
 		if ( type_ == TYPE_GROUPINFO && scrollValue_ == 1 ) {
-			opos = 8;
+			footer = 8;
 		}
 
-		int[] base2A = DrawWindow( g, 218, height, bigHeader, 8, 8, opos, 80, fuiTypeFlag );
+		int[] base2A = DrawWindow( g, 218, height, bigHeader, 8, 8, footer, 80, fuiTypeFlag );
 
 		if ( type_ == TYPE_GROUPINFO ) {
 			DrawScroll( g, base2A, 2, 1, 0, 0x20000 );
@@ -731,11 +731,11 @@ namespace form
 
 			}
 
-			int mn = apdat_.GetMechanicMax() + 1;
+			int slotCount = apdat_.GetMechanicMax() + 1;
 
-			for ( int i = 0; i < mn; i++ ) {
+			for ( int i = 0; i < slotCount; i++ ) {
 
-				int px = 120 - ( mn - 1 ) * 27 / 2 + i * 27;
+				int px = 120 - ( slotCount - 1 ) * 27 / 2 + i * 27;
 
 				int py2 = baseY + 30;
 
@@ -750,9 +750,9 @@ namespace form
 
 				} else {
 					if ( i - 1 < group.mechanic_.Size() ) {
-						int mec = ( ( JInteger )group.mechanic_.ElementAt( i - 1 ) ).IntValue();
+						int mechanic = ( ( JInteger )group.mechanic_.ElementAt( i - 1 ) ).IntValue();
 
-						apdat_.DrawHuman( g, px, py2, mechanicBody, mechanicFrame, mec, 8, -1, apdat_.teamData_[ 0 ].color_ );
+						apdat_.DrawHuman( g, px, py2, mechanicBody, mechanicFrame, mechanic, 8, -1, apdat_.teamData_[ 0 ].color_ );
 					}
 				}
 			}
@@ -825,12 +825,12 @@ namespace form
 		if ( type_ == TYPE_GROUPINFO ) {
 			baseY = base2A[ WNDRET_BOX_BOTTOM ] - 20 - 20;
 
-			int pm = -1;
+			int percent = -1;
 
 			if ( group.mecWork_ == 4 ) {
-				pm = ( group.car_.durability_ * 100 ) / group.car_.GetStatus( 3 );
+				percent = ( group.car_.durability_ * 100 ) / group.car_.GetStatus( 3 );
 			} else if ( group.mecWork_ != 0 ) {
-				pm = ( group.mecTime_ * 100 ) / group.mecMaxTime_;
+				percent = ( group.mecTime_ * 100 ) / group.mecMaxTime_;
 			}
 
 			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
@@ -849,21 +849,21 @@ namespace form
 
 			} else if ( group.mecWork_ == 6 ) {
 
-				g.DrawString2( LT( "<0>の改良 <co=1e1e1e><1>%</co> 完了", apdat_.partsData_[ group.mecParts_ ].name_ + "\t" + pm ), 120, baseY, 2 );
+				g.DrawString2( LT( "<0>の改良 <co=1e1e1e><1>%</co> 完了", apdat_.partsData_[ group.mecParts_ ].name_ + "\t" + percent ), 120, baseY, 2 );
 
 			} else if ( group.mecWork_ == 5 ) {
 
-				g.DrawString2( LT( "<0>の改良 <co=1e1e1e><1>%</co> 完了", apdat_.carData_[ group.mecCar_ ].name_ + "\t" + pm ), 120, baseY, 2 );
+				g.DrawString2( LT( "<0>の改良 <co=1e1e1e><1>%</co> 完了", apdat_.carData_[ group.mecCar_ ].name_ + "\t" + percent ), 120, baseY, 2 );
 
 			} else if ( group.mecWork_ == 1 ) {
 
-				g.DrawString2( LT( "<0>の開発 <co=1e1e1e><1>%</co> 完了", group.car_.GetData().name_ + "\t" + pm ), 120, baseY, 2 );
+				g.DrawString2( LT( "<0>の開発 <co=1e1e1e><1>%</co> 完了", group.car_.GetData().name_ + "\t" + percent ), 120, baseY, 2 );
 
 			} else if ( group.mecWork_ == 3 ) {
-				g.DrawString2( LT( "<0>の研究 <co=1e1e1e><1>%</co> 完了", apdat_.itemData_[ group.mecResearch_ ].name_ + "\t" + pm ), 120, baseY, 2 );
+				g.DrawString2( LT( "<0>の研究 <co=1e1e1e><1>%</co> 完了", apdat_.itemData_[ group.mecResearch_ ].name_ + "\t" + percent ), 120, baseY, 2 );
 			} else if ( group.mecWork_ == 4 ) {
 
-				g.DrawString2( LT( "<0>の修理 <co=1e1e1e><1>%</co> 達成", group.car_.name_ + "\t" + pm ), 120, baseY, 2 );
+				g.DrawString2( LT( "<0>の修理 <co=1e1e1e><1>%</co> 達成", group.car_.name_ + "\t" + percent ), 120, baseY, 2 );
 			}
 			
 			main.Lib.SetFontSize( g, font2, fsz2 );
@@ -887,13 +887,13 @@ namespace form
 
 				} else if ( group.CheckWorkOccupy() == false ) {
 
-					string str2 = null;
-					int est = 0;
+					string goal = null;
+					int weeks = 0;
 
 					if ( type_ == TYPE_RESEARCH_GROUP ) {
 						//研究をするときの日数を表示。
-						str2 = "研究完了";
-						est = group.GetEstimateWeek( itemData_ );
+						goal = "研究完了";
+						weeks = group.GetEstimateWeek( itemData_ );
 
 					} else if ( type_ == TYPE_DEVCAR_GROUP ) {
 						//開発をするときの日数を表示。
@@ -907,45 +907,45 @@ namespace form
 
 					} else if ( type_ == TYPE_TUNEUP_GROUP ) {
 						//改良をするときの日数を表示。
-						str2 = "完成";
+						goal = "完成";
 
 						if ( this.partsData_ != null ) {
-							est = group.GetEstimateWeek( this.partsData_ );
+							weeks = group.GetEstimateWeek( this.partsData_ );
 						} else {
-							est = group.GetEstimateWeek( this.carData_, this.arg1_ );
+							weeks = group.GetEstimateWeek( this.carData_, this.arg1_ );
 						}
 					}
-					if ( str2 != null ) {
+					if ( goal != null ) {
 						g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
-						g.DrawString2( LT( "<0>まで約 <co=3c64c8><1>週間</co>必要です", LT( str2 ) + "\t" + est ), 120, baseY, 2 );
+						g.DrawString2( LT( "<0>まで約 <co=3c64c8><1>週間</co>必要です", LT( goal ) + "\t" + weeks ), 120, baseY, 2 );
 					}
 
 				} else {
-					string str = string.Empty;
+					string message = string.Empty;
 
 					if ( group.mecWork_ == 1 ) {
 
-						str = "マシンを開発しています";
+						message = "マシンを開発しています";
 
 					} else if ( group.mecWork_ == 3 ) {
 
-						str = "研究しています";
+						message = "研究しています";
 
 					} else if ( group.mecWork_ == 6 ) {
 
-						str = "パーツを改良しています";
+						message = "パーツを改良しています";
 
 					} else if ( group.mecWork_ == 5 ) {
 
-						str = "車種を改良しています";
+						message = "車種を改良しています";
 
 					} else if ( group.mecWork_ == 2 ) {
 
-						str = "パーツを組み込んでいます";
+						message = "パーツを組み込んでいます";
 					} 
 
 					g.SetColor( Graphics.GetColorOfRGB( 255, 0, 0 ) );
-					g.DrawString( str, 120, baseY, 2 );
+					g.DrawString( message, 120, baseY, 2 );
 				}
 
 				main.Lib.SetFontSize( g, font2, fsz2 );
@@ -962,11 +962,11 @@ namespace form
 				);
 			}
 
-			string[] array = { "訓練する", "修理の指示" };
+			string[] labels = { "訓練する", "修理の指示" };
 			
 			for ( int i = 0; i < 2; i++ ) {
 
-				int[] ar = apdat_.GetEvenlyDivisionArea( base2A[ WNDRET_BOX_LEFT ] + 10, base2A[ WNDRET_BOX_RIGHT ] - 10, 10, i, array.Length );
+				int[] ar = apdat_.GetEvenlyDivisionArea( base2A[ WNDRET_BOX_LEFT ] + 10, base2A[ WNDRET_BOX_RIGHT ] - 10, 10, i, labels.Length );
 
 				bool ok = true;
 
@@ -980,10 +980,10 @@ namespace form
 
 				if ( ok ) {
 					g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
-					DrawCommand( g, array[ i ], ar[ 0 ] + ( ar[ 1 ] - ar[ 0 ] ) / 2, baseY, 2, i == this.value3_, 5, i == this.value3_, AppData.GetTouchCommandDLGSelect( 0xE0000, i ) );
+					DrawCommand( g, labels[ i ], ar[ 0 ] + ( ar[ 1 ] - ar[ 0 ] ) / 2, baseY, 2, i == this.value3_, 5, i == this.value3_, AppData.GetTouchCommandDLGSelect( 0xE0000, i ) );
 				} else {
 					g.SetColor( Graphics.GetColorOfRGB( 128, 128, 128 ) );
-					DrawCommand( g, array[ i ], ar[ 0 ] + ( ar[ 1 ] - ar[ 0 ] ) / 2, baseY, 2, i == this.value3_, 5, i == this.value3_, Graphics.GetColorOfRGB( 128, 128, 128 ), AppData.GetTouchCommandDLGSelect( 0xE0000, i ) );
+					DrawCommand( g, labels[ i ], ar[ 0 ] + ( ar[ 1 ] - ar[ 0 ] ) / 2, baseY, 2, i == this.value3_, 5, i == this.value3_, Graphics.GetColorOfRGB( 128, 128, 128 ), AppData.GetTouchCommandDLGSelect( 0xE0000, i ) );
 				}
 			}
 
@@ -997,14 +997,14 @@ namespace form
 			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			DrawCommand( g, "設定する", 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
 		} else {
-			string str = string.Empty;
+			string label = string.Empty;
 
 			if ( this.type_ == TYPE_RESEARCH_GROUP ) {
-				str = "研究を開始する";
+				label = "研究を開始する";
 			} else if ( this.type_ == TYPE_DEVCAR_GROUP ) {
-				str = "開発スタート";
+				label = "開発スタート";
 			} else if ( this.type_ == TYPE_TUNEUP_GROUP ) {
-				str = "改良を開始する";
+				label = "改良を開始する";
 			}
 
 			if ( group.GetMemberNum() > 0 && group.CheckWorkOccupy() == false ) {
@@ -1014,7 +1014,7 @@ namespace form
 				g.SetColor( Graphics.GetColorOfRGB( 128, 128, 128 )
 				);
 			}
-			DrawCommand( g, str, 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
+			DrawCommand( g, label, 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
 		}
 
 		baseY = GetBoxFooterY( base2A[ WNDRET_BOX_BOTTOM ] );
@@ -1080,9 +1080,9 @@ namespace form
 			g.DrawString( car.name_, 135, baseY, 2 );
 			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 
-			string prg = Language.GetLanguageCode();
+			string language = Language.GetLanguageCode();
 
-			if ( "zh-CN".Equals( prg ) ) {
+			if ( "zh-CN".Equals( language ) ) {
 				Font font = g.GetFont( null );
 				int fsz = font.GetSize();
 				main.Lib.SetFontSize( g, font, 8 );
@@ -1123,39 +1123,39 @@ namespace form
 			apdat_.DrawCar( g, baseX + 20, baseY + 32, car.GetData(), 3, car.color_, teamColor, loopCounter_ );
 		}
 		
-		string[] array2 = { "速度", "加速", "ｶｰﾌﾞ" };
+		string[] statNames = { "速度", "加速", "ｶｰﾌﾞ" };
 		
-		int[] ar2 = { 0, 1, 2 };
+		int[] statKeys = { 0, 1, 2 };
 
 		Font font2 = g.GetFont( null );
 		int fsz2 = font2.GetSize();
 		if ( En() ) {
 			main.Lib.SetFontSize( g, font2, 11 );
 		}
-		for ( int i = 0; i < array2.Length; i++ ) {
+		for ( int i = 0; i < statNames.Length; i++ ) {
 			int py = baseY + i * 17 - 3;
 			g.SetColor( Graphics.GetColorOfRGB( 200, 200, 200 ) );
 			g.DrawLine( baseX + 58, py + 12, base2A[ WNDRET_BOX_RIGHT ] - 10, py + 12, 1f );
 			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
-			g.DrawString( array2[ i ], baseX + 60, py );
+			g.DrawString( statNames[ i ], baseX + 60, py );
 
 			if ( car != null ) {
-				int value = car.GetStatus( ar2[ i ] );
+				int value = car.GetStatus( statKeys[ i ] );
 				apdat_.DrawNumImage( g, 23, value, 147, py + 1 );
 
 				int px = 152;
 
 				apdat_.resCom_.DrawSeb( g, px, py + 1, AppData.RESCOM_SEB_CAR_GAUGE, 0 );
 
-				int nn = 0;
+				int gauge = 0;
 				if ( value < 400 ) {
-					nn = ( value * 700 ) / 400;
+					gauge = ( value * 700 ) / 400;
 				} else {
-					nn = 700 + ( value - 400 ) * 300 / 500;
+					gauge = 700 + ( value - 400 ) * 300 / 500;
 				}
-				nn = AppData.Clamp( nn, 0, 1000 );
+				gauge = AppData.Clamp( gauge, 0, 1000 );
 
-				apdat_.DrawSeb( g, px, py + 1, apdat_.resCom_.seb[ AppData.RESCOM_SEB_CAR_GAUGE ], apdat_.resCom_.img, 1, nn, 1000 );
+				apdat_.DrawSeb( g, px, py + 1, apdat_.resCom_.seb[ AppData.RESCOM_SEB_CAR_GAUGE ], apdat_.resCom_.img, 1, gauge, 1000 );
 			}
 		}
 		
@@ -1170,7 +1170,7 @@ namespace form
 
 		baseY = baseY + 5;
 
-		int value2 = 5;
+		int shiftX = 5;
 
 		if ( si == 0 ) {
 
@@ -1179,8 +1179,8 @@ namespace form
 
 			if ( car != null ) {
 
-				apdat_.resCom_.DrawSeb( g, baseX + 40 + 5 + value2, baseY, AppData.RESCOM_SEB_DURABLE_GAUGE, 4 );
-				apdat_.DrawSeb( g, baseX + 40 + 5 + value2, baseY, apdat_.resCom_.seb[ AppData.RESCOM_SEB_DURABLE_GAUGE ], apdat_.resCom_.img, 5, car.durability_ * 1000 / car.GetStatus( 3 ), 1000 );
+				apdat_.resCom_.DrawSeb( g, baseX + 40 + 5 + shiftX, baseY, AppData.RESCOM_SEB_DURABLE_GAUGE, 4 );
+				apdat_.DrawSeb( g, baseX + 40 + 5 + shiftX, baseY, apdat_.resCom_.seb[ AppData.RESCOM_SEB_DURABLE_GAUGE ], apdat_.resCom_.img, 5, car.durability_ * 1000 / car.GetStatus( 3 ), 1000 );
 				
 				g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 				g.DrawString( car.durability_ + " / " + car.GetStatus( 3 ), base2A[ WNDRET_BOX_RIGHT ] - 10, baseY, 4 );
@@ -1197,7 +1197,7 @@ namespace form
 
 				for ( int i = 0; i < car.parts_.Length; i++ ) {
 					
-					int px = 144 - ( car.parts_.Length - 1 ) * 18 - 16 + i * 18 + value2;
+					int px = 144 - ( car.parts_.Length - 1 ) * 18 - 16 + i * 18 + shiftX;
 
 					int index = car.parts_[ i ][ 0 ];
 
@@ -1217,19 +1217,19 @@ namespace form
 			}
 
 		} else {
-			int valuePrice = select_ - 1;
+			int choice = select_ - 1;
 
 
-			int fpx2= baseX;
-			int spx2 = 160 + ( base2A[ WNDRET_BOX_RIGHT ] - 10 - 160 ) / 2;
+			int labelX= baseX;
+			int commandX = 160 + ( base2A[ WNDRET_BOX_RIGHT ] - 10 - 160 ) / 2;
 
 			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
-			g.DrawString( "売却価格", fpx2, baseY );
+			g.DrawString( "売却価格", labelX, baseY );
 
 			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 			g.DrawString( YEN( "万", car.GetSalePrice() ), 126, baseY, 2 );
 
-			DrawCommand( g, "売却", spx2, baseY, 2, valuePrice == 0, 5, valuePrice == 0, AppData.GetTouchCommandDLGSelect( 1 ) );
+			DrawCommand( g, "売却", commandX, baseY, 2, choice == 0, 5, choice == 0, AppData.GetTouchCommandDLGSelect( 1 ) );
 
 			baseY = baseY + 18;
 
@@ -1240,31 +1240,31 @@ namespace form
 			}
 
 			g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
-			g.DrawString( "分析価値", fpx2, baseY + ( !En() ? 0 : 2 ) );
+			g.DrawString( "分析価値", labelX, baseY + ( !En() ? 0 : 2 ) );
 
-			int ms = car.GetData().GetAnalyzeResearchDataMax();
+			int researchMax = car.GetData().GetAnalyzeResearchDataMax();
 			int point = car.GetResearchFromAnalyze();
 
-			int per = ( point * 100 ) / ms;
+			int per = ( point * 100 ) / researchMax;
 
-			string str2 = string.Empty;
+			string worth = string.Empty;
 
 			if ( per >= 100 ) {
-				str2 = "非常に高い";
+				worth = "非常に高い";
 			} else if ( per >= 70 ) {
-				str2 = "高い";
+				worth = "高い";
 			} else if ( per >= 40 ) {
-				str2 = "それなり";
+				worth = "それなり";
 			} else if ( per >= 20 ) {
-				str2 = "低い";
+				worth = "低い";
 			} else {
-				str2 = "非常に低い";
+				worth = "非常に低い";
 			}
 
 			g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
-			g.DrawString( str2, 126, baseY + ( !En() ? 0 : 2 ), 2 );
+			g.DrawString( worth, 126, baseY + ( !En() ? 0 : 2 ), 2 );
 
-			DrawCommand( g, "分解", spx2, baseY + ( !En() ? 0 : 2 ), 2, valuePrice == 1, 5, valuePrice == 1, AppData.GetTouchCommandDLGSelect( 2 ) );
+			DrawCommand( g, "分解", commandX, baseY + ( !En() ? 0 : 2 ), 2, choice == 1, 5, choice == 1, AppData.GetTouchCommandDLGSelect( 2 ) );
 
 			main.Lib.SetFontSize( g, font31, fsz31 );
 
@@ -1277,13 +1277,13 @@ namespace form
 				if ( car.GetData().Check( 8 ) ) {
 					g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 					g.DrawString( AppData.TEAMCOLOR_NAME[ car.color_ ], 126, baseY, 2 );
-					DrawCommand( g, "変更", spx2, baseY, 2, valuePrice == 2, 5, valuePrice == 2, AppData.GetTouchCommandDLGSelect( 3 ) );
+					DrawCommand( g, "変更", commandX, baseY, 2, choice == 2, 5, choice == 2, AppData.GetTouchCommandDLGSelect( 3 ) );
 				} else {
 					g.SetColor( Graphics.GetColorOfRGB( 30, 30, 30 ) );
 					g.DrawString( "ｵﾘｼﾞﾅﾙ", 126, baseY, 2 );
 					g.SetColor( Graphics.GetColorOfRGB( 128, 128, 128 )
 					);
-					DrawCommand( g, "変更", spx2, baseY, 2, valuePrice == 2, 5, valuePrice == 2, Graphics.GetColorOfRGB( 128, 128, 128 ), AppData.GetTouchCommandDLGSelect( 3 ) );
+					DrawCommand( g, "変更", commandX, baseY, 2, choice == 2, 5, choice == 2, Graphics.GetColorOfRGB( 128, 128, 128 ), AppData.GetTouchCommandDLGSelect( 3 ) );
 				}
 			}
 
@@ -1352,23 +1352,23 @@ namespace form
 					DrawCommand( g, "新車を開発する", 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
 				} else if ( ( car.state_ == 1 || car.state_ == 2 ) ) {
 					int gid = apdat_.GetCarGroup( car );
-					int pr = ( apdat_.groups_[ gid ].mecTime_ * 100 ) / apdat_.groups_[ gid ].mecMaxTime_;
+					int percent = ( apdat_.groups_[ gid ].mecTime_ * 100 ) / apdat_.groups_[ gid ].mecMaxTime_;
 
-					g.DrawString( LT( "",  pr ), 120, baseY, 2 );
+					g.DrawString( LT( "",  percent ), 120, baseY, 2 );
 				} else {
 					DrawCommand( g, "パーツの組み込み", 120, baseY, 2, true, 10, true, AppData.GetTouchCommandClick() );
 				}
 			} else  {
 
-				int value = select_ - 1;
+				int choice = select_ - 1;
 
 				g.SetColor( Graphics.GetColorOfRGB( 60, 100, 200 ) );
 				
-				if ( value == 0 ) {
+				if ( choice == 0 ) {
 					g.DrawString( "売却してお金を手に入れます", 120, baseY, 2 );
-				} else if ( value == 1 ) {
+				} else if ( choice == 1 ) {
 					g.DrawString( "研究データを取り出します", 120, baseY, 2 );
-				} else if ( value == 2 ) {
+				} else if ( choice == 2 ) {
 					g.DrawString( "ボディの色を変更します", 120, baseY, 2 );
 				}
 			}
