@@ -656,7 +656,7 @@ namespace form
 
 		Group group = null;
 		string bigHeader = null;
-		int fuiTypeFlag = WNDFLAG_BOX;
+		int formFlag = WNDFLAG_BOX;
 
 		if ( type_ == TYPE_GROUPINFO ) {
 			group = apdat_.groups_[ value1_ ];
@@ -671,7 +671,7 @@ namespace form
 			bigHeader = LT( "出場するグループ " ) + ( page_ + 1 ) + "/" + list1_.Length;
 
 			if ( list1_.Length > 1 ) {
-				fuiTypeFlag = fuiTypeFlag | WNDFLAG_LEFT_ARW | WNDFLAG_RIGHT_ARW;
+				formFlag = formFlag | WNDFLAG_LEFT_ARW | WNDFLAG_RIGHT_ARW;
 			}
 		} else {
 			group = apdat_.groups_[ page_ ];
@@ -690,7 +690,7 @@ namespace form
 			bigHeader = LT( bigHeader ) + LT( "グループ " ) + " " + JString.ValueOf( page_ + 1 ) + "/" + JString.ValueOf( apdat_.groups_.Length );
 
 			if ( apdat_.groups_.Length > 1 ) {
-				fuiTypeFlag = fuiTypeFlag | WNDFLAG_LEFT_ARW | WNDFLAG_RIGHT_ARW;
+				formFlag = formFlag | WNDFLAG_LEFT_ARW | WNDFLAG_RIGHT_ARW;
 			}
 		}
 
@@ -708,7 +708,7 @@ namespace form
 			footer = 8;
 		}
 
-		int[] base2A = DrawWindow( g, 218, height, bigHeader, 8, 8, footer, 80, fuiTypeFlag );
+		int[] base2A = DrawWindow( g, 218, height, bigHeader, 8, 8, footer, 80, formFlag );
 
 		if ( type_ == TYPE_GROUPINFO ) {
 			DrawScroll( g, base2A, 2, 1, 0, 0x20000 );
