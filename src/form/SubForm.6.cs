@@ -18,20 +18,20 @@ namespace form
 				{
 					title_ = "パーツの組み込み結果";
 				}
-				int window_height_r__ = 170;
+				int window_height_ = 170;
 				if (type_ == TYPE_DEVELOPED_PARTS)
 				{
-					window_height_r__ += 20;
+					window_height_ += 20;
 					if (list4_.Length >= 4)
 					{
-						window_height_r__ += 16;
+						window_height_ += 16;
 					}
 				}
 				if (type_ == TYPE_DEVELOPED_MACHINE)
 				{
-					window_height_r__ += 20;
+					window_height_ += 20;
 				}
-				int[] rect_r__ = DrawWindow(g, 203, window_height_r__, title_, 8, 8, 8, 80, WNDFLAG_BOX);
+				int[] rect_r__ = DrawWindow(g, 203, window_height_, title_, 8, 8, 8, 80, WNDFLAG_BOX);
 				int event_id_ = eventIds_[page_];
 				resEvents_[event_id_].seb[0].DrawFrame(g, rect_r__[WNDRET_BOX_LEFT] + 4, rect_r__[WNDRET_BOX_TOP] + 4, resEvents_[event_id_].img, 0, -1);
 				int y = rect_r__[WNDRET_BOX_TOP] + 4 + 79;
