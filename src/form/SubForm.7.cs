@@ -20,19 +20,19 @@ namespace form
 		{
 			if(type_==22)
 			{
-				int[] box=DrawWindow(g,218,186," ﾁｰﾑ情報",8,24,8,TYPE_TAKEWINDOW,WNDFLAG_BOX,page_,2);
+				int[] box=DrawWindow(g,218,186," ﾁｰﾑ情報",8,24,8,80,WNDFLAG_BOX,page_,2);
 				TeamData team=apdat_.teamData_[0];
 				int tmpx1=box[WNDRET_BOX_LEFT]+10;
 				int tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
 				if(page_==0)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(team.name_,120,tmpy1,2);
 					tmpy1=box[WNDRET_BOX_TOP]+12;
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("所属ｶﾃｺﾞﾘ",tmpx1,tmpy1);
 					EntryData entry=apdat_.entryData_[apdat_.save_.ints[37]];
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					if(entry.state_==0)
 					{
 						g.DrawString("--------",box[WNDRET_BOX_RIGHT]-10,tmpy1,4);
@@ -40,7 +40,7 @@ namespace form
 					{
 						g.DrawString(entry.name_,box[WNDRET_BOX_RIGHT]-10,tmpy1,4);
 					}
-					tmpy1+=MENU_RETIRE;
+					tmpy1+=30;
 					//ﾄﾞﾗｲﾊﾞｰを表示
 					int sx1=120-(list1_[1]-list1_[0])/2;
 					for(int i=0;i<ary1_.Size();i++)
@@ -52,7 +52,7 @@ namespace form
 						{
 							img3=3;
 						}
-						apdat_.DrawHuman(g,sx1+list1[1],tmpy1+MENU_RETIRE+list1[2],img3,0,img2,0,-1,apdat_.teamData_[0].color_);
+						apdat_.DrawHuman(g,sx1+list1[1],tmpy1+30+list1[2],img3,0,img2,0,-1,apdat_.teamData_[0].color_);
 					}
 					tmpy1+=37;
 					Font font2=g.GetFont(null);
@@ -61,7 +61,7 @@ namespace form
 					{
 						Lib.SetFontSize(g,font2,10);
 					}
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("総勢",tmpx1,tmpy1);
 					int sumMember=0;
 					int sumSalary=0;
@@ -70,24 +70,24 @@ namespace form
 						sumMember+=apdat_.groups_[i].GetMemberNum();
 						sumSalary+=apdat_.groups_[i].GetMechanicCost();
 					}
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(LT("<0>",sumMember),120,tmpy1,4);
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("月給",125,tmpy1);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(YEN("万",sumSalary),box[WNDRET_BOX_RIGHT]-10,tmpy1,4);
 					tmpy1+=22;
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("賞金",tmpx1,tmpy1);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(YEN("万",apdat_.save_.lngs[2]),120,tmpy1,4);
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("成績",125,tmpy1);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
-					g.DrawString(LT("<0>戦<1>勝",apdat_.save_.ints[TYPE_RACE_GROUP]+"\t"+
-						apdat_.save_.ints[TYPE_RACE_MACHINE]),box[WNDRET_BOX_RIGHT]-10,tmpy1,4);
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
+					g.DrawString(LT("<0>戦<1>勝",apdat_.save_.ints[51]+"\t"+
+						apdat_.save_.ints[52]),box[WNDRET_BOX_RIGHT]-10,tmpy1,4);
 					tmpy1+=16;
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("車種",tmpx1,tmpy1);
 					sumMember=0;
 					for(int i=0;i<apdat_.carData_.Length;i++)
@@ -97,9 +97,9 @@ namespace form
 							sumMember++;
 						}
 					}
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(LT("<0>",sumMember),120,tmpy1,4);
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("ﾊﾟｰﾂ",125,tmpy1);
 					sumMember=0;
 					for(int i=0;i<apdat_.partsData_.Length;i++)
@@ -109,18 +109,18 @@ namespace form
 							sumMember++;
 						}
 					}
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(LT("<0>",sumMember),box[WNDRET_BOX_RIGHT]-10,tmpy1,4);
 					Lib.SetFontSize(g,font2,fontsize2);
 				}else
 				{
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString("手に入れた車種の一覧",120,tmpy1,2);
 					tmpy1=box[WNDRET_BOX_TOP]+12;
 					for(int i=0;i<apdat_.carData_.Length;i++)
 					{
 						int[] sx=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+10,box[WNDRET_BOX_RIGHT]-10,0,i%5,5);
-						int sy=tmpy1+MENU_RETIRE+(i/5)*40;
+						int sy=tmpy1+30+(i/5)*40;
 						if(apdat_.carData_[i].state_==0)
 						{
 							apdat_.DrawHuman(g,sx[0]+(sx[1]-sx[0])/2,sy,2,4,
@@ -135,10 +135,10 @@ namespace form
 			}else if(type_==26)
 			{
 				int[] box=DrawWindow(g,202,150+(En()?16:0),LT("<0> ｽﾎﾟﾝｻｰ",apdat_.teamData_[0].name_),8,8,21,
-					TYPE_TAKEWINDOW,WNDFLAG_BOX);
+					80,WNDFLAG_BOX);
 				int tmpx1=box[WNDRET_BOX_LEFT]+10;
 				int tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
-				tmpy1=box[WNDRET_BOX_BOTTOM]-TYPE_DEVPARTS_GROUP;
+				tmpy1=box[WNDRET_BOX_BOTTOM]-50;
 				int dispy=0;
 				if(En())
 				{
@@ -159,16 +159,16 @@ namespace form
 					int sid=((JInteger)apdat_.sponsors_.ElementAt(i)).IntValue();
 					sum+=apdat_.sponsorData_[sid].GetBasePay();
 				}
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				g.DrawString(LT("<0>",size),tmpx1,tmpy1+(En()?0:-26));
-				g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+				g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 				AppData.AddTouchCommandMargin(20,0,20,0);
 				DrawCommand(g,YEN("万",sum),box[WNDRET_BOX_RIGHT]-10,tmpy1+(En()?0:-10),4,select_==0,select_==0,
 					AppData.GetTouchCommandDLGSelect(0));
 				tmpy1+=17;
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				g.DrawString("残りｽﾎﾟﾝｻｰ枠",tmpx1,tmpy1+(En()?0:-14));
-				g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+				g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 				AppData.AddTouchCommandMargin(0,20,20,0);
 				DrawCommand(g,LT("<0>",free),box[WNDRET_BOX_RIGHT]-10,tmpy1,4,select_==1,select_==1,
 					AppData.GetTouchCommandDLGSelect(1));
@@ -184,10 +184,10 @@ namespace form
 				}
 				if(newFlag)
 				{
-					apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_RIGHT]-TYPE_RACE_MACHINE-(En()?52:0),tmpy1+2,16);
+					apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_RIGHT]-52-(En()?52:0),tmpy1+2,16);
 				}
 				tmpy1=GetBoxFooterY(box[WNDRET_BOX_BOTTOM]);
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				if(select_==0)
 				{
 					g.DrawString("現在のｽﾎﾟﾝｻｰが見れます", 120,tmpy1,2);
@@ -208,12 +208,12 @@ namespace form
 				{
 					title="ｽﾎﾟﾝｻｰの紹介";
 				}
-				int[] box=DrawWindow(g,198,166,title,8,24,21,TYPE_TAKEWINDOW,WNDFLAG_BOX,page_,list1_.Length);
+				int[] box=DrawWindow(g,198,166,title,8,24,21,80,WNDFLAG_BOX,page_,list1_.Length);
 				int tmpx1=box[WNDRET_BOX_LEFT]+10;
 				int tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
 				SponsorData sponsor=apdat_.sponsorData_[list1_[page_]];
 				apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_LEFT]+4,tmpy1-2,8,sponsor.icon_);
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				//通常フォント幅サイズを保持
 				Font font2=g.GetFont(null);
 				int fontsize2=font2.GetSize();
@@ -233,11 +233,11 @@ namespace form
 						Lib.SetFontSize(g,font2,10);
 					}
 				}
-				g.DrawString(SponsorData.BUSINESS_CATEGORY[sponsor.business_],box[WNDRET_BOX_LEFT]+MENU_RETIRE,tmpy1+(changeFontSizeFlag?1:0));
+				g.DrawString(SponsorData.BUSINESS_CATEGORY[sponsor.business_],box[WNDRET_BOX_LEFT]+30,tmpy1+(changeFontSizeFlag?1:0));
 				Lib.SetFontSize(g,font2,fontsize2);
 				int sx=0;
 				if(Language.GetLanguageCode()=="ko") sx=10;
-				g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+				g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 				g.DrawString(sponsor.name_,150+sx,tmpy1,2);
 
 				if(sponsor.new_)
@@ -246,7 +246,7 @@ namespace form
 				}
 				TextLayout.Draw(g,sponsor.explain_,box[WNDRET_BOX_LEFT]+10,
 					box[WNDRET_BOX_TOP]+20,box[WNDRET_BOX_RIGHT]-box[WNDRET_BOX_LEFT]-20,
-					32,Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE),6);
+					32,Graphics.GetColorOfRGB(30,30,30),6);
 				tmpy1=box[WNDRET_BOX_BOTTOM]-36;
 				//---ステータス
 				font2=g.GetFont(null);
@@ -257,15 +257,15 @@ namespace form
 				}
 				if(type_==27 || type_==TYPE_SPONSOR_INTRODUCTION)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("期待効果",tmpx1,tmpy1);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(JString.ValueOf(sponsor.hope_),115,tmpy1,4);
 				}else
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("宣伝効果",tmpx1,tmpy1);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(JString.ValueOf(sponsor.attention_),115,tmpy1,4);
 				}
 				Lib.SetFontSize(g,font2,fontsize2);
@@ -275,8 +275,8 @@ namespace form
 				{
 					img=0;
 				}
-				apdat_.resCom_.DrawSeb(g,125,tmpy1+1,TYPE_SPONSOR_PAY,2);
-				apdat_.DrawSeb(g,125,tmpy1+1,apdat_.resCom_.seb[TYPE_SPONSOR_PAY],apdat_.resCom_.img,3,
+				apdat_.resCom_.DrawSeb(g,125,tmpy1+1,66,2);
+				apdat_.DrawSeb(g,125,tmpy1+1,apdat_.resCom_.seb[66],apdat_.resCom_.img,3,
 					img*1000/sponsor.hope_,1000);
 				int img2=0;
 				if(sponsor.bonusGet_)
@@ -287,14 +287,14 @@ namespace form
 					39,img2);
 				//---ｽﾎﾟﾝｻｰ料
 				tmpy1+=16;
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				g.DrawString("ｽﾎﾟﾝｻｰ料",box[WNDRET_BOX_LEFT]+10,tmpy1);
-				g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+				g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 				g.DrawString(YEN("万",sponsor.GetBasePay()),box[WNDRET_BOX_RIGHT]-10,tmpy1,4);
 				tmpy1=GetBoxFooterY(box[WNDRET_BOX_BOTTOM]);
 				if(type_==27)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					DrawCommand(g,"契約を申請する",120,tmpy1,2,true,10,true,AppData.GetTouchCommandClick());
 				}else if(type_==TYPE_SPONSOR_INTRODUCTION)
 				{
@@ -311,13 +311,13 @@ namespace form
 				}
 			}else if(type_==29)
 			{
-				int[] box=DrawWindow(g,218,186,"新しい技術を研究出来ます",8,24,21,TYPE_TAKEWINDOW,WNDFLAG_BOX);
+				int[] box=DrawWindow(g,218,186,"新しい技術を研究出来ます",8,24,21,80,WNDFLAG_BOX);
 				int tmpx1=box[WNDRET_BOX_LEFT]+10;
 				int tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
 				DrawScroll(g,box,list1_.Length,4,0,0x00020000);
 				tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
-				g.DrawString("ﾗﾝｸ",box[WNDRET_BOX_RIGHT]-TYPE_MEMBER+(En()?-10:0),tmpy1,4);
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
+				g.DrawString("ﾗﾝｸ",box[WNDRET_BOX_RIGHT]-58+(En()?-10:0),tmpy1,4);
 				Font font2=g.GetFont(null);
 				int fontsize2=font2.GetSize();
 				if(En())
@@ -342,16 +342,16 @@ namespace form
 					int img2=item.GetRank();
 					if(img2!=-1)
 					{
-						apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_RIGHT]-TYPE_TUNEUPD_PARTS+(En()?-10:0),tmpy1,34,img2);
+						apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_RIGHT]-70+(En()?-10:0),tmpy1,34,img2);
 					}
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(item.name_,tmpx1+20,tmpy1);
-					int imgno=TYPE_MACINE_MENU;
+					int imgno=44;
 					if(item.researchData_>0)
 					{
 						if(apdat_.save_.ints[22]<item.researchData_)
 						{
-							imgno=TYPE_ENTRY_MENU;
+							imgno=63;
 						}
 					}
 					apdat_.DrawNumImage(g,imgno,item.researchData_,box[WNDRET_BOX_RIGHT]-10,tmpy1,0,4);
@@ -416,7 +416,7 @@ namespace form
 							int sy=tmpy1+((int)(i2/MaxLine))*16;
 							if(sno==-1)
 							{
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 								g.DrawString(parts.GetPartsType().name_,list2[0]+(list2[1]-list2[0])/2,sy,2);
 							}else
 							{
@@ -429,7 +429,7 @@ namespace form
 									changeFontSizeFlag=true;
 									Lib.SetFontSize(g,font2,10);
 								}
-								g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+								g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 								g.DrawString(name,list2[0],sy+(changeFontSizeFlag?1:0));
 								//数値位置が変わる場合があるので、その対策
 								int syoukouX=g.GetFont(null).StringWidth(name)+
@@ -443,12 +443,12 @@ namespace form
 									list2[1]=list2[0]+syoukouX;
 								}
 								Lib.SetFontSize(g,font2,fontsize2);
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 								if(value!=0)
 								{
 									if(value>0)
 									{
-										g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+										g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 									}else
 									{
 										g.SetColor(Graphics.GetColorOfRGB(255,0,0));
@@ -459,18 +459,18 @@ namespace form
 						}
 						if(StringEx.Length(parts.explain_)>0&&list.Size()<=3)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+							g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 							g.DrawString2(parts.explain_,120,tmpy1+16,2);
 						}
 					}else
 					{
 						TextLayout.Draw(g,select.explain_,box[WNDRET_BOX_LEFT]+5,tmpy1,
 							box[WNDRET_BOX_RIGHT]-5-(box[WNDRET_BOX_LEFT]+5),32,
-							Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE),4);
+							Graphics.GetColorOfRGB(30,30,30),4);
 					}
 				}
 				tmpy1=GetBoxFooterY(box[WNDRET_BOX_BOTTOM]);
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				g.DrawString("タッチで研究を開始します",120,tmpy1,2);
 			}else if(type_==41||type_==TYPE_LEVELUP)
 			{
@@ -488,7 +488,7 @@ namespace form
 						flag|=WNDFLAG_LEFT_ARW|WNDFLAG_RIGHT_ARW;
 					}
 				}
-				int[] box=DrawWindow(g,218,142+disp,title,8,8,21+disp,TYPE_TAKEWINDOW,flag);
+				int[] box=DrawWindow(g,218,142+disp,title,8,8,21+disp,80,flag);
 				int tmpx1=box[WNDRET_BOX_LEFT]+10;
 				int tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
 				tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
@@ -534,7 +534,7 @@ namespace form
 					int stop=max*limit;
 					if(stop>40)
 					{
-						stop=TYPE_DEVPARTS_GROUP/stop*stop;
+						stop=50/stop*stop;
 					}else
 					{
 						stop=40/stop*stop;
@@ -593,7 +593,7 @@ namespace form
 					}
 				}
 				int x1=x2;
-				int y1=tmpy1+TYPE_REPORT+5;
+				int y1=tmpy1+64+5;
 				apdat_.resRoom_.DrawSeb(g,box[WNDRET_BOX_LEFT]+10,tmpy1,11,0);
 				if(effectFlag&&img!=4)
 				{
@@ -654,7 +654,7 @@ namespace form
 					if(mode_==0||(mode_==1&&frame_<40))
 					{
 						//人物画像の下部分(数値表示)
-						int y2=tmpy1+TYPE_REPORT+5-TYPE_DEVPARTS_GROUP;
+						int y2=tmpy1+64+5-50;
 						//ﾚﾍﾞﾙｱｯﾌﾟ以外はｽﾃﾐﾅを表示
 						int num=chara.stamina_;
 						if(mode_==1)
@@ -662,7 +662,7 @@ namespace form
 							TrainingData data=
 								apdat_.trainingData_[list1_[select_]];
 							num=Graph.Easing(chara.stamina_,
-								chara.stamina_-data.stamina_,MENU_RETIRE,frame_,0);
+								chara.stamina_-data.stamina_,30,frame_,0);
 						}
 						apdat_.resRoom_.DrawSeb(g,x2-12,y2,6,2);
 						apdat_.DrawSeb(g,x2-12,y2,apdat_.resRoom_.seb[6],apdat_.resRoom_.img,3,
@@ -671,7 +671,7 @@ namespace form
 				}
 				if(mode_==1&&chara.useAuraType_==0)
 				{
-					if(frame_<MENU_RETIRE)
+					if(frame_<30)
 					{
 						apdat_.DrawFukidashi(g,x1,y1-35,22,frame_);
 					}
@@ -680,7 +680,7 @@ namespace form
 				{
 					apdat_.DrawFukidashi(g,x1,y1-35,0,frame_);
 				}
-				tmpx1=box[WNDRET_BOX_LEFT]+TYPE_SETUP;
+				tmpx1=box[WNDRET_BOX_LEFT]+65;
 				if(mode_==0&&type_==41)
 				{
 					tmpy1++;
@@ -706,7 +706,7 @@ namespace form
 						if(data!=null)
 						{
 							bool add=0<data.cost_ && apdat_.save_.lngs[0]<data.cost_|| chara.stamina_<data.stamina_;
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 							if(add)
 							{
 								g.SetColor(Graphics.GetColorOfRGB(128,128,128));
@@ -741,59 +741,59 @@ namespace form
 					{
 						title2="レベルアップ中";
 					}
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString(title2,x,tmpy1+20,2);
 					if(frame_<40)
 					{
-						apdat_.resRoom_.DrawSeb(g,x-40,tmpy1+TYPE_DEVPARTS_GROUP,6,0);
-						apdat_.DrawSeb(g,x-40,tmpy1+TYPE_DEVPARTS_GROUP,apdat_.resRoom_.seb[6],apdat_.resRoom_.img,
-							1,frame_*1000/MENU_RETIRE,1000);
+						apdat_.resRoom_.DrawSeb(g,x-40,tmpy1+50,6,0);
+						apdat_.DrawSeb(g,x-40,tmpy1+50,apdat_.resRoom_.seb[6],apdat_.resRoom_.img,
+							1,frame_*1000/30,1000);
 					}
 				}else if(mode_==2)
 				{
 					int x=tmpx1+(box[WNDRET_BOX_RIGHT]-10-tmpx1)/2;
 					if(type_==41)
 					{
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+						g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 						g.DrawString(LT("<0>中",apdat_.trainingData_[list1_[select_]].name_),x,tmpy1+20,2);
 					}else if(type_==TYPE_LEVELUP)
 					{
 						if(frame_<40)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+							g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 							g.DrawString("レベルアップ中",x,tmpy1+20,2);
-							g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
-							g.DrawString("完了",x,tmpy1+TYPE_DEVPARTS_GROUP,2);
-						}else if(frame_>=TYPE_RACE_MACHINE)
+							g.SetColor(Graphics.GetColorOfRGB(60,100,200));
+							g.DrawString("完了",x,tmpy1+50,2);
+						}else if(frame_>=52)
 						{
 							int tmpy2=tmpy1+20+6;
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 							g.DrawString2(LT("ﾚﾍﾞﾙが Lv.<0>にｱｯﾌﾟ!!",chara.level_+1),
 								x,tmpy2,2);
 							g.DrawString2(LT("月給 <0> → <1>",
 								YEN("万",chara.cost_)+"\t"+YEN("万",value3_)),
 								x,tmpy2+18+(En()?5:0),2);
 						}
-						apdat_.resCom_.DrawSeb(g,x1,y1-MENU_RETIRE-Graph.Easing(0,20,10,frame_,TYPE_DEVPARTS_GROUP),TYPE_SALE_CAR);
+						apdat_.resCom_.DrawSeb(g,x1,y1-30-Graph.Easing(0,20,10,frame_,50),56);
 					}
 					GameView.AddTouch(4);
 				}
 				if(type_==41)
 				{
-					if(mode_==2||(mode_==1&&(frame_>=TYPE_GROUPINFO)))
+					if(mode_==2||(mode_==1&&(frame_>=43)))
 					{
 						TrainingData data=apdat_.trainingData_[list1_[select_]];
-						int tmpy2=tmpy1+TYPE_DEVPARTS_GROUP;
+						int tmpy2=tmpy1+50;
 						if(mode_==1)
 						{
-							int c=frame_-TYPE_RESEARCH_GROUP;
+							int c=frame_-46;
 							tmpy2=tmpy2+12-AppData.ClampMax(c,12);
 						}
-						g.SetClip(0,tmpy1+TYPE_DEVPARTS_GROUP,240,12);
+						g.SetClip(0,tmpy1+50,240,12);
 						int x=tmpx1+(box[WNDRET_BOX_RIGHT]-10-tmpx1)/2;
 						if(data.cost_<0)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 							g.DrawString(LT("報酬 <0>",YEN("万円",value3_)),x,tmpy2,2);
 						}else if(trainingBigBonus_)
 						{
@@ -801,11 +801,11 @@ namespace form
 							g.DrawString("大成功!!",x,tmpy2,2);
 						}else if(value2_<=0&&data.cost_>=0&&data.researchData_<=0)
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 							g.DrawString("失敗…",x,tmpy2,2);
 						}else
 						{
-							g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+							g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 							g.DrawString("完了",x,tmpy2,2);
 						}
 						g.ClearClip();
@@ -823,7 +823,7 @@ namespace form
 					int status=TrainingData.TRAINING_TO_STATUS[i];
 					int[] list2=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+2,box[WNDRET_BOX_RIGHT],5,i%3,3);
 					int sy=tmpy1+(int)(i/3)*16;
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					Font font2=g.GetFont(null);
 					int fontsize2=font2.GetSize();
 					sx=0;
@@ -838,8 +838,8 @@ namespace form
 					Lib.SetFontSize(g,font2,fontsize2);
 					if(mode_==0&&type_==41)
 					{
-						g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
-						apdat_.DrawNumImage(g,TYPE_OFFERLIST,chara.status_[status],list2[1]-10+img,sy+2,0,4);
+						g.SetColor(Graphics.GetColorOfRGB(30,30,30));
+						apdat_.DrawNumImage(g,60,chara.status_[status],list2[1]-10+img,sy+2,0,4);
 						if(list1_[select_]!=-1)
 						{
 							TrainingData data=apdat_.trainingData_[list1_[select_]];
@@ -875,32 +875,32 @@ namespace form
 								//何もなしの場合は実際の数字を表示
 								if(39<t)
 								{
-									apdat_.DrawNumImage(g,TYPE_OFFERLIST,chara.status_[status]+num,
+									apdat_.DrawNumImage(g,60,chara.status_[status]+num,
 										list2[1]-10+img,sy+2,0,4);
 								}
-							}else if(TYPE_MACINE_MENU<t)
+							}else if(44<t)
 							{
 								g.ClipRect(0,sy,240,12,true);
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
-								int imgno=TYPE_OFFERLIST;
+								g.SetColor(Graphics.GetColorOfRGB(30,30,30));
+								int imgno=60;
 								if(list2_[status]>0)
 								{
-									imgno=TYPE_LAYOFF;
+									imgno=59;
 								}else if(list2_[status]<0)
 								{
 									imgno=25;
 								}
 								apdat_.DrawNumImage(g,imgno,chara.status_[status]+num,
-									list2[1]-10+img,sy+2+Graph.Easing(12,0,12,t-TYPE_MACINE_MENU,0),0,4);
+									list2[1]-10+img,sy+2+Graph.Easing(12,0,12,t-44,0),0,4);
 								g.PopClip();
 							}
 						}
 					}
 				}
 				tmpy1+=16;
-				if(mode_==2&&TYPE_DEVELOPED_PARTS<frame_)
+				if(mode_==2&&69<frame_)
 				{
-					int num=frame_-TYPE_SALE_CAR;
+					int num=frame_-56;
 					if((num/12)%2==0)
 					{
 						apdat_.resCom_.DrawSeb(g,box[WNDRET_RIGHT]-12,box[WNDRET_BOTTOM]-8,5,2);
@@ -908,42 +908,42 @@ namespace form
 				}
 			}else if(type_==36)
 			{
-				int[] box=DrawWindow(g,218,134,"パーツの改良",8,24,21,TYPE_TAKEWINDOW,WNDFLAG_BOX,page_,list1_.Length);
+				int[] box=DrawWindow(g,218,134,"パーツの改良",8,24,21,80,WNDFLAG_BOX,page_,list1_.Length);
 				int tmpx1=box[WNDRET_BOX_LEFT]+10;
 				int tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
 				tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
 				PartsData data=apdat_.partsData_[list1_[page_]];
 				apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_LEFT],tmpy1-2,8,data.GetTypeIcon());
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_LEFT]+20,tmpy1,34,data.rank_);
 				g.DrawString(data.GetName(),box[WNDRET_BOX_LEFT]+38,tmpy1);
 				g.DrawString("研究ﾃﾞｰﾀ",box[WNDRET_BOX_RIGHT]-10,tmpy1,4);
 				tmpy1=box[WNDRET_BOX_TOP]+13;
 				int barLeft=box[WNDRET_BOX_LEFT]+10;
-				int barLeft2=box[WNDRET_BOX_LEFT]+TYPE_OFFERLIST;
+				int barLeft2=box[WNDRET_BOX_LEFT]+60;
 				int barRight=box[WNDRET_BOX_RIGHT]-40;
 				int barRight2=box[WNDRET_BOX_RIGHT]-10;
 				int tmpy2=tmpy1;
 
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				g.DrawString("性能",barLeft+(barLeft2-barLeft)/2+1,tmpy2,2);
 				if(data!=null)
 				{
 					DrawTuneGauge(g,barLeft2+4,barRight-2,tmpy2,data.tuneCount_,data.tuneMax_,false);
 				}
 				int img2=data.GetTuneResearch();
-				g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+				g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 				if(img2==-1)
 				{
-					apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,TYPE_MEMBER);
+					apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,58);
 				}else
 				{
-					int img=TYPE_MACINE_MENU;
+					int img=44;
 					if(img2>0)
 					{
 						if(apdat_.save_.ints[22]<img2)
 						{
-							img=TYPE_ENTRY_MENU;
+							img=63;
 						}
 					}
 					apdat_.DrawNumImage(g,img,img2,barRight2-5,tmpy2,0,4);
@@ -961,7 +961,7 @@ namespace form
 				g.DrawLine(barRight,tmpy1-3,barRight,tmpy1+16-3,1);
 				g.DrawLine(barRight2,tmpy1-3,barRight2,tmpy1+16-3,1);
 				tmpy1=box[WNDRET_BOX_BOTTOM]-20-17;
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				//性能の表示
 				if(data!=null)
 				{
@@ -1004,7 +1004,7 @@ namespace form
 						}
 						string name=PartsData.PERNAMES[sno];
 						int value=diff[sno];
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+						g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 						Font font2=g.GetFont(null);
 						int fontsize2=font2.GetSize();
 						int img=0;
@@ -1026,12 +1026,12 @@ namespace form
 							list2[1]=list2[0]+syoukouX;
 						}
 						Lib.SetFontSize(g,font2,fontsize2);
-						g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+						g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 						if(value!=0)
 						{
 							if(value>0)
 							{
-								g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+								g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 							}else
 							{
 								g.SetColor(Graphics.GetColorOfRGB(255,0,0));
@@ -1041,7 +1041,7 @@ namespace form
 					}
 					if(StringEx.Length(data.explain_)>0&&list.Size()<=3)
 					{
-						g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+						g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 						g.DrawString2(data.explain_,120,tmpy1+17,2);
 					}
 				}
@@ -1052,32 +1052,32 @@ namespace form
 					g.DrawString("他のｸﾞﾙｰﾌﾟが改良を実行中です",120,tmpy1,2);
 				}else if(data.tuneCount_<data.tuneMax_)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					DrawCommand(g,"改良スタート",120, tmpy1,2,true,10,true,AppData.GetTouchCommandClick());
 				}else if(data.tuneMax_ <= 0)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("このパーツは改良出来ません",120,tmpy1,2);
 				}else
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString("このパーツは最大まで改良済み",120,tmpy1,2);
 				}
 			}else if(type_==38)
 			{
-				int[] box=DrawWindow(g,218,186,"車種の改良",8,24,21,TYPE_TAKEWINDOW,WNDFLAG_BOX,page_,list1_.Length);
+				int[] box=DrawWindow(g,218,186,"車種の改良",8,24,21,80,WNDFLAG_BOX,page_,list1_.Length);
 				int tmpx1=box[WNDRET_BOX_LEFT]+10;
 				int tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
 				tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
 				CarData data=apdat_.carData_[list1_[page_]];
 				apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_LEFT],tmpy1-2,8,31);
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 				apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_LEFT]+20,tmpy1,34,data.rank_);
 				g.DrawString(data.GetName(),box[WNDRET_BOX_LEFT]+38,tmpy1);
 				g.DrawString("研究ﾃﾞｰﾀ",box[WNDRET_BOX_RIGHT]-10,tmpy1,4);
 				tmpy1=box[WNDRET_BOX_TOP]+13;
 				int barLeft=box[WNDRET_BOX_LEFT]+10;
-				int barLeft2=box[WNDRET_BOX_LEFT]+TYPE_OFFERLIST;
+				int barLeft2=box[WNDRET_BOX_LEFT]+60;
 				int barRight=box[WNDRET_BOX_RIGHT]-40;
 				int barRight2=box[WNDRET_BOX_RIGHT]-10;
 				for(int i=0;i<4;i++)
@@ -1090,23 +1090,23 @@ namespace form
 						g.FillRect(box[WNDRET_BOX_LEFT]+10,tmpy2-3,51,16);
 					}
 					GameView.AddTouch(g,3,box[WNDRET_BOX_LEFT]+10,tmpy2-3,box[WNDRET_BOX_RIGHT]-20,16,0x00020000|i);
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString(CarData.STATUSNAME2[status],barLeft+(barLeft2-barLeft)/2+1,tmpy2,2);
 					DrawTuneGauge(g,barLeft2+4,barRight-2,tmpy2,
 						data.tuneCount_[i],data.tuneMax_,i==select_);
 					int img2=data.GetTuneResearch(i);
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					if(img2==-1)
 					{
-						apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,TYPE_MEMBER);
+						apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,58);
 					}else
 					{
-						int img=TYPE_MACINE_MENU;
+						int img=44;
 						if(img2>0)
 						{
 							if(apdat_.save_.ints[22]<img2)
 							{
-								img=TYPE_ENTRY_MENU;
+								img=63;
 							}
 						}
 						apdat_.DrawNumImage(g,img,img2,barRight2-5,tmpy2,0,4);
@@ -1120,26 +1120,26 @@ namespace form
 						box[WNDRET_BOX_LEFT]+10,tmpy2,
 						box[WNDRET_BOX_RIGHT]-10,tmpy2,1);
 				}
-				g.DrawLine(barLeft,tmpy1-3,barLeft,tmpy1+TYPE_REPORT-3,1);
-				g.DrawLine(barLeft2,tmpy1-3,barLeft2,tmpy1+TYPE_REPORT-3,1);
-				g.DrawLine(barRight,tmpy1-3,barRight,tmpy1+TYPE_REPORT-3,1);
-				g.DrawLine(barRight2,tmpy1-3,barRight2,tmpy1+TYPE_REPORT-3,1);
+				g.DrawLine(barLeft,tmpy1-3,barLeft,tmpy1+64-3,1);
+				g.DrawLine(barLeft2,tmpy1-3,barLeft2,tmpy1+64-3,1);
+				g.DrawLine(barRight,tmpy1-3,barRight,tmpy1+64-3,1);
+				g.DrawLine(barRight2,tmpy1-3,barRight2,tmpy1+64-3,1);
 				apdat_.resCom_.seb[1].Draw(g,barLeft-6,tmpy1+16*select_+6,apdat_.resCom_.img,-1);
 				tmpy1=box[WNDRET_BOX_BOTTOM]-22-17;
 				for(int i=0;i<4;i++)
 				{
-					int[] list2=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+TYPE_OFFERLIST,box[WNDRET_BOX_RIGHT]-10,10,
+					int[] list2=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+60,box[WNDRET_BOX_RIGHT]-10,10,
 						i%2,2);
 					int tmpy2=tmpy1+((int)(i/2))*17;
 					int status=CarData.TUNESTATUS[i];
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString(CarData.STATUSNAME2[status],list2[0],tmpy2);
 					int img=0;
 					if(En())
 					{
 						img=8;
 					}
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(JString.ValueOf(data.status_[status]),list2[1]-12+img,tmpy2,4);
 					if(i==select_)
 					{
@@ -1154,15 +1154,15 @@ namespace form
 					g.DrawString("他のｸﾞﾙｰﾌﾟが改良を実行中です",120,tmpy1,2);
 				}else if(data.tuneCount_[select_]<data.tuneMax_)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString("タッチで改良を始めます",120,tmpy1,2);
 				}else if(data.tuneMax_==0)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(MENU_RETIRE,MENU_RETIRE,MENU_RETIRE));
+					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString("この車種は改良出来ません",120,tmpy1,2);
 				}else
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_OFFERLIST,100,200));
+					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString(LT("<0>は最大まで改良済み",
 						LT(CarData.STATUSNAME2[CarData.TUNESTATUS[select_]])),120,tmpy1,2);
 				}
