@@ -355,13 +355,13 @@ namespace form
 			}
 			else if (type_ == 10)
 			{
-				int[] w = DrawWindow(g, 218, 186, "ﾍﾙﾌﾟ", 8, 8, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, apdat_.manualTexts_.Length);
+				int[] w = DrawWindow(g, 218, 186, "ﾍﾙﾌﾟ", 8, 8, 8, 80, WNDFLAG_BOX, page_, apdat_.manualTexts_.Length);
 				textLay_.Draw(g, w[WNDRET_BOX_LEFT] + 8, w[WNDRET_BOX_TOP] + 8);
 				surface.GameView.AddTouch(4);
 			}
 			else if (type_ == 12)
 			{
-				int[] w = DrawWindow(g, 218, 186, AppData.NEWS_NAME, 8, 24, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, pagesNum_);
+				int[] w = DrawWindow(g, 218, 186, AppData.NEWS_NAME, 8, 24, 8, 80, WNDFLAG_BOX, page_, pagesNum_);
 				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 				g.DrawString(textAry_[page_ * 2], 120, GetBoxHeaderY(w[WNDRET_BOX_TOP]), 2);
 				TextLayout.Draw(g, textAry_[page_ * 2 + 1], w[WNDRET_BOX_LEFT] + 8, w[WNDRET_BOX_TOP] + 8, w[WNDRET_BOX_RIGHT] - w[WNDRET_BOX_LEFT] - 16, w[WNDRET_BOX_BOTTOM] - w[WNDRET_BOX_TOP] - 16, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
@@ -460,10 +460,10 @@ namespace form
 			{
 				frame_++;
 			}
-			int[] w = DrawWindow(g, 203, 186, type_ == 8 ? string.Empty : "GET ITEM", 8, 8, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			int[] w = DrawWindow(g, 203, 186, type_ == 8 ? string.Empty : "GET ITEM", 8, 8, 8, 80, WNDFLAG_BOX);
 			ResourceManager res = resEvents_[eventIds_[type_ == 8 ? page_ : 0]];
 			res.seb[0].DrawFrame(g, w[WNDRET_BOX_LEFT] + 4, w[WNDRET_BOX_TOP] + 4, res.img, 0, -1);
-			int y = w[WNDRET_BOX_TOP] + 4 + TYPE_TAKEPARTS + 8;
+			int y = w[WNDRET_BOX_TOP] + 4 + 79 + 8;
 			TextLayout.Draw(g, type_ == 8 ? textAry_[page_] : text_, w[WNDRET_BOX_LEFT] + 8, y, w[WNDRET_BOX_RIGHT] - w[WNDRET_BOX_LEFT] - 16, w[WNDRET_BOX_BOTTOM] - y - 4, Graphics.GetColorOfRGB(30, 30, 30), 4, 0);
 			if (frame_ >= 17 && Active())
 			{
@@ -475,7 +475,7 @@ namespace form
 		/// <summary>Score items counting up; the subtotal and total lines show the running sum.</summary>
 		private void DrawScore(Graphics g)
 		{
-			int[] w = DrawWindow(g, 218, 186, LT("最終成績 <0>/2", page_ + 1), 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			int[] w = DrawWindow(g, 218, 186, LT("最終成績 <0>/2", page_ + 1), 8, 8, 21, 80, WNDFLAG_BOX);
 			int y = w[WNDRET_BOX_TOP] + 10;
 			for (int i = page_ == 0 ? 0 : POINT_PAGE[0]; i < POINT_PAGE[page_] && i <= select_; i++)
 			{
@@ -502,7 +502,7 @@ namespace form
 		/// <summary>Team name, colour, (second run) carried car and part, start.</summary>
 		private void DrawNewGame(Graphics g)
 		{
-			int[] w = DrawWindow(g, 218, 186, "新しいゲーム", 8, 8, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			int[] w = DrawWindow(g, 218, 186, "新しいゲーム", 8, 8, 8, 80, WNDFLAG_BOX);
 			game.Human model = (game.Human)ary1_.ElementAt(value1_);
 			string[] labels = mode_ == 1 ? new string[]{"チーム名", "チームカラー", "引継ぎ車種", "引継ぎﾊﾟｰﾂ", null} : new string[]{"チーム名", "チームカラー", null};
 			string[] values = new string[]{StringUtil.Replace(text_, "\b", string.Empty), AppData.TEAMCOLOR_NAME[model.color_], "なし", "なし"};
@@ -542,7 +542,7 @@ namespace form
 		{
 			data.EntryData ed = apdat_.entryData_[arg1_];
 			data.CircuitData cd = apdat_.circuitData_[ed.circuits_[list1_[page_]][0]];
-			int[] w = DrawWindow(g, 218, 186, cd.name_, 8, 8, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, list1_.Length);
+			int[] w = DrawWindow(g, 218, 186, cd.name_, 8, 8, 8, 80, WNDFLAG_BOX, page_, list1_.Length);
 			int[] m = apdat_.mapInfo_[cd.course_];
 			g.DrawImage(imgCircuits_[page_], 120 - m[3] / 2, w[WNDRET_BOX_TOP] + 8, m[1], m[2], m[3], m[4]);
 			int y = w[WNDRET_BOX_TOP] + 16 + m[4];
@@ -559,7 +559,7 @@ namespace form
 		private void DrawLineup(Graphics g)
 		{
 			data.EntryData ed = apdat_.entryData_[apdat_.save_.ints[25]];
-			int[] w = DrawWindow(g, 218, 150, ed.GetCircuit().name_, 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			int[] w = DrawWindow(g, 218, 150, ed.GetCircuit().name_, 8, 8, 21, 80, WNDFLAG_BOX);
 			int y = w[WNDRET_BOX_TOP] + 10;
 			int rows = qlist1_.Length * 2;
 			for (int row = 0; row < rows; row++)
@@ -592,7 +592,7 @@ namespace form
 		private void DrawStandings(Graphics g)
 		{
 			data.EntryData ed = apdat_.entryData_[apdat_.save_.ints[24]];
-			int[] w = DrawWindow(g, 218, 186, ed.name_, 8, 24, 8, TYPE_TAKEWINDOW, WNDFLAG_BOX, page_, 2);
+			int[] w = DrawWindow(g, 218, 186, ed.name_, 8, 24, 8, 80, WNDFLAG_BOX, page_, 2);
 			int x0 = w[WNDRET_BOX_LEFT] + 10;
 			int x1 = w[WNDRET_BOX_RIGHT] - 10;
 			int y = GetBoxHeaderY(w[WNDRET_BOX_TOP]);
@@ -630,7 +630,7 @@ namespace form
 		/// <summary>Cars and parts whose records were kept for the next run (7 rows).</summary>
 		private void DrawTakeWindow(Graphics g)
 		{
-			int[] w = DrawWindow(g, 218, 186, "引き継ぎ記録", 8, 8, 21, TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			int[] w = DrawWindow(g, 218, 186, "引き継ぎ記録", 8, 8, 21, 80, WNDFLAG_BOX);
 			int y = w[WNDRET_BOX_TOP] + 8;
 			for (int i = scrollValue_; i < ary1_.Size() && i < scrollValue_ + 7; i++, y += 18)
 			{
@@ -1008,7 +1008,7 @@ namespace form
 					textLay_.SetLineSpace(8);
 					textLay_.SetFontSize(11);
 				}
-				textLay_.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(MENU_RETIRE, MENU_RETIRE, MENU_RETIRE));
+				textLay_.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(30, 30, 30));
 				textLay_.SetText(apdat_.manualTexts_[page_]);
 				textLay_.Flush();
 				if (apdat_.map_ != null)
@@ -1102,21 +1102,21 @@ namespace form
 					for (int i = 0; i < list1_.Length; i++)
 					{
 						int value = driver.status_[statusIdx[i]] / 2;
-						if (value > MENU_RETIRE)
+						if (value > 30)
 						{
-							value = MENU_RETIRE + (value - MENU_RETIRE) / 2;
+							value = 30 + (value - 30) / 2;
 						}
-						if (value > TYPE_OFFERLIST)
+						if (value > 60)
 						{
-							value = TYPE_OFFERLIST + (value - TYPE_OFFERLIST) / 2;
+							value = 60 + (value - 60) / 2;
 						}
-						qlist1_[i][0] = value * (TYPE_TAKEWINDOW + bonus) / 100;
+						qlist1_[i][0] = value * (80 + bonus) / 100;
 						qlist1_[i][1] = value * 120 / 100;
-						if (driver.stamina_ < TYPE_OFFERLIST)
+						if (driver.stamina_ < 60)
 						{
 							qlist1_[i][1] = qlist1_[i][1] * 110 / 100;
 						}
-						else if (driver.stamina_ < MENU_RETIRE)
+						else if (driver.stamina_ < 30)
 						{
 							qlist1_[i][1] = qlist1_[i][1] * 100 / 100;
 						}
@@ -1139,11 +1139,11 @@ namespace form
 							rate += (list1_[i] - qlist1_[i][0]) * 100 / (qlist1_[i][1] - qlist1_[i][0]);
 						}
 						rate /= qlist1_.Length;
-						if (rate < MENU_RETIRE)
+						if (rate < 30)
 						{
 							mode_ = 0;
 						}
-						else if (rate < TYPE_SETUP)
+						else if (rate < 65)
 						{
 							mode_ = 1;
 						}
@@ -1163,7 +1163,7 @@ namespace form
 						{
 							apdat_.save_.ints[35] = 0;
 						}
-						if (apdat_.save_.ints[35] <= 1 || driver.stamina_ < TYPE_OFFERLIST)
+						if (apdat_.save_.ints[35] <= 1 || driver.stamina_ < 60)
 						{
 							break;
 						}
@@ -1193,7 +1193,7 @@ namespace form
 					edEffectPoints_ = new long[11];
 					counts[0] = apdat_.save_.lngs[0];
 					counts[1] = apdat_.save_.ints[22];
-					counts[9] = apdat_.save_.ints[TYPE_DEVPARTS_GROUP];
+					counts[9] = apdat_.save_.ints[50];
 					for (int i = 0; i < apdat_.entryData_.Length; i++)
 					{
 						data.EntryData ed = apdat_.entryData_[i];
@@ -1355,7 +1355,7 @@ namespace form
 							qlist1_[i][0] = car.parts_[i][0];
 						}
 					}
-					value1_ = apdat_.save_.ints[TYPE_TALENT_MENU];
+					value1_ = apdat_.save_.ints[45];
 					if (value1_ != -1)
 					{
 						if (apdat_.groups_[value1_].GetMemberNum() == 0 || apdat_.groups_[value1_].CheckWorkOccupy())
@@ -1571,7 +1571,7 @@ namespace form
 							int carId = -1;
 							if (i == 0)
 							{
-								driverId = apdat_.save_.ints[MENU_RETIRE];
+								driverId = apdat_.save_.ints[30];
 								carId = apdat_.save_.ints[31];
 							}
 							else
