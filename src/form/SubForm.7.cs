@@ -45,14 +45,14 @@ namespace form
 					int sx1=120-(list1_[1]-list1_[0])/2;
 					for(int i=0;i<ary1_.Size();i++)
 					{
-						int[] list1=(int[])ary1_.ElementAt(i);
-						int img2=list1[0];
-						int img3=12;
-						if(apdat_.characters_[img2].Check(4))
+						int[] member=(int[])ary1_.ElementAt(i);
+						int charaId=member[0];
+						int bodySeb=12;
+						if(apdat_.characters_[charaId].Check(4))
 						{
-							img3=3;
+							bodySeb=3;
 						}
-						apdat_.DrawHuman(g,sx1+list1[1],tmpy1+30+list1[2],img3,0,img2,0,-1,apdat_.teamData_[0].color_);
+						apdat_.DrawHuman(g,sx1+member[1],tmpy1+30+member[2],bodySeb,0,charaId,0,-1,apdat_.teamData_[0].color_);
 					}
 					tmpy1+=37;
 					Font font2=g.GetFont(null);
@@ -119,15 +119,15 @@ namespace form
 					tmpy1=box[WNDRET_BOX_TOP]+12;
 					for(int i=0;i<apdat_.carData_.Length;i++)
 					{
-						int[] sx=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+10,box[WNDRET_BOX_RIGHT]-10,0,i%5,5);
+						int[] area=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+10,box[WNDRET_BOX_RIGHT]-10,0,i%5,5);
 						int sy=tmpy1+30+(i/5)*40;
 						if(apdat_.carData_[i].state_==0)
 						{
-							apdat_.DrawHuman(g,sx[0]+(sx[1]-sx[0])/2,sy,2,4,
+							apdat_.DrawHuman(g,area[0]+(area[1]-area[0])/2,sy,2,4,
 								1000+i,0,-1,apdat_.teamData_[0].color_);
 						}else
 						{
-							apdat_.DrawCar(g,sx[0]+(sx[1]-sx[0])/2,sy,apdat_.carData_[i],
+							apdat_.DrawCar(g,area[0]+(area[1]-area[0])/2,sy,apdat_.carData_[i],
 								4,apdat_.teamData_[0].color_,-1,loopCounter_);
 						}
 					}
@@ -269,22 +269,22 @@ namespace form
 					g.DrawString(JString.ValueOf(sponsor.attention_),115,tmpy1,4);
 				}
 				Lib.SetFontSize(g,font2,fontsize2);
-				int img=sponsor.attention_;
+				int attention=sponsor.attention_;
 				//候補者一覧は 期待効果を表示
 				if(type_==27)
 				{
-					img=0;
+					attention=0;
 				}
 				apdat_.resCom_.DrawSeb(g,125,tmpy1+1,66,2);
 				apdat_.DrawSeb(g,125,tmpy1+1,apdat_.resCom_.seb[66],apdat_.resCom_.img,3,
-					img*1000/sponsor.hope_,1000);
-				int img2=0;
+					attention*1000/sponsor.hope_,1000);
+				int bonusFrame=0;
 				if(sponsor.bonusGet_)
 				{
-					img2=1;
+					bonusFrame=1;
 				}
 				apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_RIGHT]-10-12-2,tmpy1-2,
-					39,img2);
+					39,bonusFrame);
 				//---ｽﾎﾟﾝｻｰ料
 				tmpy1+=16;
 				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
@@ -339,10 +339,10 @@ namespace form
 					GameView.AddTouch(g,11,tmpx1+20-1,tmpy1-1,box[WNDRET_BOX_RIGHT]-10-(tmpx1+20)+1,14,0x00020000|i,
 						TouchOption.Create(16));
 					apdat_.resCom_.DrawSeb(g,tmpx1,tmpy1-2,8,item.GetIcon());
-					int img2=item.GetRank();
-					if(img2!=-1)
+					int rank=item.GetRank();
+					if(rank!=-1)
 					{
-						apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_RIGHT]-70+(En()?-10:0),tmpy1,34,img2);
+						apdat_.resCom_.DrawSeb(g,box[WNDRET_BOX_RIGHT]-70+(En()?-10:0),tmpy1,34,rank);
 					}
 					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					g.DrawString(item.name_,tmpx1+20,tmpy1);
@@ -392,32 +392,32 @@ namespace form
 								list.AddElement(new JInteger(i2));
 							}
 						}
-						int MaxLine=0;
+						int columns=0;
 						if(list.Size()==1)
 						{
-							MaxLine=1;
+							columns=1;
 						}else if(list.Size()==2)
 						{
-							MaxLine=2;
+							columns=2;
 						}else if(list.Size()==3)
 						{
-							MaxLine=3;
+							columns=3;
 						}else if(list.Size()==4)
 						{
-							MaxLine=2;
+							columns=2;
 						}else
 						{
-							MaxLine=3;
+							columns=3;
 						}
 						for(int i2=0;i2<list.Size();i2++)
 						{
-							int[] list2=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+10,box[WNDRET_BOX_RIGHT]-10,10,i2%MaxLine,MaxLine);
+							int[] area=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+10,box[WNDRET_BOX_RIGHT]-10,10,i2%columns,columns);
 							int sno=((JInteger)list.ElementAt(i2)).IntValue();
-							int sy=tmpy1+((int)(i2/MaxLine))*16;
+							int sy=tmpy1+((int)(i2/columns))*16;
 							if(sno==-1)
 							{
 								g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-								g.DrawString(parts.GetPartsType().name_,list2[0]+(list2[1]-list2[0])/2,sy,2);
+								g.DrawString(parts.GetPartsType().name_,area[0]+(area[1]-area[0])/2,sy,2);
 							}else
 							{
 								string name=PartsData.PERNAMES[sno];
@@ -430,17 +430,17 @@ namespace form
 									Lib.SetFontSize(g,font2,10);
 								}
 								g.SetColor(Graphics.GetColorOfRGB(60,100,200));
-								g.DrawString(name,list2[0],sy+(changeFontSizeFlag?1:0));
+								g.DrawString(name,area[0],sy+(changeFontSizeFlag?1:0));
 								//数値位置が変わる場合があるので、その対策
-								int syoukouX=g.GetFont(null).StringWidth(name)+
+								int width=g.GetFont(null).StringWidth(name)+
 									StringEx.Length(JString.ValueOf(value))*6;
 								if(value>0)
 								{
-									syoukouX+=6;
+									width+=6;
 								}
-								if(syoukouX>list2[1]-list2[0])
+								if(width>area[1]-area[0])
 								{
-									list2[1]=list2[0]+syoukouX;
+									area[1]=area[0]+width;
 								}
 								Lib.SetFontSize(g,font2,fontsize2);
 								g.SetColor(Graphics.GetColorOfRGB(30,30,30));
@@ -454,7 +454,7 @@ namespace form
 										g.SetColor(Graphics.GetColorOfRGB(255,0,0));
 									}
 								}
-								g.DrawString(JString.ValueOf(value),list2[1],sy,4);
+								g.DrawString(JString.ValueOf(value),area[1],sy,4);
 							}
 						}
 						if(StringEx.Length(parts.explain_)>0&&list.Size()<=3)
@@ -476,7 +476,7 @@ namespace form
 			{
 				Character chara=chara_;
 				string title="レベルアップ";
-				int flag=WNDFLAG_BOX;
+				int flags=WNDFLAG_BOX;
 				int disp=0;
 				if(type_==41)
 				{
@@ -485,10 +485,10 @@ namespace form
 					disp=16;
 					if(pagesNum_>1&&mode_==0)
 					{
-						flag|=WNDFLAG_LEFT_ARW|WNDFLAG_RIGHT_ARW;
+						flags|=WNDFLAG_LEFT_ARW|WNDFLAG_RIGHT_ARW;
 					}
 				}
-				int[] box=DrawWindow(g,218,142+disp,title,8,8,21+disp,80,flag);
+				int[] box=DrawWindow(g,218,142+disp,title,8,8,21+disp,80,flags);
 				int tmpx1=box[WNDRET_BOX_LEFT]+10;
 				int tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
 				tmpy1=GetBoxHeaderY(box[WNDRET_BOX_TOP]);
@@ -656,17 +656,17 @@ namespace form
 						//人物画像の下部分(数値表示)
 						int y2=tmpy1+64+5-50;
 						//ﾚﾍﾞﾙｱｯﾌﾟ以外はｽﾃﾐﾅを表示
-						int num=chara.stamina_;
+						int stamina=chara.stamina_;
 						if(mode_==1)
 						{
 							TrainingData data=
 								apdat_.trainingData_[list1_[select_]];
-							num=Graph.Easing(chara.stamina_,
+							stamina=Graph.Easing(chara.stamina_,
 								chara.stamina_-data.stamina_,30,frame_,0);
 						}
 						apdat_.resRoom_.DrawSeb(g,x2-12,y2,6,2);
 						apdat_.DrawSeb(g,x2-12,y2,apdat_.resRoom_.seb[6],apdat_.resRoom_.img,3,
-							num*1000/chara.status_[12],1000);
+							stamina*1000/chara.status_[12],1000);
 					}
 				}
 				if(mode_==1&&chara.useAuraType_==0)
@@ -705,16 +705,16 @@ namespace form
 							data==null?null:TouchOption.Create(16));
 						if(data!=null)
 						{
-							bool add=0<data.cost_ && apdat_.save_.lngs[0]<data.cost_|| chara.stamina_<data.stamina_;
+							bool disabled=0<data.cost_ && apdat_.save_.lngs[0]<data.cost_|| chara.stamina_<data.stamina_;
 							g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-							if(add)
+							if(disabled)
 							{
 								g.SetColor(Graphics.GetColorOfRGB(128,128,128));
 							}
 							g.DrawString(data.name_,tmpx1,tmpy1);
 							if(data.cost_<0)
 							{
-								if(!add)
+								if(!disabled)
 								{
 									g.SetColor(Graphics.GetColorOfRGB(0,0,255));
 								}
@@ -821,7 +821,7 @@ namespace form
 				for(int i=sx;i<6;i++)
 				{
 					int status=TrainingData.TRAINING_TO_STATUS[i];
-					int[] list2=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+2,box[WNDRET_BOX_RIGHT],5,i%3,3);
+					int[] area=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+2,box[WNDRET_BOX_RIGHT],5,i%3,3);
 					int sy=tmpy1+(int)(i/3)*16;
 					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					Font font2=g.GetFont(null);
@@ -834,49 +834,49 @@ namespace form
 						sx=2;
 						Lib.SetFontSize(g,font2,10);
 					}
-					g.DrawString(Character.STATUSNAME[status],list2[0],sy+sx);
+					g.DrawString(Character.STATUSNAME[status],area[0],sy+sx);
 					Lib.SetFontSize(g,font2,fontsize2);
 					if(mode_==0&&type_==41)
 					{
 						g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-						apdat_.DrawNumImage(g,60,chara.status_[status],list2[1]-10+img,sy+2,0,4);
+						apdat_.DrawNumImage(g,60,chara.status_[status],area[1]-10+img,sy+2,0,4);
 						if(list1_[select_]!=-1)
 						{
 							TrainingData data=apdat_.trainingData_[list1_[select_]];
-							int num=data.effect_[i][0];
-							if(num>0)
+							int effect=data.effect_[i][0];
+							if(effect>0)
 							{
-								apdat_.resCom_.DrawSeb(g,list2[1]-8+img,sy+1,24,11);
-							}else if(num<0)
+								apdat_.resCom_.DrawSeb(g,area[1]-8+img,sy+1,24,11);
+							}else if(effect<0)
 							{
-								apdat_.resCom_.DrawSeb(g,list2[1]-8+img,sy+1,25,11);
+								apdat_.resCom_.DrawSeb(g,area[1]-8+img,sy+1,25,11);
 							}
 						}
 					}else if(mode_==2)
 					{
-						int num=list2_[status];
+						int gain=list2_[status];
 						int t=frame_-13;
 						if(t>=0)
 						{
 							if(t<10||(20<t&&t<40))
 							{
-								if(num<0)
+								if(gain<0)
 								{
 									g.SetColor(Graphics.GetColorOfRGB(255,0,0));
-									g.DrawString(JString.ValueOf(num),list2[1]-10,sy,4);
-								}else if(num>0)
+									g.DrawString(JString.ValueOf(gain),area[1]-10,sy,4);
+								}else if(gain>0)
 								{
 									g.SetColor(Graphics.GetColorOfRGB(0,0,255));
-									g.DrawString("+"+num,list2[1]-10,sy,4);
+									g.DrawString("+"+gain,area[1]-10,sy,4);
 								}
 							}
-							if(num==0)
+							if(gain==0)
 							{
 								//何もなしの場合は実際の数字を表示
 								if(39<t)
 								{
-									apdat_.DrawNumImage(g,60,chara.status_[status]+num,
-										list2[1]-10+img,sy+2,0,4);
+									apdat_.DrawNumImage(g,60,chara.status_[status]+gain,
+										area[1]-10+img,sy+2,0,4);
 								}
 							}else if(44<t)
 							{
@@ -890,8 +890,8 @@ namespace form
 								{
 									imgno=25;
 								}
-								apdat_.DrawNumImage(g,imgno,chara.status_[status]+num,
-									list2[1]-10+img,sy+2+Graph.Easing(12,0,12,t-44,0),0,4);
+								apdat_.DrawNumImage(g,imgno,chara.status_[status]+gain,
+									area[1]-10+img,sy+2+Graph.Easing(12,0,12,t-44,0),0,4);
 								g.PopClip();
 							}
 						}
@@ -900,8 +900,8 @@ namespace form
 				tmpy1+=16;
 				if(mode_==2&&69<frame_)
 				{
-					int num=frame_-56;
-					if((num/12)%2==0)
+					int elapsed=frame_-56;
+					if((elapsed/12)%2==0)
 					{
 						apdat_.resCom_.DrawSeb(g,box[WNDRET_RIGHT]-12,box[WNDRET_BOTTOM]-8,5,2);
 					}
@@ -931,22 +931,22 @@ namespace form
 				{
 					DrawTuneGauge(g,barLeft2+4,barRight-2,tmpy2,data.tuneCount_,data.tuneMax_,false);
 				}
-				int img2=data.GetTuneResearch();
+				int research=data.GetTuneResearch();
 				g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-				if(img2==-1)
+				if(research==-1)
 				{
 					apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,58);
 				}else
 				{
-					int img=44;
-					if(img2>0)
+					int numSeb=44;
+					if(research>0)
 					{
-						if(apdat_.save_.ints[22]<img2)
+						if(apdat_.save_.ints[22]<research)
 						{
-							img=63;
+							numSeb=63;
 						}
 					}
-					apdat_.DrawNumImage(g,img,img2,barRight2-5,tmpy2,0,4);
+					apdat_.DrawNumImage(g,numSeb,research,barRight2-5,tmpy2,0,4);
 				}
 				g.SetColor(Graphics.GetColorOfRGB(200,200,200));
 				for(int i=0;i<2;i++)
@@ -975,30 +975,30 @@ namespace form
 							list.AddElement(new JInteger(i2));
 						}
 					}
-					int MaxLine=0;
+					int columns=0;
 					if(list.Size()==1)
 					{
-						MaxLine=1;
+						columns=1;
 					}else if(list.Size()==2)
 					{
-						MaxLine=2;
+						columns=2;
 					}else if(list.Size()==3)
 					{
-						MaxLine=3;
+						columns=3;
 					}else if(list.Size()==4)
 					{
-						MaxLine=2;
+						columns=2;
 					}else
 					{
-						MaxLine=3;
+						columns=3;
 					}
 					for(int i2=0;i2<list.Size();i2++)
 					{
-						int[] list2=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+10,
-							box[WNDRET_BOX_RIGHT]-10,10,i2%MaxLine,MaxLine);
+						int[] area=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+10,
+							box[WNDRET_BOX_RIGHT]-10,10,i2%columns,columns);
 						int sno=((JInteger)list.ElementAt(i2)).IntValue();
-						tmpy2=tmpy1+(int)(i2/MaxLine)*17;
-						if(i2==MaxLine-1 && list.Size()>=5)
+						tmpy2=tmpy1+(int)(i2/columns)*17;
+						if(i2==columns-1 && list.Size()>=5)
 						{
 							tmpy2+=17;
 						}
@@ -1007,23 +1007,23 @@ namespace form
 						g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 						Font font2=g.GetFont(null);
 						int fontsize2=font2.GetSize();
-						int img=0;
+						int dy=0;
 						if(En() && PartsData.IsRoadType(name))
 						{
 							Lib.SetFontSize(g,font2,10);
-							img=2;
+							dy=2;
 						}
-						g.DrawString(name,list2[0],tmpy2+img);
+						g.DrawString(name,area[0],tmpy2+dy);
 						//数値位置が変わる場合があるので、その対策
-						int syoukouX=g.GetFont(null).StringWidth(name)+
+						int width=g.GetFont(null).StringWidth(name)+
 							StringEx.Length(JString.ValueOf(value))*6;
 						if(value>0)
 						{
-							syoukouX+=6;
+							width+=6;
 						}
-						if(syoukouX>list2[1]-list2[0])
+						if(width>area[1]-area[0])
 						{
-							list2[1]=list2[0]+syoukouX;
+							area[1]=area[0]+width;
 						}
 						Lib.SetFontSize(g,font2,fontsize2);
 						g.SetColor(Graphics.GetColorOfRGB(30,30,30));
@@ -1037,7 +1037,7 @@ namespace form
 								g.SetColor(Graphics.GetColorOfRGB(255,0,0));
 							}
 						}
-						g.DrawString(JString.ValueOf(value),list2[1],tmpy2,4);
+						g.DrawString(JString.ValueOf(value),area[1],tmpy2,4);
 					}
 					if(StringEx.Length(data.explain_)>0&&list.Size()<=3)
 					{
@@ -1094,22 +1094,22 @@ namespace form
 					g.DrawString(CarData.STATUSNAME2[status],barLeft+(barLeft2-barLeft)/2+1,tmpy2,2);
 					DrawTuneGauge(g,barLeft2+4,barRight-2,tmpy2,
 						data.tuneCount_[i],data.tuneMax_,i==select_);
-					int img2=data.GetTuneResearch(i);
+					int research=data.GetTuneResearch(i);
 					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-					if(img2==-1)
+					if(research==-1)
 					{
 						apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,58);
 					}else
 					{
-						int img=44;
-						if(img2>0)
+						int numSeb=44;
+						if(research>0)
 						{
-							if(apdat_.save_.ints[22]<img2)
+							if(apdat_.save_.ints[22]<research)
 							{
-								img=63;
+								numSeb=63;
 							}
 						}
-						apdat_.DrawNumImage(g,img,img2,barRight2-5,tmpy2,0,4);
+						apdat_.DrawNumImage(g,numSeb,research,barRight2-5,tmpy2,0,4);
 					}
 				}
 				g.SetColor(Graphics.GetColorOfRGB(200,200,200));
@@ -1128,22 +1128,22 @@ namespace form
 				tmpy1=box[WNDRET_BOX_BOTTOM]-22-17;
 				for(int i=0;i<4;i++)
 				{
-					int[] list2=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+60,box[WNDRET_BOX_RIGHT]-10,10,
+					int[] area=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+60,box[WNDRET_BOX_RIGHT]-10,10,
 						i%2,2);
 					int tmpy2=tmpy1+((int)(i/2))*17;
 					int status=CarData.TUNESTATUS[i];
 					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
-					g.DrawString(CarData.STATUSNAME2[status],list2[0],tmpy2);
-					int img=0;
+					g.DrawString(CarData.STATUSNAME2[status],area[0],tmpy2);
+					int dx=0;
 					if(En())
 					{
-						img=8;
+						dx=8;
 					}
 					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-					g.DrawString(JString.ValueOf(data.status_[status]),list2[1]-12+img,tmpy2,4);
+					g.DrawString(JString.ValueOf(data.status_[status]),area[1]-12+dx,tmpy2,4);
 					if(i==select_)
 					{
-						apdat_.resCom_.DrawSeb(g,list2[1]-12+2+img,tmpy2+1,24,11);
+						apdat_.resCom_.DrawSeb(g,area[1]-12+2+dx,tmpy2+1,24,11);
 					}
 				}
 				apdat_.DrawCar(g,box[WNDRET_BOX_LEFT]+28,box[WNDRET_BOX_BOTTOM]-18,data,4,apdat_.teamData_[0].color_,-1,0);
