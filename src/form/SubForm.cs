@@ -447,9 +447,9 @@ namespace form
 			}
 			for (int i = 0; i < selectButtons_.Length; i++)
 			{
-				int[] a = apdat_.GetEvenlyDivisionArea(left, left + w, 0, i, selectButtons_.Length);
+				int[] area = apdat_.GetEvenlyDivisionArea(left, left + w, 0, i, selectButtons_.Length);
 				g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-				DrawCommand(g, selectButtons_[i], (a[0] + a[1]) / 2, top + h - 22, 2, i == select_, 5, i == select_, AppData.GetTouchCommandDLGSelect(i));
+				DrawCommand(g, selectButtons_[i], (area[0] + area[1]) / 2, top + h - 22, 2, i == select_, 5, i == select_, AppData.GetTouchCommandDLGSelect(i));
 			}
 		}
 
@@ -661,16 +661,16 @@ namespace form
 				bool entryEnable = true;
 				if (!BitUtil.Check(apdat_.save_.ints[6], 1) && apdat_.save_.ints[23] == -1)
 				{
-					int nums = 0;
+					int raceNum = 0;
 					for (int i = 0; i < apdat_.entryData_.Length; i++)
 					{
 						data.EntryData ed = apdat_.entryData_[i];
 						if (ed.state_ == 1 && ed.appearWeeksWait_ == 0 && ed.type_ == 0)
 						{
-							nums++;
+							raceNum++;
 						}
 					}
-					if (nums == 0)
+					if (raceNum == 0)
 					{
 						entryEnable = false;
 					}
@@ -1836,26 +1836,26 @@ namespace form
 						}
 						if (!apdat_.CheckAlreadyEvent(203) && !apdat_.CheckAlreadyEvent(256))
 						{
-							string text = string.Empty;
+							string eventArgs = string.Empty;
 							if (driverNum > 0)
 							{
-								text += MyFormBase.LT("", (long)driverNum);
+								eventArgs += MyFormBase.LT("", (long)driverNum);
 							}
 							if (mechanicNum > 0)
 							{
 								if (driverNum > 0)
 								{
-									text += MyFormBase.LT("と、");
+									eventArgs += MyFormBase.LT("と、");
 								}
-								text += MyFormBase.LT("", (long)mechanicNum);
+								eventArgs += MyFormBase.LT("", (long)mechanicNum);
 							}
 							if (arg1_ == 2 && mechanicNum == 0)
 							{
-								apdat_.ExecEvent(256, text, null);
+								apdat_.ExecEvent(256, eventArgs, null);
 							}
 							else
 							{
-								apdat_.ExecEvent(203, text, null);
+								apdat_.ExecEvent(203, eventArgs, null);
 							}
 						}
 					}
