@@ -413,7 +413,7 @@ namespace form
 						{
 							int[] area=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+10,box[WNDRET_BOX_RIGHT]-10,10,i2%columns,columns);
 							int sno=((JInteger)list.ElementAt(i2)).IntValue();
-							int sy=tmpy1+((int)(i2/columns))*16;
+							int sy=tmpy1+(i2/columns)*16;
 							if(sno==-1)
 							{
 								g.SetColor(Graphics.GetColorOfRGB(30,30,30));
@@ -822,7 +822,7 @@ namespace form
 				{
 					int status=TrainingData.TRAINING_TO_STATUS[i];
 					int[] area=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+2,box[WNDRET_BOX_RIGHT],5,i%3,3);
-					int sy=tmpy1+(int)(i/3)*16;
+					int sy=tmpy1+(i/3)*16;
 					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					Font font2=g.GetFont(null);
 					int fontsize2=font2.GetSize();
@@ -997,7 +997,7 @@ namespace form
 						int[] area=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+10,
 							box[WNDRET_BOX_RIGHT]-10,10,i2%columns,columns);
 						int sno=((JInteger)list.ElementAt(i2)).IntValue();
-						tmpy2=tmpy1+(int)(i2/columns)*17;
+						tmpy2=tmpy1+(i2/columns)*17;
 						if(i2==columns-1 && list.Size()>=5)
 						{
 							tmpy2+=17;
@@ -1130,7 +1130,7 @@ namespace form
 				{
 					int[] area=apdat_.GetEvenlyDivisionArea(box[WNDRET_BOX_LEFT]+60,box[WNDRET_BOX_RIGHT]-10,10,
 						i%2,2);
-					int tmpy2=tmpy1+((int)(i/2))*17;
+					int tmpy2=tmpy1+(i/2)*17;
 					int status=CarData.TUNESTATUS[i];
 					g.SetColor(Graphics.GetColorOfRGB(60,100,200));
 					g.DrawString(CarData.STATUSNAME2[status],area[0],tmpy2);
