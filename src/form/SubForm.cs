@@ -1839,7 +1839,7 @@ namespace form
 							string eventArgs = string.Empty;
 							if (driverNum > 0)
 							{
-								eventArgs += MyFormBase.LT("", (long)driverNum);
+								eventArgs += MyFormBase.LT("", driverNum);
 							}
 							if (mechanicNum > 0)
 							{
@@ -1847,7 +1847,7 @@ namespace form
 								{
 									eventArgs += MyFormBase.LT("と、");
 								}
-								eventArgs += MyFormBase.LT("", (long)mechanicNum);
+								eventArgs += MyFormBase.LT("", mechanicNum);
 							}
 							if (arg1_ == 2 && mechanicNum == 0)
 							{
