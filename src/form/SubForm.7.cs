@@ -151,7 +151,7 @@ namespace form
 				apdat_.DrawResident(g,170,tmpy1+dispy);
 				tmpy1=box[WNDRET_BOX_BOTTOM]-17-12-8;
 				int free=apdat_.save_.ints[34]-apdat_.sponsors_.Size();
-				int size=apdat_.sponsors_.Size();
+				int sponsorNum=apdat_.sponsors_.Size();
 				//ｽﾎﾟﾝｻｰ料を表示
 				int sum=0;
 				for(int i=0;i<apdat_.sponsors_.Size();i++)
@@ -160,7 +160,7 @@ namespace form
 					sum+=apdat_.sponsorData_[sid].GetBasePay();
 				}
 				g.SetColor(Graphics.GetColorOfRGB(60,100,200));
-				g.DrawString(LT("<0>",size),tmpx1,tmpy1+(En()?0:-26));
+				g.DrawString(LT("<0>",sponsorNum),tmpx1,tmpy1+(En()?0:-26));
 				g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 				AppData.AddTouchCommandMargin(20,0,20,0);
 				DrawCommand(g,YEN("万",sum),box[WNDRET_BOX_RIGHT]-10,tmpy1+(En()?0:-10),4,select_==0,select_==0,
@@ -528,10 +528,10 @@ namespace form
 					{
 						img=19;
 					}
-					int limit=AppData.BODY_PARAMS[img][1];
+					int speed=AppData.BODY_PARAMS[img][1];
 					int max=apdat_.resBody_.seb[img].GetMaxFrame();
-					frame=(1+frame_/limit)%max;
-					int stop=max*limit;
+					frame=(1+frame_/speed)%max;
+					int stop=max*speed;
 					if(stop>40)
 					{
 						stop=50/stop*stop;
