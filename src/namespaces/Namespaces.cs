@@ -21,7 +21,6 @@ namespace Assets.Scripts.data.service { internal static class NamespaceMarker {}
 namespace Belmelor.DBManager { internal static class NamespaceMarker {} }
 namespace Belmelor.ThirdParty { internal static class NamespaceMarker {} }
 namespace game.battle { internal static class NamespaceMarker {} }
-namespace system.form { internal static class NamespaceMarker {} }
 namespace app { internal static class NamespaceMarker {} }
 namespace com { internal static class NamespaceMarker {} }
 namespace GameFix { internal static class NamespaceMarker {} }
