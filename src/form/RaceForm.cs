@@ -781,7 +781,7 @@ namespace form
 		/// <summary>Places with driver (else team) and time, the player's in red; the prize and research data.</summary>
 		private void DrawResult(Graphics g)
 		{
-			int[] w = DrawWindow(g, 218, 186, LT("<0> 結果", cd_.name_), 8, 8, 21, SubForm.TYPE_TAKEWINDOW, WNDFLAG_BOX);
+			int[] w = DrawWindow(g, 218, 186, LT("<0> 結果", cd_.name_), 8, 8, 21, 80, WNDFLAG_BOX);
 			int y = w[WNDRET_BOX_TOP] + 6;
 			for (int k = 0; k < order_.Length && k < 8; k++, y += 16)
 			{
