@@ -11,7 +11,7 @@ namespace form
     ////////////////////////////////////////////////////////////////////////////////////////////////////
     public class RankForm : MyFormBase
     {
-        public RankForm() : base(4)
+        public RankForm() : base(AppData.FORMID_RANK)
         {
         }
 
@@ -107,9 +107,9 @@ namespace form
 
             //----------------------------------------------------------------
             if (state_ == STATE_TOP) {
-                if (canvas_.CheckKeyRepeat(65536)) {
+                if (canvas_.CheckKeyRepeat(Key.LEFT)) {
                     page_ = (page_ - 1 + 2) % 2;
-                } else if (canvas_.CheckKeyRepeat(262144)) {
+                } else if (canvas_.CheckKeyRepeat(Key.RIGHT)) {
                     page_ = (page_ + 1) % 2;
                 } else if (apdat_.IsPushSoftLabel(3)) {
                     return formMan_.Pop();
