@@ -150,14 +150,14 @@ namespace form
                 GameView.AddTouch(g, 1, 44 - (frame_ % 20) / 5, 42, apdat_.resCom_.seb[5], 3, 16);
                 GameView.AddTouch(g, 1, 193 + (frame_ % 20) / 5, 42, apdat_.resCom_.seb[5], 1, 18);
 
-                string str = "最高クリアポイント";
+                string title = "最高クリアポイント";
                 if (page_ == 1) {
-                    str = LT("最高収益", 13L);
+                    title = LT("最高収益", 13L);
                 }
 
                 int ofsLY = -9;
                 g.SetColor(Graphics.GetColorOfRGB(0x3C, 0x64, 0xC8));
-                g.DrawString(str, 120 - (font.StringWidthF(str) / 2f), 68 + ofsLY);
+                g.DrawString(title, 120 - (font.StringWidthF(title) / 2f), 68 + ofsLY);
 
                 //sticker
                 ofsLY = 72 + 4;
@@ -171,12 +171,12 @@ namespace form
                 if (!name.Equals(AppData.defSysSaveS_[page_])) {
                     //リネーム済み
                     Human mycar = myCar_;
-                    CarData data = mycar.GetCarData();
+                    CarData carData = mycar.GetCarData();
 
                     int ofsX = 120 + AppData.RoundFloat(mycar.x_ - myCar_.x_);
                     int ofsY = 180 + AppData.RoundFloat(mycar.y_) - 20 - 8;
                     try {
-                        if (!noCar_) apdat_.DrawCar(g, ofsX, ofsY, data, 4, mycar.color_, mycar.driver_, frame_, data.tireResource_);
+                        if (!noCar_) apdat_.DrawCar(g, ofsX, ofsY, carData, 4, mycar.color_, mycar.driver_, frame_, carData.tireResource_);
                     }
                     catch (System.Exception) {
                         //人材不足
@@ -230,9 +230,9 @@ namespace form
             int[] param = softLabels_[state_];
             if (param == null) return;
 
-            int right = param[0];
-            int left = param[1];
-            SetSoftLabel(AppData.softLabels_[right], AppData.softLabels_[left], null, null);
+            int left = param[0];
+            int right = param[1];
+            SetSoftLabel(AppData.softLabels_[left], AppData.softLabels_[right], null, null);
         }
 
         private int state_;
