@@ -50,7 +50,7 @@ namespace form
 		{
 			base.PreUpdate();
 			FormBase topForm = this.GetTopForm();
-			if (topForm.GetId() == 5)
+			if (topForm.GetId() == AppData.FORMID_SUB)
 			{
 				SubForm subForm = (SubForm)topForm;
 				// Sets wait_ = 5 when the same type-0 sub form is still on top but its character
