@@ -68,15 +68,15 @@ namespace form
 		protected override void Updated()
 		{
 			AppData appData = AppData.GetInstance();
-			int num = this.tagFps_;
+			int targetFps = this.tagFps_;
 			// When DEBUG_SLOW is on and key 1024 is held, the target drops to 1 fps, so each frame
 			// waits 1000 ms.
 			if (Config.DEBUG_SLOW && Canvas.GetInstance().CheckKeyState(1024L))
 			{
-				num = 1;
+				targetFps = 1;
 			}
 			// Frame budget in milliseconds. The stored target of 21 gives 1000/21 = 47 ms.
-			int num2 = 1000 / num;
+			int frameBudget = 1000 / targetFps;
 			if (!this.fpsUnlimited_)
 			{
 				try
@@ -85,7 +85,7 @@ namespace form
 					SurfaceManagerBase surfaceManager = instance.GetSurfaceManager();
 					// Busy-waits until the budget has passed. The lower bound ends the wait if the
 					// clock goes backwards.
-					while (0L <= JSystem.CurrentTimeMillis() - this.oldTime_ && JSystem.CurrentTimeMillis() - this.oldTime_ < num2)
+					while (0L <= JSystem.CurrentTimeMillis() - this.oldTime_ && JSystem.CurrentTimeMillis() - this.oldTime_ < frameBudget)
 					{
 						JThread.Sleep(0L);
 						surfaceManager.CheckScreenRotation();
@@ -95,12 +95,12 @@ namespace form
 				{
 				}
 			}
-			long num3 = JSystem.CurrentTimeMillis() - this.oldTime_;
+			long elapsed = JSystem.CurrentTimeMillis() - this.oldTime_;
 			this.oldTime_ = JSystem.CurrentTimeMillis();
 			// A negative elapsed time is replaced by the full frame budget.
-			if (num3 < 0L)
+			if (elapsed < 0L)
 			{
-				num3 = (long)num2;
+				elapsed = (long)frameBudget;
 			}
 			// Once per second, the frames counted so far become fps_, with a minimum of 1.
 			if (JSystem.CurrentTimeMillis() - this.fpsTime_ >= 1000L)
@@ -119,12 +119,12 @@ namespace form
 			}
 			// Vibration states: 1 starts a 50 ms pulse and moves to 2; state 2 counts vibeTime_
 			// down by the elapsed time and returns to 0 when it runs out.
-			int num4 = this.vibeFlag_;
-			if (num4 != 1)
+			int vibeFlag = this.vibeFlag_;
+			if (vibeFlag != 1)
 			{
-				if (num4 == 2)
+				if (vibeFlag == 2)
 				{
-					this.vibeTime_ -= (int)num3;
+					this.vibeTime_ -= (int)elapsed;
 					if (this.vibeTime_ <= 0)
 					{
 						this.vibeFlag_ = 0;
