@@ -100,7 +100,7 @@ namespace form
 			// A negative elapsed time is replaced by the full frame budget.
 			if (elapsed < 0L)
 			{
-				elapsed = (long)frameBudget;
+				elapsed = frameBudget;
 			}
 			// Once per second, the frames counted so far become fps_, with a minimum of 1.
 			if (JSystem.CurrentTimeMillis() - this.fpsTime_ >= 1000L)
