@@ -81,8 +81,7 @@ namespace form
 			{
 				try
 				{
-					Canvas instance = Canvas.GetInstance();
-					SurfaceManagerBase surfaceManager = instance.GetSurfaceManager();
+					SurfaceManagerBase surfaceManager = Canvas.GetInstance().GetSurfaceManager();
 					// Busy-waits until the budget has passed. The lower bound ends the wait if the
 					// clock goes backwards.
 					while (0L <= JSystem.CurrentTimeMillis() - this.oldTime_ && JSystem.CurrentTimeMillis() - this.oldTime_ < frameBudget)
