@@ -18,15 +18,15 @@ namespace bririlin.unity.ui {
 
 		/// <summary>A seb.inf line: frames split by '|', sprites by ';', sprite fields by ','.</summary>
 		internal static Seb Parse(string line) {
-			string[] texts = line.Split('|');
-			int[][][] frames = new int[texts.Length][][];
-			for (int f = 0; f < texts.Length; f++) {
+			string[] frameTexts = line.Split('|');
+			int[][][] frames = new int[frameTexts.Length][][];
+			for (int f = 0; f < frameTexts.Length; f++) {
 				List<int[]> sprites = new List<int[]>();
-				foreach (string text in texts[f].Split(';')) {
-					if (text.Trim().Length == 0) {
+				foreach (string spriteText in frameTexts[f].Split(';')) {
+					if (spriteText.Trim().Length == 0) {
 						continue;
 					}
-					string[] fields = text.Split(',');
+					string[] fields = spriteText.Split(',');
 					int[] sprite = new int[12];
 					for (int i = 0; i < fields.Length && i < 12; i++) {
 						sprite[i] = (int)long.Parse(fields[i].Trim());
