@@ -68,7 +68,7 @@ namespace form
 		protected override void Updated()
 		{
 			AppData appData = AppData.GetInstance();
-			int targetFps = this.tagFps_;
+			int targetFps = this.targetFps_;
 			// When DEBUG_SLOW is on and key 1024 is held, the target drops to 1 fps, so each frame
 			// waits 1000 ms.
 			if (Config.DEBUG_SLOW && Canvas.GetInstance().CheckKeyState(1024L))
@@ -172,12 +172,12 @@ namespace form
 		/// </summary>
 		public void SetTargetFps(int fps)
 		{
-			this.tagFps_ = fps + 1;
+			this.targetFps_ = fps + 1;
 		}
 		
 		public int GetTargetFps()
 		{
-			return this.tagFps_ - 1;
+			return this.targetFps_ - 1;
 		}
 		
 		private long oldTime_;
@@ -186,7 +186,7 @@ namespace form
 		
 		private bool fpsUnlimited_;
 		
-		private int tagFps_;
+		private int targetFps_;
 		
 		private int fps_;
 		
