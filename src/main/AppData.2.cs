@@ -1187,7 +1187,7 @@ namespace main
 
         public void DrawWindow(Graphics g, int GWidth, int GHeight, int GTop, string T_S)
         {
-            DrawWindow(g, GWidth, GHeight, GTop, T_S, EVENT_SELECT_DRIVE);
+            DrawWindow(g, GWidth, GHeight, GTop, T_S, 120);
         }
         /// <summary>
         /// Draws a dialog centred on the screen, moved down by GTop, with a header bar and a title
@@ -1224,19 +1224,19 @@ namespace main
             // The outer outline is one pixel wider and two taller than the body, so it frames the
             // fill on every side.
             g.DrawRect(X_T - 1, Y_T - 2, (GWidth + 1), (GHeight + 2));
-            g.SetColor(Graphics.GetColorOfRGB(EVENT_SMILE_CHAMPION, EVENT_SMILE_CHAMPION, EVENT_SMILE_CHAMPION));
+            g.SetColor(Graphics.GetColorOfRGB(245, 245, 245));
             g.FillRect(X_T, Y_T - 1, GWidth, GHeight);
-            g.SetColor(Graphics.GetColorOfRGB(RESCOM_SEB_NUM24, RESCOM_SEB_NUM24, RESCOM_SEB_NUM24));
+            g.SetColor(Graphics.GetColorOfRGB(57, 57, 57));
             // The header bar is 17 pixels tall; the right shadow below starts at Y_T + 18 to leave
             // it clear.
             g.DrawRect(X_T, Y_T - 1, (GWidth - 1), 17);
             this.DrawSeb(g, X_T + 1, Y_T, this.resCom_.seb[6], this.resCom_.img, 0, 1000, 1000, GWidth - 2, -1/*clp*/);
-            g.SetColor(Graphics.GetColorOfRGB(EVENT_ENTRY_NG2, EVENT_ENTRY_NG2, EVENT_ENTRY_NG2));
+            g.SetColor(Graphics.GetColorOfRGB(222, 222, 222));
             // One-pixel shadow lines along the bottom and right edges.
             g.FillRect(X_T + 1, Y_T - 1 + GHeight, GWidth - 1, 1);
             g.FillRect(X_T + GWidth - 1, Y_T + 18, 1, GHeight - 18 - 1);
 
-            g.SetColor(Graphics.GetColorOfRGB(EVENT_SMILE_CHAMPION, EVENT_FIRST_RACE_CHAMP, EVENT_FIRST_SPONSOR_FULL));
+            g.SetColor(Graphics.GetColorOfRGB(245, 255, 241));
             // The baseline works out to Y_T + 2, just inside the header bar; the title is centred
             // on center, not on the window.
             g.DrawString(T_S, center - font.StringWidth(T_S) / 2, SCREEN_HEIGHT / 2 - GHeight / 2 - 1 + GTop + 3);
@@ -1261,9 +1261,9 @@ namespace main
             // negative.
             int GWidth = BoxX2 - BoxX1;
             int GHeight = BoxY2 - BoxY1;
-            g.SetColor(Graphics.GetColorOfRGB(EVENT_FIRST_RACE_CHAMP, EVENT_FIRST_RACE_CHAMP, EVENT_FIRST_RACE_CHAMP));
+            g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
             g.FillRect(BoxX1, BoxY1, GWidth, GHeight);
-            g.SetColor(Graphics.GetColorOfRGB(EVENT_OFFERLIST_EXPL2, EVENT_OFFERLIST_EXPL2, EVENT_OFFERLIST_EXPL2));
+            g.SetColor(Graphics.GetColorOfRGB(204, 204, 204));
             // Outer line, then a grey line one pixel inside it, giving a two-tone border.
             g.DrawRect(BoxX1, BoxY1, GWidth - 1, GHeight - 1);
             g.SetColor(Graphics.GetColorOfRGB(153, 153, 153));
