@@ -457,7 +457,7 @@ public partial class AppData {
                 // 描画
                 bool renderMode = false;
                 if ((sprites[i][10] != 0) && (g.GetRenderModeOperator() == 0)
-                    && (g.GetRenderModeSrcRatio() == EVENT_FIRST_RACE_CHAMP)) {
+                    && (g.GetRenderModeSrcRatio() == 255)) {
                     renderMode = true;
                 }
                 int alpha;
@@ -466,13 +466,13 @@ public partial class AppData {
                     alpha = (int)((sprites[i][11] & 0xFF000000L) >> 24) & 0xFF;
                     if(sprites[i][10] == 1) {
                         g.PushRenderMode(1, 
-                                alpha, EVENT_FIRST_RACE_CHAMP - alpha);
+                                alpha, 255 - alpha);
                     }else if(sprites[i][10] == 2) {
                         g.PushRenderMode(1, 
-                                alpha, EVENT_FIRST_RACE_CHAMP);
+                                alpha, 255);
                     }else if(sprites[i][10] == 3) {
                         g.PushRenderMode(2,
-                               alpha, EVENT_FIRST_RACE_CHAMP);
+                               alpha, 255);
                     } 
                 }
                 int width = sprites[i][2];
