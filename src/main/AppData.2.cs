@@ -227,13 +227,13 @@ namespace main
                 for (int i = 0; i < this.popupScriptBuffer_.Size(); ++i)
                 {
                     this.saveLine_ = 3;
-                    object[] o = (object[])this.popupScriptBuffer_.ElementAt(i);
+                    object[] entry = (object[])this.popupScriptBuffer_.ElementAt(i);
 
                     this.saveLine_ = 4;
 
-                    int[] evt = (int[])o[0];
-                    int mod = ((Integer)o[1]).IntValue();
-                    string dir = (string)o[2];
+                    int[] evt = (int[])entry[0];
+                    int mod = ((Integer)entry[1]).IntValue();
+                    string dir = (string)entry[2];
 
                     this.saveLine_ = 5;
 
@@ -390,9 +390,9 @@ namespace main
                 StreamUtil.WriteByte(bout, (sbyte)this.sponsors_.Size());
                 for (int i = 0; i < this.sponsors_.Size(); ++i)
                 {
-                    int T = ((Integer)this.sponsors_.ElementAt(i)).IntValue();
+                    int sponsorId = ((Integer)this.sponsors_.ElementAt(i)).IntValue();
 
-                    StreamUtil.WriteInt(bout, T);
+                    StreamUtil.WriteInt(bout, sponsorId);
                 }
                 this.save_.bins[20] = bout.ToByteArray();
                 bout.Close();
@@ -577,9 +577,9 @@ namespace main
                 {
                     // The summary shows one car and one driver picked at random, so two saves of
                     // the same state can show different pictures.
-                    Car rc = (Car)cars.ElementAt(Random(cars.Size()));
-                    this.sysSave_.ints[12] = rc.base_;
-                    this.sysSave_.ints[14] = rc.color_;
+                    Car car = (Car)cars.ElementAt(Random(cars.Size()));
+                    this.sysSave_.ints[12] = car.base_;
+                    this.sysSave_.ints[14] = car.color_;
                 }
 
                 this.sysSave_.ints[13] = -1;
@@ -634,7 +634,7 @@ namespace main
             sysSave_.ints[10] = slot;
             SaveSystem();
 
-            int a = 0, point = 0;
+            int count = 0, point = 0;
 
             try
             {
@@ -659,8 +659,8 @@ namespace main
                 if (this.save_.bins[18].Length > 0)
                 {
                     bi = new java.io.ByteArrayInputStream(this.save_.bins[18]);
-                    a = StreamUtil.ReadInt(bi);
-                    for (int i = 0; i < a; ++i)
+                    count = StreamUtil.ReadInt(bi);
+                    for (int i = 0; i < count; ++i)
                     {
                         this.strTable_.AddElement(StreamUtil.ReadString(bi));
                     }
@@ -670,8 +670,8 @@ namespace main
                 point = 3;
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[5]);
                 this.popupScriptBuffer_ = new java.util.Vector();
-                a = StreamUtil.ReadInt(bi);
-                for (int i = 0; i < a; ++i)
+                count = StreamUtil.ReadInt(bi);
+                for (int i = 0; i < count; ++i)
                 {
                     int[] evt = new int[StreamUtil.ReadByte(bi)];
                     for (int j = 0; j < evt.Length; ++j)
@@ -732,9 +732,9 @@ namespace main
                 // eventNum_ takes its size from the current event table. Extra saved counters are
                 // dropped and missing ones stay 0.
                 eventNum_ = new int[this.eventData_.Length];
-                a = this.save_.pros[0].ints.Length;
-                if (a > eventNum_.Length) { a = eventNum_.Length; }
-                java.lang.JSystem.Arraycopy(save_.pros[0].ints, 0, eventNum_, 0, a);
+                count = this.save_.pros[0].ints.Length;
+                if (count > eventNum_.Length) { count = eventNum_.Length; }
+                java.lang.JSystem.Arraycopy(save_.pros[0].ints, 0, eventNum_, 0, count);
 
                 point = 9;
 
@@ -742,8 +742,8 @@ namespace main
                 this.delayEvents_ = new java.util.Vector();
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[0]);
-                a = StreamUtil.ReadInt(bi);
-                for (int i = 0; i < a; ++i)
+                count = StreamUtil.ReadInt(bi);
+                for (int i = 0; i < count; ++i)
                 {
                     DelayEvent e = new DelayEvent();
                     e.Deserialize(bi);
@@ -812,9 +812,9 @@ namespace main
                 // Reads the saved count but deserializes only as many as the current table holds.
                 // Records past that are left unread, which is harmless because each block has its
                 // own stream. Shorter saves leave the remaining entries at their NewData defaults.
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.circuitData_.Length)
                     {
@@ -829,9 +829,9 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[9]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.entryData_.Length)
                     {
@@ -846,9 +846,9 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[10]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.sponsorData_.Length)
                     {
@@ -866,13 +866,13 @@ namespace main
 
                 this.sponsors_ = new java.util.Vector();
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
-                    int T = StreamUtil.ReadInt(bi);
+                    int sponsorId = StreamUtil.ReadInt(bi);
 
-                    sponsors_.AddElement(new Integer(T));
+                    sponsors_.AddElement(new Integer(sponsorId));
                 }
                 bi.Close();
 
@@ -881,9 +881,9 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[6]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.teamData_.Length)
                     {
@@ -898,11 +898,11 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[7]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
                 // Unlike the fixed tables, groups_ is sized from the save and recreated, so the
                 // saved count replaces the current one.
-                this.groups_ = new Group[a];
+                this.groups_ = new Group[count];
                 for (int i = 0; i < this.groups_.Length; ++i)
                 {
                     this.groups_[i] = new Group(i);
@@ -917,9 +917,9 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[11]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.carData_.Length)
                     {
@@ -934,9 +934,9 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[12]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.driveData_.Length)
                     {
@@ -952,9 +952,9 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[13]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.itemData_.Length)
                     {
@@ -969,9 +969,9 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[17]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.trainingData_.Length)
                     {
@@ -986,9 +986,9 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[19]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.partsTypeData_.Length)
                     {
@@ -1003,9 +1003,9 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[14]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
-                for (int i = 0; i < a; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     if (i < this.partsData_.Length)
                     {
@@ -1020,15 +1020,15 @@ namespace main
 
                 bi = new java.io.ByteArrayInputStream(this.save_.bins[16]);
 
-                a = StreamUtil.ReadByte(bi);
+                count = StreamUtil.ReadByte(bi);
 
                 // The garage is also sized from the save; a false flag leaves that slot null.
-                this.garage_ = new Car[a];
+                this.garage_ = new Car[count];
                 for (int i = 0; i < this.garage_.Length; ++i)
                 {
-                    bool bck = StreamUtil.ReadBoolean(bi);
+                    bool hasCar = StreamUtil.ReadBoolean(bi);
 
-                    if (bck)
+                    if (hasCar)
                     {
                         this.garage_[i] = new Car(0);
                         this.garage_[i].Deserialize(bi);
@@ -1067,18 +1067,18 @@ namespace main
 
                 if (Config.DEBUG)
                 {
-                    a = 0;
+                    count = 0;
                     for (int i = 0; i < this.sponsorData_.Length; ++i)
                     {
                         // Debug-only: when at most two sponsors are in state 1 or 2, all bonusGet_
                         // flags are cleared.
                         if (this.sponsorData_[i].state_ == 1 || this.sponsorData_[i].state_ == 2)
                         {
-                            ++a;
+                            ++count;
                         }
                     }
 
-                    if (a <= 2)
+                    if (count <= 2)
                     {
                         for (int i = 0; i < this.sponsorData_.Length; ++i)
                         {
@@ -1185,95 +1185,95 @@ namespace main
         // 画面をつくる
 
 
-        public void DrawWindow(Graphics g, int GWidth, int GHeight, int GTop, string T_S)
+        public void DrawWindow(Graphics g, int width, int height, int offsetY, string title)
         {
-            DrawWindow(g, GWidth, GHeight, GTop, T_S, 120);
+            DrawWindow(g, width, height, offsetY, title, 120);
         }
         /// <summary>
-        /// Draws a dialog centred on the screen, moved down by GTop, with a header bar and a title
-        /// whose horizontal centre is center. For example, a 240-wide screen and GWidth 200 give a
+        /// Draws a dialog centred on the screen, moved down by offsetY, with a header bar and a title
+        /// whose horizontal centre is center. For example, a 240-wide screen and width 200 give a
         /// left edge at 20.
         /// </summary>
-        public void DrawWindow(Graphics g, int GWidth, int GHeight, int GTop, string T_S, int center)
+        public void DrawWindow(Graphics g, int width, int height, int offsetY, string title, int center)
         {
-            T_S = Language.TranslateSoftLabel(T_S);
+            title = Language.TranslateSoftLabel(title);
             // Only the part before the last space is translated and the rest is kept as written. A
             // title with no space is used as returned by TranslateSoftLabel.
-            int mappos = T_S.LastIndexOf(' ');
-            if (mappos != -1)
+            int lastSpace = title.LastIndexOf(' ');
+            if (lastSpace != -1)
             {
                 // Debug output that fires only for titles containing that heading.
-                string mapstr = java.lang.StringEx.SubstringJ(T_S, 0, mappos);
-                if (T_S.IndexOf("投資計画書") != -1)
-                { Log.Info(mapstr, null); }
+                string prefix = java.lang.StringEx.SubstringJ(title, 0, lastSpace);
+                if (title.IndexOf("投資計画書") != -1)
+                { Log.Info(prefix, null); }
 
-                string changedstr = Language.TranslateText(mapstr, true);
-                if (mapstr != changedstr)
+                string translated = Language.TranslateText(prefix, true);
+                if (prefix != translated)
                 {
-                    T_S = changedstr + java.lang.StringEx.SubstringJ(T_S, mappos);
+                    title = translated + java.lang.StringEx.SubstringJ(title, lastSpace);
                 }
             }
             Font font = g.GetFont(null);
 
-            int SCREEN_WIDTH = cfg.MyConfig.SCREEN_WIDTH;
-            int SCREEN_HEIGHT = cfg.MyConfig.SCREEN_HEIGHT;
+            int screenWidth = cfg.MyConfig.SCREEN_WIDTH;
+            int screenHeight = cfg.MyConfig.SCREEN_HEIGHT;
 
-            int X_T = SCREEN_WIDTH / 2 - GWidth / 2;
-            int Y_T = SCREEN_HEIGHT / 2 - GHeight / 2 + GTop;
+            int left = screenWidth / 2 - width / 2;
+            int top = screenHeight / 2 - height / 2 + offsetY;
             g.SetColor(Graphics.GetColorOfRGB(28, 28, 28));
             // The outer outline is one pixel wider and two taller than the body, so it frames the
             // fill on every side.
-            g.DrawRect(X_T - 1, Y_T - 2, (GWidth + 1), (GHeight + 2));
+            g.DrawRect(left - 1, top - 2, (width + 1), (height + 2));
             g.SetColor(Graphics.GetColorOfRGB(245, 245, 245));
-            g.FillRect(X_T, Y_T - 1, GWidth, GHeight);
+            g.FillRect(left, top - 1, width, height);
             g.SetColor(Graphics.GetColorOfRGB(57, 57, 57));
-            // The header bar is 17 pixels tall; the right shadow below starts at Y_T + 18 to leave
+            // The header bar is 17 pixels tall; the right shadow below starts at top + 18 to leave
             // it clear.
-            g.DrawRect(X_T, Y_T - 1, (GWidth - 1), 17);
-            this.DrawSeb(g, X_T + 1, Y_T, this.resCom_.seb[6], this.resCom_.img, 0, 1000, 1000, GWidth - 2, -1/*clp*/);
+            g.DrawRect(left, top - 1, (width - 1), 17);
+            this.DrawSeb(g, left + 1, top, this.resCom_.seb[6], this.resCom_.img, 0, 1000, 1000, width - 2, -1/*clp*/);
             g.SetColor(Graphics.GetColorOfRGB(222, 222, 222));
             // One-pixel shadow lines along the bottom and right edges.
-            g.FillRect(X_T + 1, Y_T - 1 + GHeight, GWidth - 1, 1);
-            g.FillRect(X_T + GWidth - 1, Y_T + 18, 1, GHeight - 18 - 1);
+            g.FillRect(left + 1, top - 1 + height, width - 1, 1);
+            g.FillRect(left + width - 1, top + 18, 1, height - 18 - 1);
 
             g.SetColor(Graphics.GetColorOfRGB(245, 255, 241));
-            // The baseline works out to Y_T + 2, just inside the header bar; the title is centred
+            // The baseline works out to top + 2, just inside the header bar; the title is centred
             // on center, not on the window.
-            g.DrawString(T_S, center - font.StringWidth(T_S) / 2, SCREEN_HEIGHT / 2 - GHeight / 2 - 1 + GTop + 3);
+            g.DrawString(title, center - font.StringWidth(title) / 2, screenHeight / 2 - height / 2 - 1 + offsetY + 3);
         }
 
 
         // 外ワクを書かない変形。
 
-        public void DrawBox(Graphics g, int BoxX1, int BoxY1, int BoxX2, int BoxY2)
+        public void DrawBox(Graphics g, int x1, int y1, int x2, int y2)
         {
-            DrawBox(g, BoxX1, BoxY1, BoxX2, BoxY2, 0);
+            DrawBox(g, x1, y1, x2, y2, 0);
         }
 
         /// <summary>
-        /// Fills and outlines the box from (BoxX1, BoxY1) to (BoxX2, BoxY2), then stamps corner
+        /// Fills and outlines the box from (x1, y1) to (x2, y2), then stamps corner
         /// frames. head picks the first of four consecutive frames, used clockwise from top-left.
         /// </summary>
-        public void DrawBox(Graphics g, int BoxX1, int BoxY1, int BoxX2, int BoxY2, int head)
+        public void DrawBox(Graphics g, int x1, int y1, int x2, int y2, int head)
         {
 
-            // BoxX2 and BoxY2 must be larger than BoxX1 and BoxY1, or the width and height go
+            // x2 and y2 must be larger than x1 and y1, or the width and height go
             // negative.
-            int GWidth = BoxX2 - BoxX1;
-            int GHeight = BoxY2 - BoxY1;
+            int width = x2 - x1;
+            int height = y2 - y1;
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-            g.FillRect(BoxX1, BoxY1, GWidth, GHeight);
+            g.FillRect(x1, y1, width, height);
             g.SetColor(Graphics.GetColorOfRGB(204, 204, 204));
             // Outer line, then a grey line one pixel inside it, giving a two-tone border.
-            g.DrawRect(BoxX1, BoxY1, GWidth - 1, GHeight - 1);
+            g.DrawRect(x1, y1, width - 1, height - 1);
             g.SetColor(Graphics.GetColorOfRGB(153, 153, 153));
-            g.DrawRect(BoxX1 + 1, BoxY1 + 1, (GWidth - 2) - 1, (GHeight - 2) - 1);
+            g.DrawRect(x1 + 1, y1 + 1, (width - 2) - 1, (height - 2) - 1);
             // エッジを書き入れます
 
-            this.resCom_.seb[2].DrawFrame(g, BoxX1, BoxY1, this.resCom_.img, head + 0, -1/*clp*/);
-            this.resCom_.seb[2].DrawFrame(g, BoxX2, BoxY1, this.resCom_.img, head + 1, -1/*clp*/);
-            this.resCom_.seb[2].DrawFrame(g, BoxX2, BoxY2, this.resCom_.img, head + 2, -1/*clp*/);
-            this.resCom_.seb[2].DrawFrame(g, BoxX1, BoxY2, this.resCom_.img, head + 3, -1/*clp*/);
+            this.resCom_.seb[2].DrawFrame(g, x1, y1, this.resCom_.img, head + 0, -1/*clp*/);
+            this.resCom_.seb[2].DrawFrame(g, x2, y1, this.resCom_.img, head + 1, -1/*clp*/);
+            this.resCom_.seb[2].DrawFrame(g, x2, y2, this.resCom_.img, head + 2, -1/*clp*/);
+            this.resCom_.seb[2].DrawFrame(g, x1, y2, this.resCom_.img, head + 3, -1/*clp*/);
         }
 
 
