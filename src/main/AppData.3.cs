@@ -178,21 +178,21 @@ public partial class AppData {
         if (w1000 <= 0 || h1000 <= 0) {
             return right;
         }
-        int[][] a = seb.GetSprites(frame);
-        for (int i = 0; i < a.Length; i++) {
-            if (a[i][1] < 0) {
+        int[][] sprites = seb.GetSprites(frame);
+        for (int i = 0; i < sprites.Length; i++) {
+            if (sprites[i][1] < 0) {
                 continue;
             }
             int w = maxWidth;
             int h = maxHeight;
             // A max size of -1 means the sprite's own cell size is used.
             if (w == -1) {
-                w = a[i][4];
+                w = sprites[i][4];
             }
             if (h == -1) {
-                h = a[i][5];
+                h = sprites[i][5];
             }
-            Image img = imgs[a[i][1]];
+            Image img = imgs[sprites[i][1]];
             // The per-mille value cuts the source rectangle rather than scaling the image, so a
             // bar shows only its leading part. Example: w = 50 and w1000 = 500 gives 49 * 500 /
             // 1000 + 1 = 25, and w1000 = 1000 gives exactly 50. Any non-zero value draws at least
@@ -205,11 +205,11 @@ public partial class AppData {
             if (h1000 > 0) {
                 sh += 1;
             }
-            g.DrawImage(img, x + a[i][6], y + a[i][7], a[i][2], a[i][3], sw, sh);
+            g.DrawImage(img, x + sprites[i][6], y + sprites[i][7], sprites[i][2], sprites[i][3], sw, sh);
             
             // This returns the furthest right edge reached by any drawn sprite. If every sprite is
             // skipped, it returns x.
-            int r = x + a[i][6] + w * w1000 / 1000;
+            int r = x + sprites[i][6] + w * w1000 / 1000;
             if (right < r) {
                 right = r;
             }
@@ -229,19 +229,19 @@ public partial class AppData {
      */
     public void DrawSebU(Graphics g, int x, int y, Seb seb, Image[] imgs,
             int frame, int ucnt) {
-        int[][] a = seb.GetSprites(frame);
-        for (int i = 0; i < a.Length; i++) {
-            Image h = imgs[a[i][1]];	// image
+        int[][] sprites = seb.GetSprites(frame);
+        for (int i = 0; i < sprites.Length; i++) {
+            Image img = imgs[sprites[i][1]];	// image
             // ucnt picks the cell ucnt widths to the right of the base cell on the same sheet. If
             // that cell would reach or pass the image's right edge, the base cell is drawn
             // instead. With source x 0, width 16 and a 64-pixel sheet, ucnt 0 to 2 select cells
             // and ucnt 3 falls back.
-            if (a[i][2] + ucnt * a[i][4] + a[i][4] < h.GetWidth()) {
-                g.DrawImage(h, x + a[i][6], y + a[i][7], a[i][2] + ucnt * a[i][4], //ucnt分足した位置から
-                        a[i][3], a[i][4], a[i][5]);	//width分を取得し描画する
+            if (sprites[i][2] + ucnt * sprites[i][4] + sprites[i][4] < img.GetWidth()) {
+                g.DrawImage(img, x + sprites[i][6], y + sprites[i][7], sprites[i][2] + ucnt * sprites[i][4], //ucnt分足した位置から
+                        sprites[i][3], sprites[i][4], sprites[i][5]);	//width分を取得し描画する
             } else {
-                g.DrawImage(h, x + a[i][6], y + a[i][7], a[i][2], a[i][3],
-                            a[i][4], a[i][5]);
+                g.DrawImage(img, x + sprites[i][6], y + sprites[i][7], sprites[i][2], sprites[i][3],
+                            sprites[i][4], sprites[i][5]);
             }
         }
     }
@@ -259,16 +259,16 @@ public partial class AppData {
      */
     public void DrawSebU(Graphics g, int x, int y, Seb seb, Image[] imgs,
             int frame, int layer, int ucnt) {
-        int[] a = seb.GetSprite(frame, layer);		//指定レイヤのスプライトを取得
+        int[] sprite = seb.GetSprite(frame, layer);		//指定レイヤのスプライトを取得
         
-        Image h = imgs[a[1]];// image
+        Image img = imgs[sprite[1]];// image
         
-        if (a[2] + ucnt * a[4] + a[4] < h.GetWidth()) {
-            g.DrawImage(h, x + a[6], y + a[7], a[2] + ucnt * a[4], //ucnt分足した位置から
-                    a[3], a[4], a[5]);	//width分を取得し描画する
+        if (sprite[2] + ucnt * sprite[4] + sprite[4] < img.GetWidth()) {
+            g.DrawImage(img, x + sprite[6], y + sprite[7], sprite[2] + ucnt * sprite[4], //ucnt分足した位置から
+                    sprite[3], sprite[4], sprite[5]);	//width分を取得し描画する
         } else {
-            g.DrawImage(h, x + a[6], y + a[7], a[2], a[3],
-                    a[4], a[5]);
+            g.DrawImage(img, x + sprite[6], y + sprite[7], sprite[2], sprite[3],
+                    sprite[4], sprite[5]);
         }
     }
 
@@ -285,17 +285,17 @@ public partial class AppData {
      */
     public void DrawSebV(Graphics g, int x, int y, Seb seb, Image[] imgs,
             int frame, int vcnt) {
-        int[][] a = seb.GetSprites(frame);
-        for (int i = 0; i < a.Length; i++) {
-            Image h = imgs[a[i][1]];//image
+        int[][] sprites = seb.GetSprites(frame);
+        for (int i = 0; i < sprites.Length; i++) {
+            Image img = imgs[sprites[i][1]];//image
             // This is the vertical form of DrawSebU: cells are stacked downward, and the code
             // falls back to the base cell when the shifted cell reaches the image height.
-            if (a[i][3] + vcnt * a[i][5] + a[i][5] < h.GetHeight()) {
-                g.DrawImage(h, x + a[i][6], y + a[i][7], a[i][2],
-                        a[i][3] + vcnt * a[i][5], a[i][4], a[i][5]);
+            if (sprites[i][3] + vcnt * sprites[i][5] + sprites[i][5] < img.GetHeight()) {
+                g.DrawImage(img, x + sprites[i][6], y + sprites[i][7], sprites[i][2],
+                        sprites[i][3] + vcnt * sprites[i][5], sprites[i][4], sprites[i][5]);
             } else {
-                g.DrawImage(h, x + a[i][6], y + a[i][7], a[i][2], a[i][3], a[i][4],
-                        a[i][5]);
+                g.DrawImage(img, x + sprites[i][6], y + sprites[i][7], sprites[i][2], sprites[i][3], sprites[i][4],
+                        sprites[i][5]);
             }
         }
     }
@@ -312,13 +312,13 @@ public partial class AppData {
     public void DrawSeb(Graphics g, int x, int y, Seb seb, Image img, int frame) {
         // Every sprite is taken from the one image. The index only decides whether a sprite is
         // skipped.
-        int[][] a = seb.GetSprites(frame);
-        for (int i = 0; i < a.Length; i++) {
-            if (a[i][1] < 0) {
+        int[][] sprites = seb.GetSprites(frame);
+        for (int i = 0; i < sprites.Length; i++) {
+            if (sprites[i][1] < 0) {
                 continue;
             }
-            g.DrawImage(img, x + a[i][6], y + a[i][7], a[i][2], a[i][3], a[i][4],
-                    a[i][5]);
+            g.DrawImage(img, x + sprites[i][6], y + sprites[i][7], sprites[i][2], sprites[i][3], sprites[i][4],
+                    sprites[i][5]);
         }
     }
 
@@ -333,15 +333,15 @@ public partial class AppData {
      */
     public void DrawSebReverse(Graphics g, int x, int y, Seb seb, int frame,
             Image[] imgs) {
-        int[][] a = seb.GetSprites(frame);
-        for (int i = 0; i < a.Length; i++) {
-            if (a[i][1] < 0) {
+        int[][] sprites = seb.GetSprites(frame);
+        for (int i = 0; i < sprites.Length; i++) {
+            if (sprites[i][1] < 0) {
                 continue;
             }
             // The offset is mirrored about x (x - offset - width). The image itself is not flipped
             // here.
-            g.DrawImage(imgs[a[i][1]], x - a[i][6] - a[i][4], y + a[i][7],
-                    a[i][2], a[i][3], a[i][4], a[i][5]);
+            g.DrawImage(imgs[sprites[i][1]], x - sprites[i][6] - sprites[i][4], y + sprites[i][7],
+                    sprites[i][2], sprites[i][3], sprites[i][4], sprites[i][5]);
         }
     }
 
@@ -450,7 +450,7 @@ public partial class AppData {
         }
 
         if (chara >= 1000) {
-            data.CarData charaData = carData_[chara % 1000];
+            data.CarData carData = carData_[chara % 1000];
             int[][] sprites = resVehicle_.seb[sebId].GetSprites(frame);
             for (int i = 0; i < sprites.Length; i++) {
                 //--------
@@ -493,7 +493,7 @@ public partial class AppData {
                 // imgVehicle_[bodyResource_ % 100][color] is used.
                 if (index >= 100) {
                     // ベース
-                    index = charaData.bodyResource_;
+                    index = carData.bodyResource_;
                     if (index < 100) {
                         index += 10;
                         img = resVehicle_.img[index];
@@ -656,7 +656,7 @@ public partial class AppData {
             //
             bool isHumanBody = index >= 10;
             bool isHumanHead = index <= 1;
-            Image body = null;
+            Image img = null;
 
             
 
@@ -667,11 +667,11 @@ public partial class AppData {
                 index = charaData.head_;
                 if (index < 100) {
                     index = 0 + index;
-                    body = resHead_.img[index];
+                    img = resHead_.img[index];
                 } else {
                     index %= 100;
                     
-                    body = ColorImage(imgHead_, index, color, resHead_, 0);
+                    img = ColorImage(imgHead_, index, color, resHead_, 0);
                 }
                 if (headDir != -1) {
                     // With a head direction, the head sprite is replaced by the first index-0
@@ -707,18 +707,18 @@ public partial class AppData {
                 }
                 if (index < 100) {
                     index = 10 + index;
-                    body = resBody_.img[index];
+                    img = resBody_.img[index];
                 } else {
                     index %= 100;
-                    body = ColorImage(imgBody_, index, color, resBody_, 10);
+                    img = ColorImage(imgBody_, index, color, resBody_, 10);
                 }
             } else {
-                body = resBody_.img[index];
+                img = resBody_.img[index];
             }
             
             if (BitUtil.Check(flag, 2)) {
                 // 表示判定
-                g.DrawImage(body, x - x_off - sprite[4], y + y_off, width, 
+                g.DrawImage(img, x - x_off - sprite[4], y + y_off, width, 
                             height, sprite[4], sprite[5]);
                 // 帽子が見えない問題
                 if (isHumanHead && charaData.Check(8)) {
@@ -731,7 +731,7 @@ public partial class AppData {
                 if (flipmode != 0) {
                     g.SetFlipMode(flipmode );
                 }
-                g.DrawImage(body, x + x_off, y + y_off, width, height,
+                g.DrawImage(img, x + x_off, y + y_off, width, height,
                         sprite[4], sprite[5]);
                 // 帽子が見えない問題
                 if (isHumanHead && charaData.Check(8)) {
@@ -848,24 +848,24 @@ public partial class AppData {
             value = -value;
         }
 
-        string str = "" + value;
-        string comma = "";
+        string digits = "" + value;
+        string result = "";
         int len = 0;
         // A comma goes before every third digit counted from the right. 1234567 gives "1,234,567",
         // and 100 stays "100".
-        for (int i = str.Length - 1; i >= 0; i--) {
+        for (int i = digits.Length - 1; i >= 0; i--) {
             if (len > 0 && len % 3 == 0) {
-                comma = "," + comma;
+                result = "," + result;
             }
-            comma = str[i] + comma;
+            result = digits[i] + result;
             len++;
         }
 
         if (negative) {
-            comma = "-" + comma;
+            result = "-" + result;
         }
 
-        return comma;
+        return result;
     }
 
     /**
@@ -1105,10 +1105,10 @@ public partial class AppData {
         // only has its start lowered to the new start when that is smaller, so re-adding it
         // restarts its slide-in instead of stacking a copy.
         for (int i = 0; i < popupMessages_.Size(); i++) {
-            object[] obj = (object[]) popupMessages_.ElementAt(i);
-            TextLayout l = (TextLayout) obj[0];
-            if (l.GetText().Equals(msg)) {
-                int[] info = (int[]) obj[1];
+            object[] entry = (object[]) popupMessages_.ElementAt(i);
+            TextLayout queued = (TextLayout) entry[0];
+            if (queued.GetText().Equals(msg)) {
+                int[] info = (int[]) entry[1];
                 if (info[0] > start) {
                     
                     info[0] = start;
@@ -1139,9 +1139,9 @@ public partial class AppData {
     public void RemovePopupMessages(int key) {
         // This runs backwards so that removing an entry does not skip the one after it.
         for (int i = popupMessages_.Size() - 1; i >= 0; i--) {
-            object[] obj = (object[]) popupMessages_.ElementAt(i);
-            int[] arg = (int[]) obj[1];
-            if (arg[3] == key) {
+            object[] entry = (object[]) popupMessages_.ElementAt(i);
+            int[] info = (int[]) entry[1];
+            if (info[3] == key) {
                 popupMessages_.RemoveElementAt(i);
             }
         }
@@ -1172,8 +1172,8 @@ public partial class AppData {
         int y = bottom;
 
         for (int i = 0; i < popupMessages_.Size(); i++) {
-            object[] obj = (object[]) popupMessages_.ElementAt(i);
-            int[] info = (int[]) obj[1];
+            object[] entry = (object[]) popupMessages_.ElementAt(i);
+            int[] info = (int[]) entry[1];
             if (info[4] > 0) {
                 continue;
             }
@@ -1245,13 +1245,13 @@ public partial class AppData {
         // the graphics state pushed above stays balanced.
         try {
             for (int i = popupMessages_.Size() - 1; i >= 0; i--) {
-                object[] obj = (object[]) popupMessages_.ElementAt(i);
-                int[] info = (int[]) obj[1];
+                object[] entry = (object[]) popupMessages_.ElementAt(i);
+                int[] info = (int[]) entry[1];
                 if (info[4] > 0) {
                     continue;
                 }
                 int id = info[1];
-                TextLayout textLayout = (TextLayout) obj[0];
+                TextLayout textLayout = (TextLayout) entry[0];
                 if (heights[i] <= 0) {
                     continue;
                 }
@@ -1317,8 +1317,8 @@ public partial class AppData {
         // This walks backwards so that RemoveElementAt does not shift entries that have not been
         // visited yet.
         for (int i = popupMessages_.Size() - 1; i >= 0; i--) {
-            object[] obj = (object[]) popupMessages_.ElementAt(i);
-            int[] info = (int[]) obj[1];
+            object[] entry = (object[]) popupMessages_.ElementAt(i);
+            int[] info = (int[]) entry[1];
             // The wait counts down before anything else. A wait of 0 or 1 advances on the first
             // update, and a wait of 3 holds for two updates. DrawPopupMessage skips entries while
             // their wait is still above 0.
@@ -1346,10 +1346,10 @@ public partial class AppData {
         // This searches from the newest entry and returns the live entry, so changing the returned
         // array changes the queued message.
         for (int i = popupMessages_.Size() - 1; i >= 0; i--) {
-            object[] obj = (object[]) popupMessages_.ElementAt(i);
-            int[] info = (int[]) obj[1];
+            object[] entry = (object[]) popupMessages_.ElementAt(i);
+            int[] info = (int[]) entry[1];
             if (info[3] == key) {
-                return obj;
+                return entry;
             }
         }
         return null;
@@ -1372,7 +1372,7 @@ public partial class AppData {
             args = save_.strs[0];
         }
 
-        data.EventData data = eventData_[id];
+        data.EventData evt = eventData_[id];
         if (eventNum_ != null) {
             // This counts how many times each event has run. CheckAlreadyEvent reads this count.
             eventNum_[id] = ClampMax(eventNum_[id] + 1, int.MaxValue);
@@ -1380,12 +1380,12 @@ public partial class AppData {
         if (Config.PRINT) {
             // The missing script is only logged in debug builds. ExecuteScript returns null for a
             // null script, so nothing runs either way.
-            if ((((data.execsScript_) == null) || (data.execsScript_.Length == 0))) {
+            if ((((evt.execsScript_) == null) || (evt.execsScript_.Length == 0))) {
                 Log.Info("ID[" + id + "] のイベントは存在しません", (System.Exception) null);
             }
         }
 
-        return ExecuteScript(data.execsScript_, true, args, argi, 0);
+        return ExecuteScript(evt.execsScript_, true, args, argi, 0);
 
     }
 
