@@ -2647,10 +2647,10 @@ namespace main
 		public bool IsPushSoftLabel(int label, int extraKeyMask)
 		{
 			Canvas canvas = Canvas.GetInstance();
-			string text = softLabels_[label];
+			string labelText = softLabels_[label];
 			return (extraKeyMask != 0 && canvas.CheckKeyPulse(extraKeyMask))
-				|| (text.Equals(canvas.softLabels_[0]) && canvas.CheckKeyPulse(Key.SOFT1))
-				|| (text.Equals(canvas.softLabels_[1]) && canvas.CheckKeyPulse(Key.SOFT2));
+				|| (labelText.Equals(canvas.softLabels_[0]) && canvas.CheckKeyPulse(Key.SOFT1))
+				|| (labelText.Equals(canvas.softLabels_[1]) && canvas.CheckKeyPulse(Key.SOFT2));
 		}
 
 		public form.SubForm ExecEvent(int id)
@@ -2738,12 +2738,12 @@ namespace main
 		/// </summary>
 		public void DrawNumImage(Graphics g, int numSeb, long value, int x, int y, int space, int anchor)
 		{
-			string text = value.ToString();
+			string digits = value.ToString();
 			Seb seb = resCom_.seb[numSeb];
 			int width = 0;
-			for (int i = 0; i < text.Length; i++)
+			for (int i = 0; i < digits.Length; i++)
 			{
-				width += seb.GetSprite(NumFrame(text[i]), 0)[4] + space;
+				width += seb.GetSprite(NumFrame(digits[i]), 0)[4] + space;
 			}
 			if ((anchor & 2) != 0)
 			{
@@ -2753,9 +2753,9 @@ namespace main
 			{
 				x -= width;
 			}
-			for (int i = 0; i < text.Length; i++)
+			for (int i = 0; i < digits.Length; i++)
 			{
-				int frame = NumFrame(text[i]);
+				int frame = NumFrame(digits[i]);
 				resCom_.DrawSeb(g, x, y, numSeb, frame);
 				x += seb.GetSprite(frame, 0)[4] + space;
 			}
