@@ -2131,7 +2131,7 @@ namespace main
 
 		private Graphics bakTemporary_;
 
-		// ---- Members the first commit uses but did not declare ----
+		// ---- Chip packs, room scene lists, team-coloured images and shared results ----
 
 		/// <summary>Course chip packs, indexed by RESTYPE_CHIP, RESTYPE_ROAD and RESTYPE_TCHIP.</summary>
 		public ResourceManager[] resChip_ = new ResourceManager[3];
