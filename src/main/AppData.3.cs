@@ -445,7 +445,7 @@ public partial class AppData {
      */
     public void DrawHuman(Graphics g, int x, int y, int sebId, int frame,
             int chara, int flag, int headDir, int color, int tire) {
-        if (BitUtil.Check(flag, 2)) {
+        if (BitUtil.Check(flag, HUMANFLAG_REVERSE)) {
              g.SetFlipMode(1);
         }
 
@@ -512,7 +512,7 @@ public partial class AppData {
                 }
                 // When the whole figure is flipped, positions are mirrored and the per-sprite flip
                 // flags are ignored.
-                if (BitUtil.Check(flag, 2)) {
+                if (BitUtil.Check(flag, HUMANFLAG_REVERSE)) {
                     g.DrawImage(img, x - x_off - sprites[i][4], y + y_off, width,
                             height, sprites[i][4], sprites[i][5]);
                 } else {
@@ -535,7 +535,7 @@ public partial class AppData {
             }
 
             // The whole-figure flip set at the start is reset on this path too.
-            if (BitUtil.Check(flag, 2)) {
+            if (BitUtil.Check(flag, HUMANFLAG_REVERSE)) {
                 g.SetFlipMode(0);
             }
             return;
@@ -545,7 +545,7 @@ public partial class AppData {
         data.Character charaData = characters_[chara];
         
         // pepe対応
-        if (charaData.Check(8)) {
+        if (charaData.Check(data.Character.FLAG_MECHA)) {
                     // チャラ男の黒Tシャツ着てないバージョン
             if (sebId == 0) {
                 sebId = 16;
@@ -576,12 +576,12 @@ public partial class AppData {
             
         int[][] sprites = resBody_.seb[sebId].GetSprites(frame);
         
-        if (!BitUtil.Check(flag, 16)) {
+        if (!BitUtil.Check(flag, HUMANFLAG_AURA_HIDE)) {
             // オーラ描画
             int auraLevel = charaData.auraLevel_;
             // When BitUtil.Check(flag, 8) is false and an aura type is in use, the aura level
             // comes from useAuraLevel_ instead of auraLevel_.
-            if (!BitUtil.Check(flag, 8) && charaData.useAuraType_ != -1) {
+            if (!BitUtil.Check(flag, HUMANFLAG_USEAURA_HIDE) && charaData.useAuraType_ != -1) {
                 auraLevel = charaData.useAuraLevel_;
             }
             // ボディ０は描画しない　sebId=27 くるま より後ろに描画するために遅らせて描画（ＯＬはサイドミラーの前に描画しそれ以下の車には描画される）　
@@ -677,7 +677,7 @@ public partial class AppData {
                     // With a head direction, the head sprite is replaced by the first index-0
                     // sprite of seb BODY_PARAMS[sebId][2] + headDir. The x and y offsets stay
                     // those of the original sprite.
-                    int bodySebId = BODY_PARAMS[sebId][2];
+                    int bodySebId = BODY_PARAMS[sebId][BODYPARAM_DIRECT_BASE];
                     if (bodySebId != -1) {
                         int[][] bodySprites = resBody_.seb[bodySebId + headDir].GetSprites(frame);
                         for (int j = 0; j < bodySprites.Length; j++) {
@@ -697,11 +697,11 @@ public partial class AppData {
                         }
                     }
                 }
-            } else if (isHumanBody && BODY_PARAMS[sebId][0] == 0) {
+            } else if (isHumanBody && BODY_PARAMS[sebId][BODYPARAM_FIX] == 0) {
                 index = charaData.body_[0];
                 // The body slot is body_[0] unless BODY_PARAMS[sebId][4] names another slot.
                 // Values below 100 map to resBody_.img[10 + value].
-                int off = BODY_PARAMS[sebId][4];
+                int off = BODY_PARAMS[sebId][BODYPARAM_BODY];
                 if (off != -1) {
                     index = charaData.body_[off];
                 }
@@ -716,12 +716,12 @@ public partial class AppData {
                 img = resBody_.img[index];
             }
             
-            if (BitUtil.Check(flag, 2)) {
+            if (BitUtil.Check(flag, HUMANFLAG_REVERSE)) {
                 // 表示判定
                 g.DrawImage(img, x - x_off - sprite[4], y + y_off, width, 
                             height, sprite[4], sprite[5]);
                 // 帽子が見えない問題
-                if (isHumanHead && charaData.Check(8)) {
+                if (isHumanHead && charaData.Check(data.Character.FLAG_MECHA)) {
                     // The cap image is indexed by colour, so color must be within resCaps_.img.
                     g.DrawImage(resCaps_.img[color], x - x_off - sprite[4], y + y_off, width, 
                             height, sprite[4], sprite[5]);
@@ -734,7 +734,7 @@ public partial class AppData {
                 g.DrawImage(img, x + x_off, y + y_off, width, height,
                         sprite[4], sprite[5]);
                 // 帽子が見えない問題
-                if (isHumanHead && charaData.Check(8)) {
+                if (isHumanHead && charaData.Check(data.Character.FLAG_MECHA)) {
                     g.DrawImage(resCaps_.img[color], x + x_off, y + y_off, width, height, sprite[4], sprite[5]);
                 }
                 
@@ -746,7 +746,7 @@ public partial class AppData {
 
         // This resets the whole-figure flip set at the start; the vehicle path resets it before
         // its return.
-        if (BitUtil.Check(flag, 2)) {
+        if (BitUtil.Check(flag, HUMANFLAG_REVERSE)) {
             g.SetFlipMode(0);
         }
         }
@@ -1021,7 +1021,7 @@ public partial class AppData {
      * @param msg
      */
     public void AddPopupMessage(int id, string msg) {
-        AddPopupMessage(id, msg, -1, -1, 35 + 9, 0, true, -1, null);
+        AddPopupMessage(id, msg, -1, -1, POPLENGTH, 0, true, -1, null);
     }
 
     /**
@@ -1031,7 +1031,7 @@ public partial class AppData {
      * @param wait
      */
     public void AddPopupMessage(int id, string msg, int wait) {
-        AddPopupMessage(id, msg, -1, -1, 35 + 9, wait, true, -1, null);
+        AddPopupMessage(id, msg, -1, -1, POPLENGTH, wait, true, -1, null);
     }
 
     /**
@@ -1369,7 +1369,7 @@ public partial class AppData {
 
         // もし指定がなく、保存データがセットされているのならば、保存データの値を渡す
         if (args == null && save_ != null) {
-            args = save_.strs[0];
+            args = save_.strs[SAVES_NAME];
         }
 
         data.EventData evt = eventData_[id];
@@ -1412,7 +1412,7 @@ public partial class AppData {
      */
     public void AddDelayScript(int[][] script, string args, int[] argi, int wait) {
         game.DelayEvent delay = new game.DelayEvent(
-                GetDelayId(script), 0, wait, -1, save_.ints[8], args, argi);
+                GetDelayId(script), 0, wait, -1, save_.ints[SAVEI_TALK_CHARA], args, argi);
         delayEvents_.AddElement(delay);
     }
 
@@ -1432,7 +1432,7 @@ public partial class AppData {
         if (args == null) {
             // Unlike ExecEvent, this does not check save_ for null, so save_ must be set whenever
             // args is null.
-            args = save_.strs[0];
+            args = save_.strs[SAVES_NAME];
         }
         // The arguments are kept in fields so that nested commands and the resumed delay events
         // see the same values.
@@ -1449,7 +1449,7 @@ public partial class AppData {
                     // Command 5 stops the script here. It queues the remaining lines, starting at
                     // i + 1, to resume after cmd[1], with an optional hour taken from cmd[2].
                     delay = new game.DelayEvent(
-                            GetDelayId(script), i + 1, cmd[1], -1, save_.ints[8],
+                            GetDelayId(script), i + 1, cmd[1], -1, save_.ints[SAVEI_TALK_CHARA],
                             scriptArgStrings_, scriptArgInts_);
                     if (2 < cmd.Length) {
                         delay.hour_ = cmd[2];
@@ -1463,7 +1463,7 @@ public partial class AppData {
             // to that form as a delay event with no wait, and execution stops here.
             if ((returned != null) && (i + 1 < script.Length)) {
                 returned.delayEvent_ = new game.DelayEvent(
-                        GetDelayId(script), i + 1, 0, -1, save_.ints[8],
+                        GetDelayId(script), i + 1, 0, -1, save_.ints[SAVEI_TALK_CHARA],
                         scriptArgStrings_, scriptArgInts_);
                 return returned;
             }
