@@ -21,9 +21,9 @@ namespace main
         public void InitCheckScriptData()
         {
             this.checkScriptWait_ = 0;
-            this.checkScriptIndex_ = new int[6];
+            this.checkScriptIndex_ = new int[TIMING_END];
 
-            this.checkScriptData_ = java.util.JTool.MakeArray<BaseData[][]>(6, 0);
+            this.checkScriptData_ = java.util.JTool.MakeArray<BaseData[][]>(TIMING_END, 0);
 
 
             for (int i = 1; i < this.checkScriptData_.Length; ++i)
@@ -202,12 +202,12 @@ namespace main
             {
 
                 // The ints[13] field is put back to its default before every save.
-                this.save_.ints[13] = AppData.defSaveI_[13];
+                this.save_.ints[SAVEI_SAVEDATA_VERSION] = AppData.defSaveI_[SAVEI_SAVEDATA_VERSION];
 
 
                 this.saveLine_ = 0;
 
-                save_.pros[0].ints = eventNum_;
+                save_.pros[SAVEP_EVENT_NUM].ints = eventNum_;
 
 
                 this.saveLine_ = 1;
@@ -533,22 +533,22 @@ namespace main
 
 
 
-                rms = RecordStore.OpenRecordStore(0);
+                rms = RecordStore.OpenRecordStore(RS_SYSTEM);
                 // Auto and manual saves use separate records per slot, e.g. slot 1 writes record 4
                 // when auto and record 2 otherwise.
-                rms.WriteRecord((auto ? 3 : 1) + currentSaveSlot_, this.save_.ToByteArray());
+                rms.WriteRecord((auto ? RSSYS_AUTO1 : RSSYS_SAVE1) + currentSaveSlot_, this.save_.ToByteArray());
 
                 this.saveLine_ = 31;
 
                 // Packs three save fields into one int for the slot list, e.g. 3, 4 and 5 give
                 // 30405. Each of the two lower fields must stay below 100 or it spills into the
                 // field above.
-                this.sysSave_.ints[(auto ? 8 : 6) + currentSaveSlot_] = this.save_.ints[0] * 100 * 100 + this.save_.ints[1] * 100 + this.save_.ints[2];
-                this.sysSave_.strs[(auto ? 8 : 6) + currentSaveSlot_] = java.lang.JString.ValueOf(this.save_.lngs[0]);
-                this.sysSave_.strs[(auto ? 4 : 2) + currentSaveSlot_] = save_.strs[0];
+                this.sysSave_.ints[(auto ? SYSSAVEI_AUTO1_DATE : SYSSAVEI_SAVE1_DATE) + currentSaveSlot_] = this.save_.ints[SAVEI_YEAR] * 100 * 100 + this.save_.ints[SAVEI_MONTH] * 100 + this.save_.ints[SAVEI_WEEK];
+                this.sysSave_.strs[(auto ? SYSSAVES_AUTO1_MONEY : SYSSAVES_SAVE1_MONEY) + currentSaveSlot_] = java.lang.JString.ValueOf(this.save_.lngs[SAVEL_MONEY]);
+                this.sysSave_.strs[(auto ? SYSSAVES_AUTO1_NAME : SYSSAVES_SAVE1_NAME) + currentSaveSlot_] = save_.strs[SAVES_NAME];
 
                 // Only team 0's colour goes into the summary.
-                this.sysSave_.ints[15] = this.teamData_[0].color_;
+                this.sysSave_.ints[SYSSAVEI_TITLE_TEAMCOLOR] = this.teamData_[0].color_;
 
                 java.util.Vector cars = new java.util.Vector();
                 java.util.Vector racers = new java.util.Vector();
@@ -571,21 +571,21 @@ namespace main
 
                 // Defaults for when there is no car in the garage or no group has a driver; -1
                 // means no driver.
-                this.sysSave_.ints[12] = 0;
-                this.sysSave_.ints[14] = 0;
+                this.sysSave_.ints[SYSSAVEI_TITLE_CAR] = 0;
+                this.sysSave_.ints[SYSSAVEI_TITLE_CARCOLOR] = 0;
                 if (cars.Size() > 0)
                 {
                     // The summary shows one car and one driver picked at random, so two saves of
                     // the same state can show different pictures.
                     Car car = (Car)cars.ElementAt(Random(cars.Size()));
-                    this.sysSave_.ints[12] = car.base_;
-                    this.sysSave_.ints[14] = car.color_;
+                    this.sysSave_.ints[SYSSAVEI_TITLE_CAR] = car.base_;
+                    this.sysSave_.ints[SYSSAVEI_TITLE_CARCOLOR] = car.color_;
                 }
 
-                this.sysSave_.ints[13] = -1;
+                this.sysSave_.ints[SYSSAVEI_TITLE_DRIVER] = -1;
                 if (racers.Size() > 0)
                 {
-                    this.sysSave_.ints[13] = ((Integer)racers.ElementAt(Random(racers.Size()))).IntValue();
+                    this.sysSave_.ints[SYSSAVEI_TITLE_DRIVER] = ((Integer)racers.ElementAt(Random(racers.Size()))).IntValue();
                 }
 
                 this.saveLine_ = 32;
@@ -631,7 +631,7 @@ namespace main
             // The chosen slot is stored in the system save before the read, so it is kept even if
             // loading then throws.
             currentSaveSlot_ = slot;
-            sysSave_.ints[10] = slot;
+            sysSave_.ints[SYSSAVEI_CURRENT_SAVE] = slot;
             SaveSystem();
 
             int count = 0, point = 0;
@@ -640,8 +640,8 @@ namespace main
             {
                 // 必要なクラス達が実体化された直後であること。
 
-                rms = RecordStore.OpenRecordStore(0);
-                byte[] bin = RecordStore.ReadRecord(0, (auto ? 3 : 1) + currentSaveSlot_);
+                rms = RecordStore.OpenRecordStore(RS_SYSTEM);
+                byte[] bin = RecordStore.ReadRecord(RS_SYSTEM, (auto ? RSSYS_AUTO1 : RSSYS_SAVE1) + currentSaveSlot_);
 
                 this.save_ = new Property(AppData.defSaveP_, AppData.defSaveI_, AppData.defSaveL_, AppData.defSaveS_, AppData.defSaveB_);
                 this.save_.Load(bin);
@@ -732,9 +732,9 @@ namespace main
                 // eventNum_ takes its size from the current event table. Extra saved counters are
                 // dropped and missing ones stay 0.
                 eventNum_ = new int[this.eventData_.Length];
-                count = this.save_.pros[0].ints.Length;
+                count = this.save_.pros[SAVEP_EVENT_NUM].ints.Length;
                 if (count > eventNum_.Length) { count = eventNum_.Length; }
-                java.lang.JSystem.Arraycopy(save_.pros[0].ints, 0, eventNum_, 0, count);
+                java.lang.JSystem.Arraycopy(save_.pros[SAVEP_EVENT_NUM].ints, 0, eventNum_, 0, count);
 
                 point = 9;
 
@@ -762,7 +762,7 @@ namespace main
                     // Records are a fixed 2 x 2 x 6 grid of longs. If the block is short, the
                     // exception is swallowed and the unread cells stay 0, so a save missing
                     // records still loads.
-                    recordReports_ = java.util.JTool.MakeArray<long[][][]>(2, 2, 6);
+                    recordReports_ = java.util.JTool.MakeArray<long[][][]>(REPORTTERM_END, REPORTTYPE_END, REPORT_END);
                     for (int i = 0; i < this.recordReports_.Length; ++i)
                     {
                         for (int j = 0; j < this.recordReports_[i].Length; ++j)
@@ -1112,7 +1112,7 @@ namespace main
 
                     // A car that is in state 1 while its group's mecWork_ is 2 is moved on to
                     // state 2 at load.
-                    if (g.mecWork_ == 2)
+                    if (g.mecWork_ == Group.MECWORK_DEVPARTS)
                     {
                         if (g.car_ != null)
                         {
@@ -1176,7 +1176,7 @@ namespace main
             }
 
             // Linear filtering is on only when save_.ints[9] is exactly 1.
-            canvas_.SetLinearFilterEnable((save_.ints[9] == 1));
+            canvas_.SetLinearFilterEnable((save_.ints[SAVEI_QUALITY] == QUALITY_HIGH));
 
 
         }
