@@ -2616,7 +2616,7 @@ namespace main
 			save_ = new Property(defSaveP_, defSaveI_, defSaveL_, defSaveS_, defSaveB_);
 			// The default name keeps TitleForm's "\b" marker until here.
 			teamName = StringUtil.Replace(teamName, "\b", string.Empty);
-			save_.strs[0] = teamName;
+			save_.strs[SAVES_NAME] = teamName;
 			NewData();
 			teamData_[0].color_ = teamColor;
 			teamData_[0].name_ = teamName;

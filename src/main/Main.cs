@@ -39,7 +39,7 @@ namespace main
 				if (jingleWait_ <= 0 && jingle_.GetState() != 2)
 				{
 					jingle_ = null;
-					SoundPlayer.GetInstance().SetMute(0, AppData.GetInstance().sysSave_.ints[3] == 0);
+					SoundPlayer.GetInstance().SetMute(0, AppData.GetInstance().sysSave_.ints[AppData.SYSSAVEI_BGM_LEVEL] == 0);
 				}
 			}
 		}
