@@ -2248,7 +2248,7 @@ namespace main
 			// Money (万), seed, prize.
 			defSaveL_ = new long[] { 3000, 0, 0 };
 			defSaveS_ = new string[] { "" };
-			defSaveB_ = new byte[22][];
+			defSaveB_ = new byte[SAVEB_END][];
 			for (int i = 0; i < defSaveB_.Length; i++)
 			{
 				defSaveB_[i] = new byte[0];
@@ -2719,12 +2719,12 @@ namespace main
 			int fy = GetFukidashiY(y, fukidashiId, time);
 			DrawFukidashiWindow(g, x, fy, g.GetFont(null).StringWidth(text));
 			g.SetColor(FUKIDASHIPARAM[fukidashiId][FUKIDASHIPARAM_WARN] == 1 ? Graphics.GetColorOfRGB(220, 0, 0) : Graphics.GetColorOfRGB(30, 30, 30));
-			g.DrawString(text, x, fy + 3, 2);
+			g.DrawString(text, x, fy + 3, Graphics.HCENTER);
 		}
 
 		public void DrawNumImage(Graphics g, int numSeb, long value, int x, int y)
 		{
-			DrawNumImage(g, numSeb, value, x, y, 0, 4);
+			DrawNumImage(g, numSeb, value, x, y, 0, Graphics.HRIGHT);
 		}
 
 		public void DrawNumImage(Graphics g, int numSeb, long value, int x, int y, int anchor)
@@ -2745,11 +2745,11 @@ namespace main
 			{
 				width += seb.GetSprite(NumFrame(digits[i]), 0)[4] + space;
 			}
-			if ((anchor & 2) != 0)
+			if ((anchor & Graphics.HCENTER) != 0)
 			{
 				x -= width / 2;
 			}
-			else if ((anchor & 4) != 0)
+			else if ((anchor & Graphics.HRIGHT) != 0)
 			{
 				x -= width;
 			}
