@@ -249,22 +249,22 @@ namespace form
 					car.tuneCount_[3] = take[8];
 				}
 			}
-			for (int index2 = 0; index2 < apdat_.partsData_.Length; index2++)
+			for (int partIndex = 0; partIndex < apdat_.partsData_.Length; partIndex++)
 			{
-				PartsData parts = apdat_.partsData_[index2];
+				PartsData parts = apdat_.partsData_[partIndex];
 				parts.NewGame();
 				parts.state_ = 0;
-				int[] take2 = apdat_.takeParts_[index2];
-				if (take2[0] == 1)
+				int[] takePart = apdat_.takeParts_[partIndex];
+				if (takePart[0] == 1)
 				{
 					parts.state_ = 2;
-					parts.level_ = take2[7];
-					parts.tuneCount_ = take2[6];
-					// Parts carry-over fills only the first tuneBonus_ row from take2[1..], with
+					parts.level_ = takePart[7];
+					parts.tuneCount_ = takePart[6];
+					// Parts carry-over fills only the first tuneBonus_ row from takePart[1..], with
 					// tune count at 6 and level at 7.
 					for (int k = 0; k < parts.tuneBonus_.Length; k++)
 					{
-						parts.tuneBonus_[0][k] = take2[1 + k];
+						parts.tuneBonus_[0][k] = takePart[1 + k];
 					}
 				}
 			}
@@ -295,7 +295,7 @@ namespace form
 			frame_ = (frame_ + 1) % 2147483647;
 			// Keeps last frame's hold count so the release of the key can be detected after the
 			// counter is reset below.
-			int pOUND_PRESS_CNT = POUND_PRESS_CNT;
+			int lastPoundPressCount = POUND_PRESS_CNT;
 			if (canvas_.CheckKeyState(2048))
 			{
 				POUND_PRESS_CNT++;
@@ -315,90 +315,90 @@ namespace form
 			{
 				// Seeds rail segments every 60 units from 240 down to -240; each pattern differs
 				// from the one before it so no two neighbours repeat.
-				int num = -1;
+				int lastPattern = -1;
 				for (int l = 240; l >= -240; l -= 60)
 				{
-					int num2 = 16 + AppData.Random(7);
-					for (; num == num2; num2 = 16 + AppData.Random(7))
+					int pattern = 16 + AppData.Random(7);
+					for (; lastPattern == pattern; pattern = 16 + AppData.Random(7))
 					{
 					}
 					gueardRail_.InsertElementAt(new int[2]
 					{
 						l * 1000,
-						num2
+						pattern
 					}, 0);
 					guardRailCount_++;
-					num = num2;
+					lastPattern = pattern;
 				}
 			}
 			// Counts rails that scrolled past 240 so the same number can be re-added at the far
 			// end, keeping the strip length constant.
-			int num4 = 0;
-			for (int num5 = gueardRail_.Size() - 1; num5 >= 0; num5--)
+			int spawnCount = 0;
+			for (int i = gueardRail_.Size() - 1; i >= 0; i--)
 			{
-				int[] array2 = (int[])gueardRail_.ElementAt(num5);
+				int[] rail = (int[])gueardRail_.ElementAt(i);
 				// Positions are stored times 1000 for sub-pixel scrolling; Draw divides by 1000.
-				array2[0] += (int)(myCar_.rapid_ * 600f);
-				if (array2[0] > 240000)
+				rail[0] += (int)(myCar_.rapid_ * 600f);
+				if (rail[0] > 240000)
 				{
-					gueardRail_.RemoveElementAt(num5);
-					num4++;
+					gueardRail_.RemoveElementAt(i);
+					spawnCount++;
 				}
 			}
-			for (; num4 > 0; num4--)
+			for (; spawnCount > 0; spawnCount--)
 			{
 				// Element 0 is always the farthest rail; new rails are placed 60 units beyond it
 				// with a pattern differing from its pattern.
-				int[] array3 = (int[])gueardRail_.ElementAt(0);
-				int num6 = 16 + AppData.Random(7);
-				for (; num6 == array3[1]; num6 = 16 + AppData.Random(7))
+				int[] farthest = (int[])gueardRail_.ElementAt(0);
+				int pattern = 16 + AppData.Random(7);
+				for (; pattern == farthest[1]; pattern = 16 + AppData.Random(7))
 				{
 				}
 				gueardRail_.InsertElementAt(new int[2]
 				{
-					array3[0] - 60000,
-					num6
+					farthest[0] - 60000,
+					pattern
 				}, 0);
 				guardRailCount_++;
 			}
-			num4 = 0;
+			spawnCount = 0;
 			// An empty tree list is treated as three removals so three trees are spawned on the
 			// first frame.
 			if (trees_.Size() == 0)
 			{
-				num4 = 3;
+				spawnCount = 3;
 			}
 			for (int j = trees_.Size() - 1; j >= 0; j--)
 			{
-				int[] array4 = (int[])trees_.ElementAt(j);
-				array4[0] += (int)(myCar_.rapid_ * 600f);
-				if (array4[0] > 400000)
+				int[] tree = (int[])trees_.ElementAt(j);
+				tree[0] += (int)(myCar_.rapid_ * 600f);
+				if (tree[0] > 400000)
 				{
 					trees_.RemoveElementAt(j);
-					num4++;
+					spawnCount++;
 				}
 			}
-			for (; num4 > 0; num4--)
+			for (; spawnCount > 0; spawnCount--)
 			{
-				int[] array5 = null;
+				int[] front = null;
 				if (trees_.Size() > 0)
 				{
-					array5 = (int[])trees_.ElementAt(0);
+					front = (int[])trees_.ElementAt(0);
 				}
-				int num7 = 0;
-				if (array5 != null)
+				int frontX = 0;
+				if (front != null)
 				{
-					num7 = array5[0];
+					frontX = front[0];
 				}
 				// New trees always start at least 100 units beyond -60, plus up to 199 more, e.g.
 				// a front tree at -300 gives a spawn between -400 and -598.
-				if (num7 > -60)
+				if (frontX > -60)
 				{
-					num7 = -60;
+					frontX = -60;
 				}
 				trees_.InsertElementAt(new int[2]
 				{
-					num7 - 100000 - AppData.Random(200) * 1000,
+					frontX - 100000 - AppData.Random(200) * 1000,
 					tree_[AppData.Random(tree_.Length)]
 				}, 0);
 				treeCount_++;
@@ -461,7 +461,7 @@ namespace form
 					// Fires once on release of a short hold: the counter has just dropped to 0
 					// while the previous frame held it between 1 and 19. Holds past 40 frames set
 					// STAR instead.
-					if (POUND_PRESS_CNT == 0 & 0 < pOUND_PRESS_CNT && pOUND_PRESS_CNT < 20)
+					if (POUND_PRESS_CNT == 0 & 0 < lastPoundPressCount && lastPoundPressCount < 20)
 					{
 						if (!Config.PTW)
 						{
@@ -527,32 +527,32 @@ namespace form
 					else if (Config.DEBUG && dialog_.value1_ == 2 && dialog_.result_ == 0)
 					{
 						dialog_ = null;
-						byte[] body2 = Http.Connect("http://debug.example/appli_debug/paddock/xls.dat", null, false);
-						Log.Info("DL size=" + body2.Length, null);
-						RecordStore recordStore2 = null;
+						byte[] body = Http.Connect("http://debug.example/appli_debug/paddock/xls.dat", null, false);
+						Log.Info("DL size=" + body.Length, null);
+						RecordStore recordStore = null;
 						try
 						{
-							recordStore2 = RecordStore.OpenRecordStore(0);
+							recordStore = RecordStore.OpenRecordStore(0);
 							// Record 5 is appended when the store holds fewer than six records,
 							// otherwise overwritten in place.
-							if (recordStore2.GetNumRecords() - 1 < 5)
+							if (recordStore.GetNumRecords() - 1 < 5)
 							{
 								Log.Info("addRecord", null);
-								recordStore2.AddRecord(body2);
+								recordStore.AddRecord(body);
 							}
 							else
 							{
 								Log.Info("writeRecord", null);
-								recordStore2.WriteRecord(5, body2);
+								recordStore.WriteRecord(5, body);
 							}
 						}
 						finally
 						{
-							if (recordStore2 != null)
+							if (recordStore != null)
 							{
-								recordStore2.CloseRecordStore();
+								recordStore.CloseRecordStore();
 							}
-							recordStore2 = null;
+							recordStore = null;
 						}
 						formMan_.ChangeCurrentForm(apdat_.frmBoot_, false);
 						return true;
@@ -587,9 +587,9 @@ namespace form
 						{
 							// The last character of the package name is dropped to form the store
 							// id.
-							string text = IApplication.GetCurrentApp().GetPackageName();
-							text = StringEx.SubstringJ(text, 0, StringEx.Length(text) - 1);
-							Canvas.OpenBrowser("market://details?id=" + text);
+							string packageName = IApplication.GetCurrentApp().GetPackageName();
+							packageName = StringEx.SubstringJ(packageName, 0, StringEx.Length(packageName) - 1);
+							Canvas.OpenBrowser("market://details?id=" + packageName);
 						}
 						else
 						{
@@ -614,15 +614,15 @@ namespace form
 					{
 						if (canvas_.CheckKeyPulse(2))
 						{
-							RecordStore recordStore3 = null;
+							RecordStore recordStore = null;
 							string url = Config.URL_SP + "&ver=" + 220 + "&load=save.bin";
 							try
 							{
 								byte[] value = Http.Connect(url, null, false);
-								recordStore3 = RecordStore.OpenRecordStore(0);
+								recordStore = RecordStore.OpenRecordStore(0);
 								// Record index 1 + slot holds the save body; the matching system
 								// fields are rewritten so the slot lists as occupied.
-								recordStore3.WriteRecord(1 + AppData.currentSaveSlot_, value);
+								recordStore.WriteRecord(1 + AppData.currentSaveSlot_, value);
 								apdat_.sysSave_.ints[6 + AppData.currentSaveSlot_] = 300;
 								apdat_.sysSave_.strs[6 + AppData.currentSaveSlot_] = "120";
 								apdat_.sysSave_.strs[2 + AppData.currentSaveSlot_] = "[受信データ]";
@@ -633,23 +633,23 @@ namespace form
 							}
 							catch (System.Exception)
 							{
-								bririlin.unity.ui.Dialog dialog2 = new bririlin.unity.ui.Dialog(0, "エラー");
-								dialog2.SetText("通信失敗");
-								dialog2.Show();
+								bririlin.unity.ui.Dialog errorDialog = new bririlin.unity.ui.Dialog(0, "エラー");
+								errorDialog.SetText("通信失敗");
+								errorDialog.Show();
 							}
 							finally
 							{
-								if (recordStore3 != null)
+								if (recordStore != null)
 								{
 									try
 									{
-										recordStore3.CloseRecordStore();
+										recordStore.CloseRecordStore();
 									}
 									catch (System.Exception)
 									{
 									}
 								}
-								recordStore3 = null;
+								recordStore = null;
 							}
 						}
 					}
@@ -747,9 +747,9 @@ namespace form
 			}
 			if (STAR && canvas_.CheckKeyPulse(1024))
 			{
-				bririlin.unity.ui.Dialog dialog3 = new bririlin.unity.ui.Dialog(3, "データの再ダウンロード");
-				dialog3.SetText("データを再ダウンロードしますか？\n※セーブデータは消えません");
-				if (dialog3.Show() == 4)
+				bririlin.unity.ui.Dialog dialog = new bririlin.unity.ui.Dialog(3, "データの再ダウンロード");
+				dialog.SetText("データを再ダウンロードしますか？\n※セーブデータは消えません");
+				if (dialog.Show() == 4)
 				{
 					apdat_.ResourceReDownload();
 					return formMan_.ChangeCurrentForm(apdat_.frmBoot_, false);
@@ -784,8 +784,8 @@ namespace form
 			}
 			else
 			{
-				SubForm dialog2 = SubForm.MakeDialog("セーブデータがありません");
-				formMan_.Push(dialog2);
+				SubForm dialog = SubForm.MakeDialog("セーブデータがありません");
+				formMan_.Push(dialog);
 			}
 		}
 
@@ -813,43 +813,43 @@ namespace form
 			int gameHeight = view_.GetGameHeight();
 			// Extra height over 240 is pushed to the lower layers so the ground stays at the
 			// bottom edge.
-			int num = gameHeight - 240;
-			int num2 = 10;
-			int num3 = 217 + num;
-			int[] array = new int[]{ num2, num3 - 85, num3 - 67, num3 - 77, num3 - 60, num3 - 15, num3 };
+			int extraHeight = gameHeight - 240;
+			int skyY = 10;
+			int groundY = 217 + extraHeight;
+			int[] layerY = new int[]{ skyY, groundY - 85, groundY - 67, groundY - 77, groundY - 60, groundY - 15, groundY };
 			// Parallax factors per layer: the sky barely moves, the front ground moves faster than
 			// the car.
-			float[] array2 = new float[]{ 0.01f, 0.1f, 0.3f, 0.6f, 0.6f, 1f, 1.2f };
-			for (int i = 0; i < array.Length; i++)
+			float[] parallax = new float[]{ 0.01f, 0.1f, 0.3f, 0.6f, 0.6f, 1f, 1.2f };
+			for (int i = 0; i < layerY.Length; i++)
 			{
 				// Wraps to 240; the layer is drawn twice, at offset and offset-240, to tile
 				// seamlessly.
-				int num4 = AppData.RoundFloat((0f - myCar_.x_) * array2[i]) % 240;
+				int scrollX = AppData.RoundFloat((0f - myCar_.x_) * parallax[i]) % 240;
 				if (i == 3)
 				{
 					for (int j = 0; j < trees_.Size(); j++)
 					{
-						int[] array3 = (int[])trees_.ElementAt(j);
-						apdat_.resTitle_.DrawSeb(g, array3[0] / 1000, array[i], 4, array3[1]);
+						int[] tree = (int[])trees_.ElementAt(j);
+						apdat_.resTitle_.DrawSeb(g, tree[0] / 1000, layerY[i], 4, tree[1]);
 					}
 				}
 				if (i == 0)
 				{
 					// The sky gradient height scales 184 by the screen height ratio to 240.
-					FillGradation(g, 0, array[i], view_.GetGameWidth(), 184 * (gameHeight * 100 / 240) / 100, 7528959, 14678271, 4);
+					FillGradation(g, 0, layerY[i], view_.GetGameWidth(), 184 * (gameHeight * 100 / 240) / 100, 7528959, 14678271, 4);
 				}
 				else
 				{
-					apdat_.resTitle_.DrawSeb(g, num4, array[i], 0, i);
-					apdat_.resTitle_.DrawSeb(g, num4 - 240, array[i], 0, i);
+					apdat_.resTitle_.DrawSeb(g, scrollX, layerY[i], 0, i);
+					apdat_.resTitle_.DrawSeb(g, scrollX - 240, layerY[i], 0, i);
 				}
 				if (i == 4)
 				{
 					ChipModel chipModel = apdat_.chipModels_[26];
 					for (int k = 0; k < gueardRail_.Size(); k++)
 					{
-						int[] array4 = (int[])gueardRail_.ElementAt(k);
-						apdat_.resChip_[0].DrawSeb(g, array4[0] / 1000, array[i] - 20, chipModel.seb_ % 1000, array4[1]);
+						int[] rail = (int[])gueardRail_.ElementAt(k);
+						apdat_.resChip_[0].DrawSeb(g, rail[0] / 1000, layerY[i] - 20, chipModel.seb_ % 1000, rail[1]);
 					}
 				}
 			}
@@ -858,7 +858,7 @@ namespace form
 				game.Human human = (game.Human)cars_.ElementAt(index);
 				data.CarData carData = human.GetCarData();
 				int x = 120 + AppData.RoundFloat(human.x_ - myCar_.x_);
-				int y = 180 + AppData.RoundFloat(human.y_) + num;
+				int y = 180 + AppData.RoundFloat(human.y_) + extraHeight;
 				apdat_.DrawCar(g, x, y, carData, 5, human.color_, human.driver_, frame_, carData.tireResource_);
 			}
 			g.ClearClip();
@@ -866,46 +866,46 @@ namespace form
 			apdat_.resTitle_.DrawSeb(g, 0f, gameHeight + 1, 7, 1);
 			// For the first 15 frames the logo slides in from the right; afterwards it wobbles
 			// slightly around 115 to 120.
-			int num5 = frame_ - 5;
-			if (num5 > 10)
+			int logoFrame = frame_ - 5;
+			if (logoFrame > 10)
 			{
-				int x2 = Graph.Easing(115, 120, 3, num5 - 10, 50);
-				int y2 = 125 + num / 2;
+				int x2 = Graph.Easing(115, 120, 3, logoFrame - 10, 50);
+				int y2 = 125 + extraHeight / 2;
 				apdat_.resTitle_.DrawSeb(g, x2, y2, 3);
 			}
 			else
 			{
-				int x3 = Graph.Easing(400, 115, 10, num5, -20);
-				int y3 = 125 + num / 2;
+				int x3 = Graph.Easing(400, 115, 10, logoFrame, -20);
+				int y3 = 125 + extraHeight / 2;
 				apdat_.resTitle_.DrawSeb(g, x3, y3, 3);
 			}
-			g.SetOrigin(0, num);
+			g.SetOrigin(0, extraHeight);
 			if (bririlin_)
 			{
 				// Bobs by one pixel every 12 frames.
-				int num6 = bririlinY_ + bririlinFrame_ / 12 % 2;
+				int bobY = bririlinY_ + bririlinFrame_ / 12 % 2;
 				for (int l = 0; l < 2; l++)
 				{
-					int num7 = num6;
-					int num8 = l * 2;
+					int supportY = bobY;
+					int supportFrame = l * 2;
 					if (bririlinSupport_[l] >= 0)
 					{
-						num8++;
-						int num9 = bririlinSupport_[l] % 5;
-						if (num9 == 1)
+						supportFrame++;
+						int step = bririlinSupport_[l] % 5;
+						if (step == 1)
 						{
-							num7 -= 2;
+							supportY -= 2;
 						}
-						else if (num9 == 2)
+						else if (step == 2)
 						{
-							num7 -= 3;
+							supportY -= 3;
 						}
-						else if (num9 == 3)
+						else if (step == 3)
 						{
-							num7--;
+							supportY--;
 						}
 					}
-					apdat_.resTitle_.DrawSeb(g, 10 + l * 220, num7, 5, num8);
+					apdat_.resTitle_.DrawSeb(g, 10 + l * 220, supportY, 5, supportFrame);
 				}
 			}
 			else
@@ -915,7 +915,7 @@ namespace form
 			}
 			if (state_ == 0)
 			{
-				string[] z = new string[2] {
+				string[] menuTexts = new string[2] {
 					"スタート",
 					!Config.TRIAL_VERSION ? "ハイスコア" : !MyFormBase.En() ? "正式版へ" : "Full Ver."
 				};
@@ -923,21 +923,21 @@ namespace form
 				{
 					apdat_.resTitle_.DrawSeb(g, 200f, 170f, 1, 0);
 					int[] sprite = apdat_.resTitle_.seb[1].GetSprite(0, 0);
-					int num11 = sprite[5] / 2;
-					for (int m = 0; m < z.Length; m++)
+					int rowH = sprite[5] / 2;
+					for (int m = 0; m < menuTexts.Length; m++)
 					{
 						if (m == selMenu_)
 						{
 							g.SetColor(Graphics.GetColorOfRGB(255, 254, 252));
-							g.DrawStringBold(z[m], 200f, 156 + 18 * m, Graphics.GetColorOfRGB(255, 102, 0), 2);
+							g.DrawStringBold(menuTexts[m], 200f, 156 + 18 * m, Graphics.GetColorOfRGB(255, 102, 0), 2);
 							apdat_.resTitle_.DrawSeb(g, 155f, 156 + 18 * m - 2, 8, frame_ / 4 % apdat_.resTitle_.seb[8].GetMaxFrame());
 						}
 						else
 						{
 							g.SetColor(Graphics.GetColorOfRGB(26, 26, 74));
-							g.DrawStringBold(z[m], 200f, 156 + 18 * m, Graphics.GetColorOfRGB(112, 219, 253), 2);
+							g.DrawStringBold(menuTexts[m], 200f, 156 + 18 * m, Graphics.GetColorOfRGB(112, 219, 253), 2);
 						}
-						surface.GameView.AddTouch(g, 0, 200 + sprite[6], 170 + sprite[7] + m * num11, sprite[4], num11, m);
+						surface.GameView.AddTouch(g, 0, 200 + sprite[6], 170 + sprite[7] + m * rowH, sprite[4], rowH, m);
 					}
 				}
 				if (Config.DEBUG && Config.SHOW_DEBUG && !FormManager.GetInstance().IsCapturing())
@@ -947,7 +947,7 @@ namespace form
 					g.DrawString("DEBUG MODE", cfg.MyConfig.SCREEN_WIDTH - 2, 2f, 4);
 				}
 			}
-			g.SetOrigin(0, num / 2);
+			g.SetOrigin(0, extraHeight / 2);
 			if (STAR)
 			{
 				g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
@@ -959,19 +959,19 @@ namespace form
 				// view.
 				if (apdat_.IsTopForm(this) || (formMan_.GetTopForm().GetId() == 5 && ((SubForm)formMan_.GetTopForm()).IsMenu()))
 				{
-					int num21 = 0;
-					apdat_.DrawWindow(g, 198, 146, num21, MyFormBase.LT("セーブスロット <0>/2", selectSave_ + 1));
+					int windowTop = 0;
+					apdat_.DrawWindow(g, 198, 146, windowTop, MyFormBase.LT("セーブスロット <0>/2", selectSave_ + 1));
 					if (Active())
 					{
 						surface.GameView.AddTouch(g, 1, (34 - frame_ % 20 / 5), 54, apdat_.resCom_.seb[5], 3, 16);
 						surface.GameView.AddTouch(g, 1, (203 + frame_ % 20 / 5), 54, apdat_.resCom_.seb[5], 1, 18);
 					}
-					int num22 = num21 + 74 + 6;
+					int rowY = windowTop + 74 + 6;
 					g.SetColor(60, 100, 200);
 					g.SetFlipMode(1);
-					apdat_.DrawHuman(g, 48, num22 + 14, 1, 0, myCar_.driver_);
+					apdat_.DrawHuman(g, 48, rowY + 14, 1, 0, myCar_.driver_);
 					g.SetFlipMode(0);
-					apdat_.DrawResident(g, 192, num22 + 14, 0, 0, apdat_.characters_[0].talk_);
+					apdat_.DrawResident(g, 192, rowY + 14, 0, 0, apdat_.characters_[0].talk_);
 					if (selectSaveType_ == 0)
 					{
 						Font font = g.GetFont(null);
@@ -980,83 +980,83 @@ namespace form
 						{
 							Lib.SetFontSize(g, font, 10);
 						}
-						g.DrawString("中断データから再開", 120f, num22 - 11, 2);
+						g.DrawString("中断データから再開", 120f, rowY - 11, 2);
 						Lib.SetFontSize(g, font, size);
 					}
 					else
 					{
-						g.DrawString("セーブデータを読込", 120f, num22 - 11, 2);
+						g.DrawString("セーブデータを読込", 120f, rowY - 11, 2);
 					}
-					int num23 = 29;
-					int num24 = 181;
-					int num25 = 41;
-					num22 += 4;
-					for (int num26 = 0; num26 < 2; num26++)
+					int boxX = 29;
+					int boxW = 181;
+					int boxH = 41;
+					rowY += 4;
+					for (int saveType = 0; saveType < 2; saveType++)
 					{
-						apdat_.DrawBox(g, num23, num22, num23 + num24, num22 + num25);
+						apdat_.DrawBox(g, boxX, rowY, boxX + boxW, rowY + boxH);
 						// Each slot has two entries in sysSave_.ints: index 8 + slot for the
 						// suspended game, 6 + slot for the saved game. -1 marks an empty entry.
-						int num27 = apdat_.sysSave_.ints[((num26 == 0) ? 8 : 6) + selectSave_];
-						if (num27 == -1 && num26 == 0)
+						int progress = apdat_.sysSave_.ints[((saveType == 0) ? 8 : 6) + selectSave_];
+						if (progress == -1 && saveType == 0)
 						{
-							apdat_.resCom_.DrawSeb(g, num23 + 10, num22 + 15, 68, 1);
+							apdat_.resCom_.DrawSeb(g, boxX + 10, rowY + 15, 68, 1);
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString("中断データなし", 7 + num23 + (num24 / 2), num22 + 15, 2);
+							g.DrawString("中断データなし", 7 + boxX + (boxW / 2), rowY + 15, 2);
 							g.SetRenderMode(1, 128);
 							g.SetColor(0, 0, 0);
-							g.FillRect(num23, num22, num24, num25);
+							g.FillRect(boxX, rowY, boxW, boxH);
 							g.SetRenderMode();
-							if (selectSaveType_ == num26 && apdat_.IsTopForm(this))
+							if (selectSaveType_ == saveType && apdat_.IsTopForm(this))
 							{
-								apdat_.resCom_.seb[0].Draw(g, 7 + num23 + num24 - 40, num22 + 21, apdat_.resCom_.img, -1);
+								apdat_.resCom_.seb[0].Draw(g, 7 + boxX + boxW - 40, rowY + 21, apdat_.resCom_.img, -1);
 							}
 						}
-						else if (num27 == -1 && num26 == 1)
+						else if (progress == -1 && saveType == 1)
 						{
-							if (selectSaveType_ == num26)
+							if (selectSaveType_ == saveType)
 							{
 								g.SetColor(Graphics.GetColorOfRGB(200, 200, 255));
-								g.FillRect(7 + num23 + (num24 / 2) - 36 - 5, num22 + 15 - 1, 82f, 14f);
+								g.FillRect(7 + boxX + (boxW / 2) - 36 - 5, rowY + 15 - 1, 82f, 14f);
 							}
-							surface.GameView.AddTouch(g, 3, 0, num22 - 5, 240, num25 + 10, 131072 | num26);
-							apdat_.resCom_.DrawSeb(g, num23 + 10, num22 + 15, 68, 0);
+							surface.GameView.AddTouch(g, 3, 0, rowY - 5, 240, boxH + 10, 131072 | saveType);
+							apdat_.resCom_.DrawSeb(g, boxX + 10, rowY + 15, 68, 0);
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString("空きスロット", 7 + num23 + (num24 / 2), num22 + 15, 2);
-							if (selectSaveType_ == num26 && apdat_.IsTopForm(this))
+							g.DrawString("空きスロット", 7 + boxX + (boxW / 2), rowY + 15, 2);
+							if (selectSaveType_ == saveType && apdat_.IsTopForm(this))
 							{
-								apdat_.resCom_.seb[0].Draw(g, 7 + num23 + num24 - 40, num22 + 21, apdat_.resCom_.img, -1);
+								apdat_.resCom_.seb[0].Draw(g, 7 + boxX + boxW - 40, rowY + 21, apdat_.resCom_.img, -1);
 							}
 						}
 						else
 						{
-							if (selectSaveType_ == num26)
+							if (selectSaveType_ == saveType)
 							{
 								g.SetColor(Graphics.GetColorOfRGB(200, 200, 255));
-								g.FillRect(7 + num23 + 90 - 42 - 5, num22 + 7 - 1, 94f, 14f);
+								g.FillRect(7 + boxX + 90 - 42 - 5, rowY + 7 - 1, 94f, 14f);
 							}
-							surface.GameView.AddTouch(g, 3, 0, num22 - 5, 240, num25 + 10, 131072 | num26);
-							apdat_.resCom_.DrawSeb(g, num23 + 10, num22 + 6, 68, (num26 == 0) ? 1 : 0);
+							surface.GameView.AddTouch(g, 3, 0, rowY - 5, 240, boxH + 10, 131072 | saveType);
+							apdat_.resCom_.DrawSeb(g, boxX + 10, rowY + 6, 68, (saveType == 0) ? 1 : 0);
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString(apdat_.sysSave_.strs[((num26 == 0) ? 4 : 2) + selectSave_], 7 + num23 + 90, num22 + 7, 2);
+							g.DrawString(apdat_.sysSave_.strs[((saveType == 0) ? 4 : 2) + selectSave_], 7 + boxX + 90, rowY + 7, 2);
 							// The packed progress value encodes year, month and week as decimal
 							// fields: 10203 gives year 1, month 2, week 3 (indices 0-based), shown
 							// as 2, 3, 4 after the +1 below.
-							int num28 = num27 / 10000;
-							int num29 = num27 % 10000 / 100;
-							int num30 = num27 % 100;
+							int year = progress / 10000;
+							int month = progress % 10000 / 100;
+							int week = progress % 100;
 							g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-							g.DrawString(LF("10,,+2"), MyFormBase.LT("<0>年<1>月<2>週", StringUtil.FormatString(JString.ValueOf(num28 + 1), 2, ' ') + "\t" + StringUtil.FormatString(JString.ValueOf(num29 + 1), 2, ' ', false) + "\t" + JString.ValueOf(num30 + 1)), 7 + num23 + 70 - 72, num22 + 24);
-							g.DrawString(MyFormBase.YEN("万円", JLong.ParseLong(apdat_.sysSave_.strs[((num26 == 0) ? 8 : 6) + selectSave_])), num23 + 172, num22 + 24, 4);
-							if (selectSaveType_ == num26 && apdat_.IsTopForm(this))
+							g.DrawString(LF("10,,+2"), MyFormBase.LT("<0>年<1>月<2>週", StringUtil.FormatString(JString.ValueOf(year + 1), 2, ' ') + "\t" + StringUtil.FormatString(JString.ValueOf(month + 1), 2, ' ', false) + "\t" + JString.ValueOf(week + 1)), 7 + boxX + 70 - 72, rowY + 24);
+							g.DrawString(MyFormBase.YEN("万円", JLong.ParseLong(apdat_.sysSave_.strs[((saveType == 0) ? 8 : 6) + selectSave_])), boxX + 172, rowY + 24, 4);
+							if (selectSaveType_ == saveType && apdat_.IsTopForm(this))
 							{
-								apdat_.resCom_.seb[0].Draw(g, 7 + num23 + 145, num22 + 12, apdat_.resCom_.img, -1);
+								apdat_.resCom_.seb[0].Draw(g, 7 + boxX + 145, rowY + 12, apdat_.resCom_.img, -1);
 							}
 						}
-						num22 += 47;
+						rowY += 47;
 					}
-					num22 -= 2;
+					rowY -= 2;
 					g.SetColor(Graphics.GetColorOfRGB(125, 158, 116));
-					g.DrawString("データを選択してください", 120f, num22, 2);
+					g.DrawString("データを選択してください", 120f, rowY, 2);
 				}
 			}
 			if (Config.TRIAL_VERSION)
@@ -1077,27 +1077,27 @@ namespace form
 		private static void FillGradation(bririlin.unity.ui.Graphics g, int x, int y, int w, int h, int startColor, int endColor, int stepH)
 		{
 			// Splits packed 0xRRGGBB colours into channels for linear interpolation.
-			int num = (startColor & 0xFF0000) >> 16;
-			int num2 = (startColor & 0xFF00) >> 8;
-			int num3 = startColor & 0xFF;
-			int num4 = (endColor & 0xFF0000) >> 16;
-			int num5 = (endColor & 0xFF00) >> 8;
-			int num6 = endColor & 0xFF;
+			int r0 = (startColor & 0xFF0000) >> 16;
+			int g0 = (startColor & 0xFF00) >> 8;
+			int b0 = startColor & 0xFF;
+			int r1 = (endColor & 0xFF0000) >> 16;
+			int g1 = (endColor & 0xFF00) >> 8;
+			int b1 = endColor & 0xFF;
 			for (int i = 0; i < h; i += stepH)
 			{
 				// Progress in percent; e.g. h=100, i=50 gives the midpoint colour.
-				int num7 = i * 100 / h;
-				int r = num + (num4 - num) * num7 / 100;
-				int g2 = num2 + (num5 - num2) * num7 / 100;
-				int b = num3 + (num6 - num3) * num7 / 100;
-				int num8 = stepH;
+				int percent = i * 100 / h;
+				int r = r0 + (r1 - r0) * percent / 100;
+				int g2 = g0 + (g1 - g0) * percent / 100;
+				int b = b0 + (b1 - b0) * percent / 100;
+				int bandH = stepH;
 				// The last band is trimmed so the fill never exceeds h.
-				if (h - i < num8)
+				if (h - i < bandH)
 				{
-					num8 = h - i;
+					bandH = h - i;
 				}
 				g.SetColor(r, g2, b);
-				g.FillRect(x, y + i, w, num8);
+				g.FillRect(x, y + i, w, bandH);
 			}
 		}
 
@@ -1133,10 +1133,10 @@ namespace form
 		private void ChangeState(int state)
 		{
 			// Rows are indexed by state; each pair selects the left and right soft label texts.
-			int[] array = softLabels_[state];
-			if (array != null)
+			int[] labels = softLabels_[state];
+			if (labels != null)
 			{
-				SetSoftLabel(AppData.softLabels_[array[0]], AppData.softLabels_[array[1]], null, null);
+				SetSoftLabel(AppData.softLabels_[labels[0]], AppData.softLabels_[labels[1]], null, null);
 			}
 			state_ = state;
 		}
