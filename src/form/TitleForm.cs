@@ -49,9 +49,9 @@ namespace form
 
 		private int titleFrame_ = 0;
 
-		private int POUND_PRESS_CNT = 0;
+		private int poundPressCount_ = 0;
 
-		private bool STAR = false;
+		private bool starMode_ = false;
 
 		private int selectSaveType_;
 
@@ -169,8 +169,8 @@ namespace form
 			soundPlayer.SetVolume(1, apdat_.sysSave_.ints[4] * 51);
 			soundPlayer.SetMute(1, apdat_.sysSave_.ints[4] == 0);
 			apdat_.PlayBgm(0);
-			POUND_PRESS_CNT = 0;
-			STAR = false;
+			poundPressCount_ = 0;
+			starMode_ = false;
 			titleFrame_ = 0;
 			apdat_.characters_ = new Character[apdat_.characterSource_.Length];
 			int i;
@@ -295,18 +295,18 @@ namespace form
 			frame_ = (frame_ + 1) % 2147483647;
 			// Keeps last frame's hold count so the release of the key can be detected after the
 			// counter is reset below.
-			int lastPoundPressCount = POUND_PRESS_CNT;
+			int lastPoundPressCount = poundPressCount_;
 			if (canvas_.CheckKeyState(2048))
 			{
-				POUND_PRESS_CNT++;
-				if (POUND_PRESS_CNT > 40)
+				poundPressCount_++;
+				if (poundPressCount_ > 40)
 				{
-					STAR = true;
+					starMode_ = true;
 				}
 			}
 			else
 			{
-				POUND_PRESS_CNT = 0;
+				poundPressCount_ = 0;
 			}
 			// Title position eases in over the first frames and then holds once titleFrame_ passes
 			// the easing length.
@@ -460,8 +460,8 @@ namespace form
 				{
 					// Fires once on release of a short hold: the counter has just dropped to 0
 					// while the previous frame held it between 1 and 19. Holds past 40 frames set
-					// STAR instead.
-					if (POUND_PRESS_CNT == 0 & 0 < lastPoundPressCount && lastPoundPressCount < 20)
+					// starMode_ instead.
+					if (poundPressCount_ == 0 & 0 < lastPoundPressCount && lastPoundPressCount < 20)
 					{
 						if (!Config.PTW)
 						{
@@ -598,12 +598,12 @@ namespace form
 						}
 					}
 				}
-				if (STAR && canvas_.CheckKeyPulse(2))
+				if (starMode_ && canvas_.CheckKeyPulse(2))
 				{
 					AppData.currentSaveSlot_ = selectSave_;
 					apdat_.SendSaveData("送信SYSTEM:" + apdat_.sysSave_.strs[10], true);
 				}
-				else if (STAR && canvas_.CheckKeyPulse(4))
+				else if (starMode_ && canvas_.CheckKeyPulse(4))
 				{
 					AppData.currentSaveSlot_ = selectSave_;
 					apdat_.SendSaveData("送信ALL:" + apdat_.sysSave_.strs[10], 2);
@@ -729,23 +729,23 @@ namespace form
 				{
 					ChangeState(0);
 				}
-				else if (STAR && canvas_.CheckKeyPulse(1))
+				else if (starMode_ && canvas_.CheckKeyPulse(1))
 				{
 					AppData.currentSaveSlot_ = selectSave_;
 					apdat_.SendSaveData("ユーザーによる送信:" + apdat_.sysSave_.strs[10]);
 				}
-				else if (STAR && canvas_.CheckKeyPulse(2))
+				else if (starMode_ && canvas_.CheckKeyPulse(2))
 				{
 					AppData.currentSaveSlot_ = selectSave_;
 					apdat_.SendSaveData("送信SYSTEM:" + apdat_.sysSave_.strs[10], true);
 				}
-				else if (STAR && canvas_.CheckKeyPulse(4))
+				else if (starMode_ && canvas_.CheckKeyPulse(4))
 				{
 					AppData.currentSaveSlot_ = selectSave_;
 					apdat_.SendSaveData("送信ALL:" + apdat_.sysSave_.strs[10], 2);
 				}
 			}
-			if (STAR && canvas_.CheckKeyPulse(1024))
+			if (starMode_ && canvas_.CheckKeyPulse(1024))
 			{
 				bririlin.unity.ui.Dialog dialog = new bririlin.unity.ui.Dialog(3, "データの再ダウンロード");
 				dialog.SetText("データを再ダウンロードしますか？\n※セーブデータは消えません");
@@ -948,7 +948,7 @@ namespace form
 				}
 			}
 			g.SetOrigin(0, extraHeight / 2);
-			if (STAR)
+			if (starMode_)
 			{
 				g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 				g.DrawString("☆", 2, 16);
