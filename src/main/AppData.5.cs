@@ -23,7 +23,7 @@ namespace main{
 			string str;
 			Canvas canvas = Canvas.GetInstance();
 			Graphics g = canvas.BeginPaint();
-			Font fontBold = g.GetFont(null);
+			Font font = g.GetFont(null);
 			g.SetColor(Graphics.GetColorOfRGB(0, 0, 64));
 			g.FillRect(0, 0, MyConfig.SCREEN_WIDTH, MyConfig.SCREEN_HEIGHT);
 			if( err != null ) {
@@ -47,7 +47,7 @@ namespace main{
 				// 通常
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				str = "決定キーを押すと送信を開始します。";
-				g.DrawString(str, 120 - fontBold.StringWidth(str) / 2, y);
+				g.DrawString(str, 120 - font.StringWidth(str) / 2, y);
 
 				if (canvas.CheckKeyPulse(0x100000)) {
 					sendState_ = 1;
@@ -56,10 +56,10 @@ namespace main{
 			else if (sendState_ == 1) {
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				str = "セーブデータの送信中...";
-				g.DrawString(str, 120 - fontBold.StringWidth(str) / 2, y);
+				g.DrawString(str, 120 - font.StringWidth(str) / 2, y);
 
 				str = "電源キーを押さないでください。";
-				g.DrawString(str, 120 - fontBold.StringWidth(str) / 2, y + 16);
+				g.DrawString(str, 120 - font.StringWidth(str) / 2, y + 16);
 			}
 			canvas.EndPaint();
 		}
@@ -169,10 +169,10 @@ namespace main{
 
 		public bool RemoveAllMenuForms() {
 			FormManager formManager = FormManager.GetInstance();
-			int num = formManager.GetFormsNum();
+			int count = formManager.GetFormsNum();
 			// Walks backwards because Pop removes forms and would shift the indexes still to be
 			// visited.
-			for (int i = num - 1; i >= 0; i--) {
+			for (int i = count - 1; i >= 0; i--) {
 				FormBase form = formManager.GetForm(i);
 				if (form.GetId() == 5) {
 					SubForm subForm = (SubForm)form;
@@ -288,33 +288,33 @@ namespace main{
 		}
 
 		public void DrawOutline(Graphics g, int x, int y, Seb[] seb, Image[][] images, int[] frame, int[][] offset, int lineWidth, int color) {
-			int[] array = new int[4];
-			JSystem.Arraycopy(seb[0].GetBoundingRect(), 0, array, 0, array.Length);
-			array[0] += offset[0][0];
-			array[1] += offset[0][1];
-			array[2] += offset[0][0];
-			array[3] += offset[0][1];
+			int[] bounds = new int[4];
+			JSystem.Arraycopy(seb[0].GetBoundingRect(), 0, bounds, 0, bounds.Length);
+			bounds[0] += offset[0][0];
+			bounds[1] += offset[0][1];
+			bounds[2] += offset[0][0];
+			bounds[3] += offset[0][1];
 			for (int i = 1; i < seb.Length; i++) {
 				int[] boundingRect = seb[i].GetBoundingRect();
-				int num = boundingRect[0] + offset[i][0];
-				int num2 = boundingRect[1] + offset[i][1];
-				int num3 = boundingRect[2] + offset[i][0];
-				int num4 = boundingRect[3] + offset[i][1];
-				if (num < array[0]) {
-					array[0] = num;
+				int left = boundingRect[0] + offset[i][0];
+				int top = boundingRect[1] + offset[i][1];
+				int right = boundingRect[2] + offset[i][0];
+				int bottom = boundingRect[3] + offset[i][1];
+				if (left < bounds[0]) {
+					bounds[0] = left;
 				}
-				if (num2 < array[1]) {
-					array[1] = num2;
+				if (top < bounds[1]) {
+					bounds[1] = top;
 				}
-				if (num3 > array[2]) {
-					array[2] = num3;
+				if (right > bounds[2]) {
+					bounds[2] = right;
 				}
-				if (num4 > array[3]) {
-					array[3] = num4;
+				if (bottom > bounds[3]) {
+					bounds[3] = bottom;
 				}
 			}
-			int width = array[2] - array[0] + lineWidth * 2;
-			int height = array[3] - array[1] + lineWidth * 2;
+			int width = bounds[2] - bounds[0] + lineWidth * 2;
+			int height = bounds[3] - bounds[1] + lineWidth * 2;
 			// Both buffers are always created at the same size, so checking imgOutline1_ covers
 			// both. They only ever grow, never shrink. Example: a bounding rect 30 by 20 with
 			// lineWidth 2 needs 34 by 24.
@@ -346,7 +346,7 @@ namespace main{
 				for (int k = 0; k < 3; k++) {
 					for (int l = 0; l < 3; l++) {
 						if (k != 1 || l != 1) {
-							seb[j].DrawFrame(graOutline1_, l * lineWidth - array[0] + offset[j][0], k * lineWidth - array[1] + offset[j][1], images[j], frame[j], -1);
+							seb[j].DrawFrame(graOutline1_, l * lineWidth - bounds[0] + offset[j][0], k * lineWidth - bounds[1] + offset[j][1], images[j], frame[j], -1);
 						}
 					}
 				}
@@ -358,14 +358,14 @@ namespace main{
 			graOutline2_.DrawImage(imgOutline1_, 0f, 0f, 0, 0, width, height);
 			graOutline2_.SetRenderMode(0, 0, 0);
 			for (int m = 0; m < seb.Length; m++) {
-				seb[m].DrawFrame(graOutline2_, lineWidth - array[0] + offset[m][0], lineWidth - array[1] + offset[m][1], images[m], frame[m], -1);
+				seb[m].DrawFrame(graOutline2_, lineWidth - bounds[0] + offset[m][0], lineWidth - bounds[1] + offset[m][1], images[m], frame[m], -1);
 			}
 			graOutline2_.SetRenderMode(0, 255, 0);
 			// Black becomes transparent, so any pure black pixel in the sprite itself also
 			// disappears.
 			imgOutline2_.SetTransparentColor(Graphics.GetColorOfRGB(0, 0, 0));
 			imgOutline2_.SetTransparentEnabled(true);
-			g.DrawImage(imgOutline2_, (float)(x + array[0] - lineWidth), (float)(y + array[1] - lineWidth), 0, 0, width, height);
+			g.DrawImage(imgOutline2_, (float)(x + bounds[0] - lineWidth), (float)(y + bounds[1] - lineWidth), 0, 0, width, height);
 		}
 
 		public void DrawOutline(Graphics g, int x, int y, Seb seb, Image[] images, int frame, int lineWidth, int color) {
@@ -617,57 +617,57 @@ namespace main{
 
 		public int[] DrawCommand(Graphics g, string str, int x, int y, int anchor, bool active, int margin, bool cursor, FormBase form, int frame, int selectTextColor) {
 			Font font = g.GetFont(null);
-			int num = font.StringWidth(str);
+			int textW = font.StringWidth(str);
 			int height = font.GetHeight();
-			int[] anchorPosition = Graphics.GetAnchorPosition(x, y, num, height, anchor);
+			int[] anchorPosition = Graphics.GetAnchorPosition(x, y, textW, height, anchor);
 			int color = g.GetColor();
 			// The background box extends 4 pixels left and right and 2 pixels up and down beyond
 			// the text and margin. It is a shared array, overwritten by each call.
-			int num2 = anchorPosition[0] - margin + -4;
-			int num3 = anchorPosition[1] - 1 + -1;
-			int width = num + margin * 2 + 8;
-			int height2 = height + 2 + 2;
-			commandArea_[0] = num2;
-			commandArea_[1] = num3;
-			commandArea_[2] = width;
-			commandArea_[3] = height2;
-			int num4 = anchorPosition[0] - margin;
-			int num5 = anchorPosition[1] - 1;
-			int num6 = num + margin * 2;
-			int num7 = height + 2;
+			int boxX = anchorPosition[0] - margin + -4;
+			int boxY = anchorPosition[1] - 1 + -1;
+			int boxW = textW + margin * 2 + 8;
+			int boxH = height + 2 + 2;
+			commandArea_[0] = boxX;
+			commandArea_[1] = boxY;
+			commandArea_[2] = boxW;
+			commandArea_[3] = boxH;
+			int touchX = anchorPosition[0] - margin;
+			int touchY = anchorPosition[1] - 1;
+			int touchW = textW + margin * 2;
+			int touchH = height + 2;
 			if (AppData.enableTouchMargin) {
-				num4 += -16;
-				num5 += -8;
-				num6 += 32;
-				num7 += 16;
+				touchX += -16;
+				touchY += -8;
+				touchW += 32;
+				touchH += 16;
 			}
 			// One-shot: margins set by AddTouchCommandMargin apply to the next DrawCommand only. A
 			// left or top margin both shifts and widens the area, so the opposite edge stays put;
 			// the size is floored at zero after each step.
 			if (AppData.useMarginFlag_) {
 				AppData.useMarginFlag_ = false;
-				num4 -= AppData.comMargin_[2];
-				num6 += AppData.comMargin_[2];
-				if (num6 < 0) {
-					num6 = 0;
+				touchX -= AppData.comMargin_[2];
+				touchW += AppData.comMargin_[2];
+				if (touchW < 0) {
+					touchW = 0;
 				}
-				num6 += AppData.comMargin_[3];
-				if (num6 < 0) {
-					num6 = 0;
+				touchW += AppData.comMargin_[3];
+				if (touchW < 0) {
+					touchW = 0;
 				}
-				num5 -= AppData.comMargin_[0];
-				num7 += AppData.comMargin_[0];
-				if (num7 < 0) {
-					num7 = 0;
+				touchY -= AppData.comMargin_[0];
+				touchH += AppData.comMargin_[0];
+				if (touchH < 0) {
+					touchH = 0;
 				}
-				num7 += AppData.comMargin_[1];
-				if (num7 < 0) {
-					num7 = 0;
+				touchH += AppData.comMargin_[1];
+				if (touchH < 0) {
+					touchH = 0;
 				}
 			}
 			if (active && IsTopForm(form)) {
 				g.SetColor(AppData.COLOR_COMMAND_BG);
-				g.FillRect(num2, num3, width, height2);
+				g.FillRect(boxX, boxY, boxW, boxH);
 				// Text already in 128 grey keeps that colour even when active.
 				if (color != Graphics.GetColorOfRGB(128, 128, 128)) {
 					color = selectTextColor;
@@ -677,20 +677,20 @@ namespace main{
 				// The touch value ORs the type and the value, so the two must not share bits.
 				if (AppData.touchCommand_[0] == 3) {
 					if (AppData.enableTouchMargin) {
-						GameView.AddTouch(g, 3, num4, num5, num6, num7, AppData.touchCommand_[1] | AppData.touchCommand_[2]);
+						GameView.AddTouch(g, 3, touchX, touchY, touchW, touchH, AppData.touchCommand_[1] | AppData.touchCommand_[2]);
 					}
 					else {
-						GameView.AddTouch(g, 3, num4, num5, num6, num7, AppData.touchCommand_[1] | AppData.touchCommand_[2], TouchOption.Create().Margin(8, 8, 4, 4));
+						GameView.AddTouch(g, 3, touchX, touchY, touchW, touchH, AppData.touchCommand_[1] | AppData.touchCommand_[2], TouchOption.Create().Margin(8, 8, 4, 4));
 					}
 				}
 				else if (AppData.touchCommand_[0] == 4) {
-					GameView.AddTouch(g, 4, num4, num5, num6, num7);
+					GameView.AddTouch(g, 4, touchX, touchY, touchW, touchH);
 				}
 			}
 			g.SetColor(color);
 			g.DrawString(str, anchorPosition[0], anchorPosition[1]);
 			if (cursor && IsTopForm(form)) {
-				resCom_.DrawSeb(g, anchorPosition[0] + num + margin + 7, anchorPosition[1] + 6, 0, frame % resCom_.seb[0].GetMaxFrame());
+				resCom_.DrawSeb(g, anchorPosition[0] + textW + margin + 7, anchorPosition[1] + 6, 0, frame % resCom_.seb[0].GetMaxFrame());
 			}
 			// Reset so that turning enableTouchMargin off affects only the single call that
 			// follows.
@@ -772,8 +772,8 @@ namespace main{
 		/// time is in seconds of the day. Example: 75600 is hour 21, so it counts as night.
 		/// </summary>
 		public bool CheckNightTime(int time) {
-			int num = time / 3600;
-			return num < 5 || 21 <= num;
+			int hour = time / 3600;
+			return hour < 5 || 21 <= hour;
 		}
 
 		/// <summary>
@@ -782,31 +782,31 @@ namespace main{
 		/// loops of a self-crossing outline also count as inside.
 		/// </summary>
 		internal bool CheckPointInPolygon(int x, int y, int[][] aPoint) {
-			int num = 0;
-			int[] array = aPoint[0];
-			bool flag = x <= array[0];
-			bool flag2 = y <= array[1];
+			int winding = 0;
+			int[] prev = aPoint[0];
+			bool prevRight = x <= prev[0];
+			bool prevBelow = y <= prev[1];
 			// Runs one step past the last vertex and wraps with the modulo, so the closing edge
 			// back to aPoint[0] is tested too.
 			for (int i = 1; i < aPoint.Length + 1; i++) {
-				int[] array2 = aPoint[i % aPoint.Length];
-				bool flag3 = x <= array2[0];
-				bool flag4 = y <= array2[1];
-				if (flag2 != flag4) {
-					if (flag == flag3) {
-						if (flag) {
-							num += (flag2 ? -1 : 1);
+				int[] point = aPoint[i % aPoint.Length];
+				bool right = x <= point[0];
+				bool below = y <= point[1];
+				if (prevBelow != below) {
+					if (prevRight == right) {
+						if (prevRight) {
+							winding += (prevBelow ? -1 : 1);
 						}
 					}
-					else if (x <= array[0] + (array2[0] - array[0]) * (y - array[1]) / (array2[1] - array[1])) {
-						num += (flag2 ? -1 : 1);
+					else if (x <= prev[0] + (point[0] - prev[0]) * (y - prev[1]) / (point[1] - prev[1])) {
+						winding += (prevBelow ? -1 : 1);
 					}
 				}
-				array = array2;
-				flag = flag3;
-				flag2 = flag4;
+				prev = point;
+				prevRight = right;
+				prevBelow = below;
 			}
-			return 0 != num;
+			return 0 != winding;
 		}
 
 		public void DrawFukidashiWindow(Graphics g, int x, int y, int width) {
@@ -835,22 +835,22 @@ namespace main{
 			if (fukidashiId >= FUKIDASHITEXT.Length) {
 				return y;
 			}
-			int num = FUKIDASHIPARAM[fukidashiId][0];
+			int motion = FUKIDASHIPARAM[fukidashiId][0];
 			int result = y;
-			if (num == 1) {
+			if (motion == 1) {
 				if (time < 16) {
 					// time / 4 % 2 alternates 0 and 1 every 4 ticks: 0 to 3 give 0 and 4 to 7 give
 					// 1. Type 1 stops after 16 ticks, while type 4 keeps going.
 					result = y - time / 4 % 2;
 				}
 			}
-			else if (num == 2) {
+			else if (motion == 2) {
 				result = y - Graph.Easing(0, 3, 3, time, 0);
 			}
-			else if (num == 3) {
+			else if (motion == 3) {
 				result = y + Graph.Easing(0, 3, 3, time, 0);
 			}
-			else if (num == 4) {
+			else if (motion == 4) {
 				result = y - time / 4 % 2;
 			}
 			return result;
