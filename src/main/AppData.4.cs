@@ -229,7 +229,7 @@ namespace main
 						}
 					}
 				}
-				Vector threeSponsers = new Vector();
+				Vector offers = new Vector();
 				// At most the first two sponsors, those with the lowest hope_, are taken off the
 				// front unconditionally. Two more are then added only if they share the business_
 				// of the sponsor tied to the running script, so the offer holds at most four
@@ -237,7 +237,7 @@ namespace main
 				for (int i = 0; i < 2; i++)
 				{
 					if (sponsers.Size() <= 0) continue;
-					threeSponsers.AddElement(sponsers.FirstElement());
+					offers.AddElement(sponsers.FirstElement());
 					sponsers.RemoveElementAt(0);
 				}
 				int n = 0;
@@ -246,17 +246,17 @@ namespace main
 					SponsorData sponsor = sponsorData_ [((JInteger)sponsers.ElementAt(i)).IntValue()];
 					if (sponsor.business_ == hopeSponsor.business_)
 					{
-						threeSponsers.AddElement(sponsers.ElementAt(i));
+						offers.AddElement(sponsers.ElementAt(i));
 						n++;
 					}
 				}
 				
 				// With no candidates, neither the choice form nor the talk form is pushed, and
 				// null is returned.
-				if (threeSponsers.Size() <= 0) break;
+				if (offers.Size() <= 0) break;
 				// The choice form is pushed before the talk form, so the talk is stacked above it.
 				form = new SubForm(75);
-				form.list1_ = IntegerVectorToIntAry(threeSponsers);
+				form.list1_ = IntegerVectorToIntAry(offers);
 				Push(form);
 				if (2 < scr.Length)
 				{
