@@ -41,7 +41,7 @@ namespace form
                 }
                 else if (
                     canvas_.CheckKeyPulse(1048576) ||
-                    (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_REPORT))
+                    (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                     )
                 {
                     // result_ is set before the pop so that whoever opened this menu can read the
@@ -103,7 +103,7 @@ namespace form
                     }
                     else if (result == 12)
                     {
-                        return Push(new SubForm(6, x_ + TYPE_RECONTRACT, y_ + 23 * select_));
+                        return Push(new SubForm(6, x_ + 62, y_ + 23 * select_));
                     }
                     else if (result == 18)
                     {
@@ -159,7 +159,7 @@ namespace form
                         // short path below.
                         if (BitUtil.Check(apdat_.save_.ints[6], 1))
                         {
-                            return Push(new SubForm(TYPE_ENTRY_MENU, x_ + TYPE_RECONTRACT, y_ + 23 * select_));
+                            return Push(new SubForm(TYPE_ENTRY_MENU, x_ + 62, y_ + 23 * select_));
                         }
                         else
                         {
@@ -205,7 +205,7 @@ namespace form
                     }
                     else if (result == 41)
                     {
-                        return Push(new SubForm(7, x_ + TYPE_RECONTRACT, y_ + 23 * select_));
+                        return Push(new SubForm(7, x_ + 62, y_ + 23 * select_));
                     }
                     else if (result == 19)
                     {
@@ -214,12 +214,12 @@ namespace form
                     }
                     else if (result == 20)
                     {
-                        return Push(new SubForm(TYPE_TALENT_MENU, x_ + TYPE_RECONTRACT,
+                        return Push(new SubForm(TYPE_TALENT_MENU, x_ + 62,
                             y_ + 23 * select_));
                     }
                     else if (result == 0)
                     {
-                        return Push(new SubForm(4, x_ + TYPE_RECONTRACT,
+                        return Push(new SubForm(4, x_ + 62,
                             y_ + 23 * select_));
                     }
                     // Every result that does not return earlier ends here, so choosing any item
@@ -725,7 +725,7 @@ namespace form
                 apdat_.resCom_.seb[4].Frame();
                 if (
                     canvas_.CheckKeyPulse(1048576) ||
-                    (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_REPORT))
+                    (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                     )
                 {
                     // The first press while text is still appearing only completes it with Flush.
@@ -1006,7 +1006,7 @@ namespace form
             else if (type_ == 8)
             {
                 // Under the debug command, frame_ jumps to 17 so the wait before input is skipped.
-                if (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_REPORT))
+                if (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                 {
                     frame_ = 17;
                 }
@@ -1015,7 +1015,7 @@ namespace form
                     apdat_.resCom_.seb[4].Frame();
                     if (
                         canvas_.CheckKeyPulse(1048576) ||
-                        (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_REPORT))
+                        (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                         )
                     {
                         page_ = page_ + 1;
@@ -1416,10 +1416,10 @@ namespace form
                             int[] statusTbl = new int[] { 0, 2, 4 };
                             int auraWait = Character.AURAPARAM[c.useAuraLevel_][6];
                             int[][] waitParam = new int[][]{
-                                new int[] { 100, TYPE_SCRAP,         25 },
-                                new int[] { 100, TYPE_OFFERLIST,     MENU_RETIRE },
-                                new int[] { 100, TYPE_SETUP,         35 },
-                                new int[] { 100, TYPE_TUNEUPD_PARTS, 40 }
+                                new int[] { 100, 55, 25 },
+                                new int[] { 100, 60, 30 },
+                                new int[] { 100, 65, 35 },
+                                new int[] { 100, 70, 40 }
                             };
                             int[] wv = new int[list1_.Length];
                             {
@@ -1441,15 +1441,15 @@ namespace form
                                 // threshold is halved again, so high stats give less than a linear
                                 // gain.
                                 int value = d.status_[statusTbl[i]] / 2;
-                                if (value > MENU_RETIRE)
+                                if (value > 30)
                                 {
-                                    value = MENU_RETIRE + (value - MENU_RETIRE) / 2;
+                                    value = 30 + (value - 30) / 2;
                                 }
-                                if (value > TYPE_OFFERLIST)
+                                if (value > 60)
                                 {
-                                    value = TYPE_OFFERLIST + (value - TYPE_OFFERLIST) / 2;
+                                    value = 60 + (value - 60) / 2;
                                 }
-                                qlist1_[i][0] = (value * (TYPE_TAKEWINDOW + forceParam)) / 100;
+                                qlist1_[i][0] = (value * (80 + forceParam)) / 100;
                                 qlist1_[i][1] = (value * 120) / 100;
                                 // The lower bound is kept below the upper bound so that the random
                                 // range below is never empty. Both bounds are then raised by a
@@ -1482,11 +1482,11 @@ namespace form
                                         (qlist1_[i][1] - qlist1_[i][0]));
                                 }
                                 maxSc = maxSc / qlist1_.Length;
-                                if (maxSc < MENU_RETIRE)
+                                if (maxSc < 30)
                                 {
                                     mode_ = 0;
                                 }
-                                else if (maxSc < TYPE_SETUP)
+                                else if (maxSc < 65)
                                 {
                                     mode_ = 1;
                                 }
@@ -1509,7 +1509,7 @@ namespace form
                                 {
                                     apdat_.save_.ints[35] = 0;
                                 }
-                                if (apdat_.save_.ints[35] <= 1 || c.stamina_ < TYPE_OFFERLIST)
+                                if (apdat_.save_.ints[35] <= 1 || c.stamina_ < 60)
                                 {
                                     break;
                                 }
@@ -1541,11 +1541,11 @@ namespace form
                 {
                     for (int i = 0; i < list1_.Length; i++)
                     {
-                        // Save ints from TYPE_LEVELUP onward keep the best value seen for each
+                        // Save ints from 42 onward keep the best value seen for each
                         // slot. A value is replaced only when the new one is higher.
-                        if (apdat_.save_.ints[TYPE_LEVELUP + i] < list1_[i])
+                        if (apdat_.save_.ints[42 + i] < list1_[i])
                         {
-                            apdat_.save_.ints[TYPE_LEVELUP + i] = list1_[i];
+                            apdat_.save_.ints[42 + i] = list1_[i];
                         }
                     }
                     human_.ResetCornerSpeed();
@@ -1568,7 +1568,7 @@ namespace form
             {
 
                 // Under the debug command, frame_ jumps to 17 so the wait before input is skipped.
-                if (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_REPORT))
+                if (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                 {
                     frame_ = 17;
                 }
@@ -1577,7 +1577,7 @@ namespace form
                     apdat_.resCom_.seb[4].Frame();
                     if (
                         canvas_.CheckKeyPulse(1048576) ||
-                        (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_REPORT))
+                        (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                         )
                     {
                         return Pop();
