@@ -44,7 +44,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(Key.RIGHT)) {
 					page_ = (page_ + 1 + pagesNum_) % pagesNum_;
 				}
-				if (canvas_.CheckKeyPulse(Key.OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_REPORT))) {
+				if (canvas_.CheckKeyPulse(Key.OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					// OK moves forward one page with no wrap; going past the last page closes the
 					// screen instead of looping back like RIGHT does.
 					page_++;
@@ -928,7 +928,7 @@ namespace form {
 					result_ = 0;
 					apdat_.RemovePopupMessages(100);
 					apdat_.AddPopupMessage(0, LT("<co=000080><0></co>の修理を指示しました", car.name_),
-						100, 3, TYPE_MACINE_MENU, 0);
+						100, 3, 44, 0);
 					return Pop();
 				} else if (apdat_.IsPushSoftLabel(3)) {
 					return Pop();
@@ -998,11 +998,11 @@ namespace form {
 									int n = apdat_.save_.ints[39];
 									int pr = 0;
 									if (n >= 5) {
-										pr = TYPE_DEVPARTS_GROUP;
+										pr = 50;
 									} else if (n >= 4) {
 										pr = 40;
 									} else if (n >= 3) {
-										pr = MENU_RETIRE;
+										pr = 30;
 									} else if (n >= 2) {
 										pr = 20;
 									}
@@ -1053,9 +1053,9 @@ namespace form {
 									if (rate >= 100) {
 										a = 0;
 									}
-									if (rate >= TYPE_SPONSOR_INTRODUCTION) {
+									if (rate >= 75) {
 										a /= 2;
-									} else if (rate >= TYPE_DEVPARTS_GROUP && AppData.Random(2)==0) {
+									} else if (rate >= 50 && AppData.Random(2)==0) {
 										a /= 2;
 									}
 									// A big hint doubles every gain, but only if at least one gain
@@ -1116,8 +1116,8 @@ namespace form {
 							// Level-up gain is the difference between eased values at the previous
 							// and current level, plus 0..2 random. At level 4 the current value
 							// eases up to the full initial cap.
-							int max1 = target.statusInit_[statusIndex + 1] * TYPE_TAKEWINDOW / 100;
-							int max2 = target.statusInit_[statusIndex + 1] * TYPE_TAKEWINDOW / 100;
+							int max1 = target.statusInit_[statusIndex + 1] * 80 / 100;
+							int max2 = target.statusInit_[statusIndex + 1] * 80 / 100;
 							if (target.level_ == 4) {
 								max2 = target.statusInit_[statusIndex + 1];
 							}
@@ -1140,11 +1140,11 @@ namespace form {
 					frame_++;
 					// Animation: mode 1 runs until the threshold, then mode 2 shows the results.
 					// With no gains, the result phase jumps ahead.
-					if (mode_ == 1 && frame_ >= TYPE_MEMBER) {
+					if (mode_ == 1 && frame_ >= 58) {
 						mode_ = 2;
 						frame_ = 5;
 						if (value2_ == 0) {
-							frame_ = TYPE_RACE_MACHINE;
+							frame_ = 52;
 						}
 						if (target.useAuraType_ == 0) {
 							target.useAuraType_ = -1;
@@ -1165,7 +1165,7 @@ namespace form {
 					}
 					// Gains are applied only when the result is confirmed, so closing early leaves
 					// the stats unchanged.
-					if (mode_ == 2 && TYPE_DEVELOPED_PARTS < frame_ && canvas_.CheckKeyPulse(main.Key.OK)) {
+					if (mode_ == 2 && 69 < frame_ && canvas_.CheckKeyPulse(main.Key.OK)) {
 						if (type_ == 41) {
 							TrainingData td = apdat_.trainingData_[list1_[select_]];
 							if (td.cost_ < 0) {
