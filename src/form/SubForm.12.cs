@@ -333,9 +333,9 @@ namespace form {
             }
             else if(type_ == TYPE_TUNEUPD_PARTS || type_ == TYPE_TUNEUPD_MACHINE) {
                 frame_++;
-                // TYPE_SPONSOR_INTRODUCTION is used here as the frame count before the result can
+                // 75 frames pass before the result can
                 // be dismissed.
-                if(frame_ > TYPE_SPONSOR_INTRODUCTION) {
+                if(frame_ > 75) {
                     mode_ = 1;
                     apdat_.resCom_.seb[4].Frame();
                     if(canvas_.CheckKeyPulse(1048576)) {
@@ -353,7 +353,7 @@ namespace form {
                 }
             } else if(type_ == TYPE_LEVELUP_MACHINE_PARTS) {
                 frame_++;
-                if(frame_ > TYPE_SPONSOR_INTRODUCTION) {
+                if(frame_ > 75) {
                     mode_ = 1;
                     apdat_.resCom_.seb[4].Frame();
                     // ary1_ and ary2_ are parallel queues of level-ups. Each entry is shown in
