@@ -16,32 +16,32 @@ namespace form
         /// </summary>
         public void Employ(int group, Character chara)
         {
-            int pt = chara.cost_;
+            int cost = chara.cost_;
             // Set before any script or event runs, so slot 8 holds this character's id while they
             // execute.
             apdat_.save_.ints[8] = chara.id_;
-            if (pt < 0)
+            if (cost < 0)
             {
-                apdat_.AddMoney(-pt);
+                apdat_.AddMoney(-cost);
                 if (chara.Check(4))
                 {
-                    apdat_.AddReport(0, 2, -pt);
+                    apdat_.AddReport(0, 2, -cost);
                 }
                 else
                 {
-                    apdat_.AddReport(0, 3, -pt);
+                    apdat_.AddReport(0, 3, -cost);
                 }
             }
             else
             {
-                apdat_.SubMoney(pt);
+                apdat_.SubMoney(cost);
                 if (chara.Check(4))
                 {
-                    apdat_.AddReport(1, 2, pt);
+                    apdat_.AddReport(1, 2, cost);
                 }
                 else
                 {
-                    apdat_.AddReport(1, 3, pt);
+                    apdat_.AddReport(1, 3, cost);
                 }
             }
             // A non-empty employ script replaces the banded events entirely.
@@ -53,11 +53,11 @@ namespace form
             {
                 // With flag 8 the bands are cost ≤ 300, ≤ 600 and above. These are checked before
                 // the negative case, so a negative cost here falls into the first band.
-                if (pt <= 300)
+                if (cost <= 300)
                 {
                     apdat_.ExecEvent(0xb7, null, null);
                 }
-                else if (pt <= 600)
+                else if (cost <= 600)
                 {
                     apdat_.ExecEvent(0xb8, null, null);
                 }
@@ -66,15 +66,15 @@ namespace form
                     apdat_.ExecEvent(0xb9, null, null);
                 }
             }
-            else if (pt < 0)
+            else if (cost < 0)
             {
                 apdat_.ExecEvent(0xb3, null, null);
             }
-            else if (pt <= 0x4b0)
+            else if (cost <= 0x4b0)
             {
                 apdat_.ExecEvent(180, null, null);
             }
-            else if (pt <= 0x9c4)
+            else if (cost <= 0x9c4)
             {
                 apdat_.ExecEvent(0xb5, null, null);
             }
@@ -90,222 +90,222 @@ namespace form
 
         private void DrawConfig(Graphics g)
         {
-            int num = 0;
+            int hiddenHeight = 0;
             // Outside ja-JP and en-US the currency row is hidden, so the window is made 24 px
             // shorter.
             if ((Language.GetLanguageCode() != "ja-JP") && (Language.GetLanguageCode() != "en-US"))
             {
-                num = 0x18;
+                hiddenHeight = 0x18;
             }
-            int num2 = -35;
+            int langHeight = -35;
             if (Language.English())
             {
-                num2 = 10;
+                langHeight = 10;
             }
-            // Height is 210 + num2 + 11 - num. For example, English text with the currency row
-            // shown gives 210 + 10 + 11 - 0 = 231.
-            int[] numArray = base.DrawWindow(g, 210, (210 + num2) + 11 - num, LT("設定"), 4, 4, 0x27, 80, WNDFLAG_BOX);
-            int num3 = numArray[WNDRET_BOX_LEFT] + 10;
-            int num4 = numArray[WNDRET_BOX_TOP] + 10;
-            int num5 = num3 + 65;
-            int num6 = numArray[WNDRET_BOX_RIGHT] - 15;
-            int num7 = 0;
-            while (num7 < CONFIG_NAMES.Length)
+            // Height is 210 + langHeight + 11 - hiddenHeight. For example, English text with the
+            // currency row shown gives 210 + 10 + 11 - 0 = 231.
+            int[] wnd = base.DrawWindow(g, 210, (210 + langHeight) + 11 - hiddenHeight, LT("設定"), 4, 4, 0x27, 80, WNDFLAG_BOX);
+            int labelX = wnd[WNDRET_BOX_LEFT] + 10;
+            int y = wnd[WNDRET_BOX_TOP] + 10;
+            int valueLeft = labelX + 65;
+            int valueRight = wnd[WNDRET_BOX_RIGHT] - 15;
+            int row = 0;
+            while (row < CONFIG_NAMES.Length)
             {
                 // The skipped currency row subtracts 24 here, and the loop end adds 24 back, so
                 // the next row takes its place without a gap.
-                if (((Language.GetLanguageCode() != "ja-JP") && (Language.GetLanguageCode() != "en-US")) && (num7 == CONFIG_CURRENCY))
+                if (((Language.GetLanguageCode() != "ja-JP") && (Language.GetLanguageCode() != "en-US")) && (row == CONFIG_CURRENCY))
                 {
-                    num4 -= 0x18;
+                    y -= 0x18;
                 }
                 else
                 {
                     // Width of the selection highlight in Japanese: 36, 54 for the volume rows and
                     // 48 for currency and orientation. Other languages always use 56.
-                    int num8 = 0x24;
-                    if ((num7 == CONFIG_BGM) || (num7 == CONFIG_SE))
+                    int highlightW = 0x24;
+                    if ((row == CONFIG_BGM) || (row == CONFIG_SE))
                     {
-                        num8 = 0x36;
+                        highlightW = 0x36;
                     }
-                    else if ((num7 == CONFIG_CURRENCY) || (num7 == CONFIG_ORIENTATION))
+                    else if ((row == CONFIG_CURRENCY) || (row == CONFIG_ORIENTATION))
                     {
-                        num8 = 0x30;
+                        highlightW = 0x30;
                     }
-                    if (this.select_ == num7)
+                    if (this.select_ == row)
                     {
                         g.SetColor(0x9f, 0xbd, 0xff);
                         if (MyFormBase.Jp())
                         {
-                            g.FillRect((float)(num3 - 1), (float)(num4 - 1), (float)(num8 + 2), 14f);
+                            g.FillRect((float)(labelX - 1), (float)(y - 1), (float)(highlightW + 2), 14f);
                         }
                         else
                         {
-                            g.FillRect((float)(num3 - 1), (float)(num4 - 1), 56f, 14f);
+                            g.FillRect((float)(labelX - 1), (float)(y - 1), 56f, 14f);
                         }
                     }
-                    int num9 = num3 + 30;
+                    int labelRight = labelX + 30;
                     // A touch on the row label selects the row. The low 16 bits carry the row
                     // index, which GetTouchValue and SetTouchValue mask off.
-                    surface.GameView.AddTouch(g, 6, -120, num4 - 6, num9 + 120, 0x18, 0x20000 | num7);
+                    surface.GameView.AddTouch(g, 6, -120, y - 6, labelRight + 120, 0x18, 0x20000 | row);
                     g.SetColor(30, 30, 30);
-                    g.DrawString(CONFIG_NAMES[num7], (float)num3, (float)num4);
-                    int num10 = this.GetTouchValue(CONFIG_VALUES[num7], 0);
+                    g.DrawString(CONFIG_NAMES[row], (float)labelX, (float)y);
+                    int value = this.GetTouchValue(CONFIG_VALUES[row], 0);
                     // For reversed rows, (v + 1) % 2 swaps 0 and 1, so the stored value and the
                     // shown option are in opposite order.
-                    if (CONFIG_VALUE_REVERSE[num7])
+                    if (CONFIG_VALUE_REVERSE[row])
                     {
-                        num10 = (num10 + 1) % 2;
+                        value = (value + 1) % 2;
                     }
-                    if ((num7 == CONFIG_BGM) || (num7 == CONFIG_SE))
+                    if ((row == CONFIG_BGM) || (row == CONFIG_SE))
                     {
                         g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                        g.DrawString((long) num10, (float)(num5 - 12), (float)num4, 4);
-                        surface.GameView.AddTouch(g, 21, num9, num4 - 6, (num5 + 20) - num9, 0x18, 0x20000 | num7, TouchOption.Create().ExtendValues(0x10010));
-                        surface.GameView.AddTouch(g, 20, num6 - 20, num4 - 6, 240, 0x18, 0x20000 | num7, TouchOption.Create().ExtendValues(0x10012));
-                        // Dragging along a track that is (num6 - num5 - 50) px wide writes the
+                        g.DrawString((long) value, (float)(valueLeft - 12), (float)y, 4);
+                        surface.GameView.AddTouch(g, 21, labelRight, y - 6, (valueLeft + 20) - labelRight, 0x18, 0x20000 | row, TouchOption.Create().ExtendValues(0x10010));
+                        surface.GameView.AddTouch(g, 20, valueRight - 20, y - 6, 240, 0x18, 0x20000 | row, TouchOption.Create().ExtendValues(0x10012));
+                        // Dragging along a track (valueRight - valueLeft - 50) px wide writes the
                         // volume directly to the row's value, and also selects the row.
-                        surface.GameView.AddTouch(g, 19, num5 + 0x19, num4 - 6, ((num6 - num5) - 50), 0x18, CONFIG_VALUES[num7], TouchOption.Drag(((g.GetOriginX() + num5) + 0x19), g.GetOriginY(), ((num6 - num5) - 50), 0, 6, 0).Flag(4).ExtendValues(0x20000 | num7));
+                        surface.GameView.AddTouch(g, 19, valueLeft + 0x19, y - 6, ((valueRight - valueLeft) - 50), 0x18, CONFIG_VALUES[row], TouchOption.Drag(((g.GetOriginX() + valueLeft) + 0x19), g.GetOriginY(), ((valueRight - valueLeft) - 50), 0, 6, 0).Flag(4).ExtendValues(0x20000 | row));
                     }
                     else
                     {
-                        int num11 = 0;
-                        while (num11 < CONFIG_VALUE_NAMES[num7].Length)
+                        int option = 0;
+                        while (option < CONFIG_VALUE_NAMES[row].Length)
                         {
                             // The result is used as [left, right] of this option's cell. The
                             // centre is left + (right - left) / 2, and the 54 px highlight starts
                             // 27 px before it.
-                            int[] numArray2 = this.apdat_.GetEvenlyDivisionArea(num5, num6, 2, num11, 2);
-                            bool flag = false;
+                            int[] cell = this.apdat_.GetEvenlyDivisionArea(valueLeft, valueRight, 2, option, 2);
+                            bool chosen = false;
                             // Orientation has two options: option 0 is shown as chosen when the
                             // value is -1, and option 1 for any other value.
-                            if (num7 == CONFIG_ORIENTATION)
+                            if (row == CONFIG_ORIENTATION)
                             {
-                                if ((num11 == 0) && (num10 == -1))
+                                if ((option == 0) && (value == -1))
                                 {
-                                    flag = true;
+                                    chosen = true;
                                 }
-                                if ((num11 == 1) && (num10 != -1))
+                                if ((option == 1) && (value != -1))
                                 {
-                                    flag = true;
+                                    chosen = true;
                                 }
                             }
-                            else if (num10 == num11)
+                            else if (value == option)
                             {
-                                flag = true;
+                                chosen = true;
                             }
-                            if (flag)
+                            if (chosen)
                             {
                                 g.SetColor(0x9f, 0xbd, 0xff);
-                                g.FillRect((float)(((numArray2[0] + ((numArray2[1] - numArray2[0]) / 2)) - 0x1a) - 1), (float)(num4 - 1), 54f, 14f);
+                                g.FillRect((float)(((cell[0] + ((cell[1] - cell[0]) / 2)) - 0x1a) - 1), (float)(y - 1), 54f, 14f);
                             }
                             g.SetColor(30, 30, 30);
                             // When sysSave_ int 11 is 0, option 0 of the speed row is greyed and
                             // gets no touch area below.
-                            if (((num7 == CONFIG_SPEED) && (num11 == 0)) && (this.apdat_.sysSave_.ints[11] == 0))
+                            if (((row == CONFIG_SPEED) && (option == 0)) && (this.apdat_.sysSave_.ints[11] == 0))
                             {
                                 g.SetColor(0x80, 0x80, 0x80);
                             }
                             // In this case option 0 is greyed, but it still gets a touch area.
-                            if (((num7 == CONFIG_ORIENTATION) && (num11 == 0)) && (GameDefines.ADMOB_ENABLE && bririlin.common.cfg.Config.TRIAL_VERSION))
+                            if (((row == CONFIG_ORIENTATION) && (option == 0)) && (GameDefines.ADMOB_ENABLE && bririlin.common.cfg.Config.TRIAL_VERSION))
                             {
                                 g.SetColor(0x80, 0x80, 0x80);
                             }
-                            g.DrawString(CONFIG_VALUE_NAMES[num7][num11], (float)(numArray2[0] + ((numArray2[1] - numArray2[0]) / 2)), (float)num4, 2);
-                            if ((num7 != CONFIG_SPEED) || (num11 != 0) || (this.apdat_.sysSave_.ints[11] != 0))
+                            g.DrawString(CONFIG_VALUE_NAMES[row][option], (float)(cell[0] + ((cell[1] - cell[0]) / 2)), (float)y, 2);
+                            if ((row != CONFIG_SPEED) || (option != 0) || (this.apdat_.sysSave_.ints[11] != 0))
                             {
-                                int num12;
-                                if (num7 == CONFIG_ORIENTATION)
+                                int storedValue;
+                                if (row == CONFIG_ORIENTATION)
                                 {
-                                    if (num11 == 0)
+                                    if (option == 0)
                                     {
-                                        num12 = -1;
+                                        storedValue = -1;
                                     }
                                     else
                                     {
                                         // Choosing option 1 stores whatever orientation the app
                                         // currently reports, not a fixed value.
-                                        num12 = app_.GetOrientation();
+                                        storedValue = app_.GetOrientation();
                                     }
                                 }
                                 else
                                 {
-                                    num12 = num11;
-                                    if (CONFIG_VALUE_REVERSE[num7])
+                                    storedValue = option;
+                                    if (CONFIG_VALUE_REVERSE[row])
                                     {
-                                        num12 = (num12 + 1) % 2;
+                                        storedValue = (storedValue + 1) % 2;
                                     }
                                 }
-                                // The first option's touch starts at num9, so it also covers the
-                                // gap after the label. Later options start 2 px left of their
+                                // The first option's touch starts at labelRight, so it also covers
+                                // the gap after the label. Later options start 2 px left of their
                                 // cell.
-                                if (num11 == 0)
+                                if (option == 0)
                                 {
-                                    surface.GameView.AddTouch(g, 6, num9, num4 - 6, ((numArray2[1] + 2) - num9), 0x18, this.Tv(CONFIG_VALUES[num7], num12), TouchOption.Create().ExtendValues(0x20000 | num7));
+                                    surface.GameView.AddTouch(g, 6, labelRight, y - 6, ((cell[1] + 2) - labelRight), 0x18, this.Tv(CONFIG_VALUES[row], storedValue), TouchOption.Create().ExtendValues(0x20000 | row));
                                 }
                                 else
                                 {
-                                    surface.GameView.AddTouch(g, 6, numArray2[0] - 2, num4 - 6, 240, 0x18, this.Tv(CONFIG_VALUES[num7], num12), TouchOption.Create().ExtendValues(0x20000 | num7));
+                                    surface.GameView.AddTouch(g, 6, cell[0] - 2, y - 6, 240, 0x18, this.Tv(CONFIG_VALUES[row], storedValue), TouchOption.Create().ExtendValues(0x20000 | row));
                                 }
                             }
-                            num11++;
+                            option++;
                         }
                         // loopCounter_ % 20 / 5 cycles 0 to 3, nudging both arrows outward by up
                         // to 3 px.
-                        base.apdat_.resCom_.DrawSeb(g, (float) ((num5 - 7) - ((loopCounter_ % 20) / 5)), (float) (num4 + 4), 5, 3);
-                        base.apdat_.resCom_.DrawSeb(g, (float) (num6 + ((loopCounter_ % 20) / 5)), (float) (num4 + 4), 5, 1);
+                        base.apdat_.resCom_.DrawSeb(g, (float) ((valueLeft - 7) - ((loopCounter_ % 20) / 5)), (float) (y + 4), 5, 3);
+                        base.apdat_.resCom_.DrawSeb(g, (float) (valueRight + ((loopCounter_ % 20) / 5)), (float) (y + 4), 5, 1);
                     }
                 }
-                num7++;
-                num4 += 0x18;
+                row++;
+                y += 0x18;
             }
             // The help text under the box follows the selected row only. Rows without a branch
             // here show none.
-            num4 = GetBoxFooterY(numArray[WNDRET_BOX_BOTTOM]);
+            y = GetBoxFooterY(wnd[WNDRET_BOX_BOTTOM]);
             if (this.select_ == CONFIG_QUALITY)
             {
                 g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                g.DrawString("速度優先にすると一部の演出や", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) num4, 0x11);
-                g.DrawString("表示が削除されます", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) (num4 + 0x12), 0x11);
+                g.DrawString("速度優先にすると一部の演出や", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) y, 0x11);
+                g.DrawString("表示が削除されます", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) (y + 0x12), 0x11);
             }
             else if (this.select_ == CONFIG_SPEED)
             {
                 g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                g.DrawString("ゲームの動作速度を変更します", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) num4, 0x11);
+                g.DrawString("ゲームの動作速度を変更します", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) y, 0x11);
                 g.SetColor(Graphics.GetColorOfRGB(200, 0, 0));
-                g.DrawString("ｹﾞｰﾑをｸﾘｱすると変更できます", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) (num4 + 0x12));
+                g.DrawString("ｹﾞｰﾑをｸﾘｱすると変更できます", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) (y + 0x12));
             }
             else if ((this.select_ == CONFIG_BGM) || (this.select_ == CONFIG_SE))
             {
                 g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                g.DrawString("ゲーム中のボリュームを", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) num4, 0x11);
-                g.DrawString("設定します", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) (num4 + 0x12), 0x11);
+                g.DrawString("ゲーム中のボリュームを", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) y, 0x11);
+                g.DrawString("設定します", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) (y + 0x12), 0x11);
             }
             else if (this.select_ == CONFIG_CURRENCY)
             {
                 g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                g.DrawString("お金の表記を変更できます", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) num4, 0x11);
-                g.DrawString("\\100 = $1というレートです", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) (num4 + 0x12), 0x11);
+                g.DrawString("お金の表記を変更できます", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) y, 0x11);
+                g.DrawString("\\100 = $1というレートです", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) (y + 0x12), 0x11);
             }
             else if (this.select_ == CONFIG_ORIENTATION)
             {
                 if (GameDefines.ADMOB_ENABLE && bririlin.common.cfg.Config.TRIAL_VERSION)
                 {
                     g.SetColor(Graphics.GetColorOfRGB(200, 0, 0));
-                    g.DrawString(!MyFormBase.En() ? "横画面モードは" : "Landscape mode available", (float)(numArray[WNDRET_BOX_LEFT] + 15), (float)num4, 0x11);
-                    g.DrawString(!MyFormBase.En() ? "正式版でご利用頂けます!!" : "in the Full Version!", (float)(numArray[WNDRET_BOX_LEFT] + 15), (float)(num4 + 0x12), 0x11);
+                    g.DrawString(!MyFormBase.En() ? "横画面モードは" : "Landscape mode available", (float)(wnd[WNDRET_BOX_LEFT] + 15), (float)y, 0x11);
+                    g.DrawString(!MyFormBase.En() ? "正式版でご利用頂けます!!" : "in the Full Version!", (float)(wnd[WNDRET_BOX_LEFT] + 15), (float)(y + 0x12), 0x11);
                 }
                 else
                 {
                     g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                    g.DrawString("本体の向きに合わせて", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) num4, 0x11);
-                    g.DrawString("画面を回転するか設定します", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) (num4 + 0x12), 0x11);
+                    g.DrawString("本体の向きに合わせて", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) y, 0x11);
+                    g.DrawString("画面を回転するか設定します", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) (y + 0x12), 0x11);
                 }
             }
             else if (this.select_ == CONFIG_CHANGE_SPEED)
             {
                 g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                g.DrawString("レース中の速度表記を", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) num4, 0x11);
-                g.DrawString("mph、km/hに変更します", (float) (numArray[WNDRET_BOX_LEFT] + 15), (float) (num4 + 0x12), 0x11);
+                g.DrawString("レース中の速度表記を", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) y, 0x11);
+                g.DrawString("mph、km/hに変更します", (float) (wnd[WNDRET_BOX_LEFT] + 15), (float) (y + 0x12), 0x11);
             }
         }
 
@@ -366,20 +366,20 @@ namespace form
         }
 
         /// <summary>
-        /// The click report, on its own thread. num is isclick, read on the main thread.
+        /// The click report, on its own thread. isClick was read on the main thread.
         /// </summary>
-        private void OnClick(int num)
+        private void OnClick(int isClick)
         {
             try
             {
-                string str = "&channel=" + ThirdPartyPlatform.ChannelId;
-                string str2 = "&pid=" + GameDefines.GAME_ID;
-                string str3 = "&roleid=" + Singleton<Globals>.Instance.MGameDataManager.MActorData.PlayerID;
-                string str4 = "&buttonid=" + 0;
-                string str5 = "&isclick=" + num;
+                string channelParam = "&channel=" + ThirdPartyPlatform.ChannelId;
+                string pidParam = "&pid=" + GameDefines.GAME_ID;
+                string roleIdParam = "&roleid=" + Singleton<Globals>.Instance.MGameDataManager.MActorData.PlayerID;
+                string buttonIdParam = "&buttonid=" + 0;
+                string isClickParam = "&isclick=" + isClick;
                 // The parameters are appended in a fixed order: pid, channel, roleid, buttonid,
                 // isclick.
-                Http.Connect(cfg.MyConfig.URL_SITECLICK + str2 + str + str3 + str4 + str5, null, false);
+                Http.Connect(cfg.MyConfig.URL_SITECLICK + pidParam + channelParam + roleIdParam + buttonIdParam + isClickParam, null, false);
             }
             catch (System.Exception exception)
             {
@@ -441,9 +441,9 @@ namespace form
                 {
                     // High byte is the index, low byte the value. For example, 0x0207 sets
                     // list1_[2] = 7.
-                    int num3 = (value & 0xff00) >> 8;
-                    int num4 = value & 0xff;
-                    this.list1_[num3] = num4;
+                    int listIndex = (value & 0xff00) >> 8;
+                    int listValue = value & 0xff;
+                    this.list1_[listIndex] = listValue;
                     break;
                 }
                 case 0x110000:
@@ -485,19 +485,19 @@ namespace form
                     // isclick is 0 on the first report on this device, and 1 from then on, once the
                     // PlayerPrefs key exists. PlayerPrefs answers on the main thread only, so it is
                     // read here.
-                    int num;
+                    int isClick;
                     if (UnityEngine.PlayerPrefs.HasKey("isclick"))
                     {
-                        num = 1;
+                        isClick = 1;
                     }
                     else
                     {
                         UnityEngine.PlayerPrefs.SetInt("isclick", 1);
-                        num = 0;
+                        isClick = 0;
                     }
                     // The HTTP report runs on its own thread, so opening the site is not held up
                     // by the request.
-                    java.lang.JThread thread = new java.lang.JThread(new System.Threading.ThreadStart(delegate { this.OnClick(num); }));
+                    java.lang.JThread thread = new java.lang.JThread(new System.Threading.ThreadStart(delegate { this.OnClick(isClick); }));
                     thread.Start();
                     UnityEngine.Application.OpenURL(GameDefines.ButtonsURL_SeltSite);
                     break;
