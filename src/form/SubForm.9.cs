@@ -113,17 +113,17 @@ namespace form
                         }
                         // This adds up the entries across every race. Only when the total is zero
                         // are the garage checks below run.
-                        int z = 0;
+                        int entryTotal = 0;
                         for (int i = 0; i < apdat_.entryData_.Length; i++)
                         {
-                            z = z + apdat_.entryData_[i].entryCount_;
+                            entryTotal = entryTotal + apdat_.entryData_[i].entryCount_;
                         }
 
                         // With no entries at all, the player is steered toward cars. An empty
                         // garage (every slot null) triggers event 221 and opens the garage view. A
                         // garage with cars but none in state_ 0 triggers event 222 and stays on
                         // the menu.
-                        if (z == 0)
+                        if (entryTotal == 0)
                         {
                             int c = 0;
                             int noC = 0;
@@ -752,8 +752,8 @@ namespace form
                             {
                                 talk = apdat_.Replace(talk, talkArg_);
                             }
-                            string[] data2 = StringUtil.Split(talk, "\t");
-                            int index = JInteger.ParseInt(data2[0]);
+                            string[] fields = StringUtil.Split(talk, "\t");
+                            int index = JInteger.ParseInt(fields[0]);
                             // An index of -1 takes the character from save int 8. If that is also
                             // -1, character 0 is used.
                             if (index == -1)
@@ -766,11 +766,11 @@ namespace form
                             }
                             human = apdat_.characters_[index];
                             humanCharaIndex_ = index;
-                            nextIndex_ = JInteger.ParseInt(data2[1]);
-                            textAry_ = new string[data2.Length - 2];
+                            nextIndex_ = JInteger.ParseInt(fields[1]);
+                            textAry_ = new string[fields.Length - 2];
                             // The first two fields are dropped, so textAry_ holds only the text
                             // pages. A line needs at least three fields to show anything.
-                            JSystem.Arraycopy(data2, 2, textAry_, 0, data2.Length - 2);
+                            JSystem.Arraycopy(fields, 2, textAry_, 0, fields.Length - 2);
                             textIdx_ = 0;
                             textLay_.SetText(textAry_[textIdx_]);
                         }
