@@ -228,15 +228,15 @@ namespace form {
 							apdat_.SaveTakeData();
 							if (addV.Size() > 0) {
 								int[] result = (int[])addV.ElementAt(0);
-								bool soup = false;
+								bool firstCar0Record = false;
 								// The first entry being car 0 as a first-time record selects event
 								// pair 266/267; anything else uses 268/269. The event before Push
 								// runs ahead of the window, and the one after runs once it is
 								// pushed.
 								if (result[0] == 0 && result[1] == 0 && result[2] == 0) {
-									soup = true;
+									firstCar0Record = true;
 								}
-								if (soup) {
+								if (firstCar0Record) {
 									apdat_.ExecEvent(266, null);
 								} else {
 									apdat_.ExecEvent(268, null);
@@ -245,7 +245,7 @@ namespace form {
 								sf.ary1_ = addV;
 								// Over this form like the events' forms, so it comes up between them.
 								apdat_.Push(sf);
-								if (soup) {
+								if (firstCar0Record) {
 									apdat_.ExecEvent(267, null);
 								} else {
 									apdat_.ExecEvent(269, null);
@@ -278,10 +278,10 @@ namespace form {
 							Car soldCar = apdat_.garage_[list1_[page_]];
 							// The sale price is read before RemoveGarageCar so the report, the
 							// money and the message all use the price of the car being sold.
-							int result = soldCar.GetSalePrice();
-							apdat_.AddReport(0, 5, result);
-							apdat_.AddMoney(result);
-							apdat_.ExecEvent(146, LT(soldCar.name_) + "\t" + YEN("万円", result));
+							int price = soldCar.GetSalePrice();
+							apdat_.AddReport(0, 5, price);
+							apdat_.AddMoney(price);
+							apdat_.ExecEvent(146, LT(soldCar.name_) + "\t" + YEN("万円", price));
 							apdat_.RemoveGarageCar(list1_[page_]);
 						} else if (dialog_.dialogId_ == 101) {
 							// Confirming dismantle opens the analysis screen, kept in dialog_ so
@@ -338,15 +338,15 @@ namespace form {
 					}
 					if (scrollValue_ == 0) {
 						if (car.state_ == 0) {
-							int num = 0;
+							int equipableParts = 0;
 							// Parts-equip is offered only if at least one part is in state 2;
 							// otherwise event 230 explains why.
 							for (int i = 0; i < apdat_.partsData_.Length; i++) {
 								if (apdat_.partsData_[i].state_ == 2) {
-									num++;
+									equipableParts++;
 								}
 							}
-							if (num == 0) {
+							if (equipableParts == 0) {
 								apdat_.ExecEvent(230);
 							} else {
 								dialog_ = new SubForm(TYPE_PARTS_EQUIP);
@@ -357,19 +357,19 @@ namespace form {
 					} else if (car.state_ == 0) {
 						// The actions are for an idle car only (the cursor may still be on them
 						// from the page before).
-						int scroll = select_ - 1;
-						if (scroll == 0) {
+						int action = select_ - 1;
+						if (action == 0) {
 							dialog_ = MakeDialog(LT("<0>を\n売却します", car.name_), BUTTONSTR_HAI_IIE);
 							dialog_.dialogId_ = 100;
 							return Push(dialog_);
-						} else if (scroll == 1) {
+						} else if (action == 1) {
 							if (!apdat_.CheckAlreadyEvent(250)) {
 								apdat_.ExecEvent(250, LT(car.name_));
 							}
 							dialog_ = MakeDialog(LT("<0>を分解して\n研究データを取り出します", LT(car.name_)), BUTTONSTR_HAI_IIE);
 							dialog_.dialogId_ = 101;
 							return Push(dialog_);
-						} else if (scroll == 2) {
+						} else if (action == 2) {
 							if (!car.GetData().Check(8)) {
 								return Push(MakeDialog("この車種はﾍﾟｲﾝﾄ出来ません"));
 							}
@@ -567,13 +567,13 @@ namespace form {
 						}
 						formMan_.ChangeCurrentForm(apdat_.frmRoom_, false);
 					} else if (select_ == takeCarsIdx) {
-						java.util.Vector tmpV = new java.util.Vector();
+						java.util.Vector takeCarV = new java.util.Vector();
 						for (int i = 0; i < apdat_.carData_.Length; i++) {
 							if (apdat_.carData_[i].state_ == 1) {
-								tmpV.AddElement(new java.lang.JInteger(i));
+								takeCarV.AddElement(new java.lang.JInteger(i));
 							}
 						}
-						int[] takeCarIndexes = apdat_.IntegerVectorToIntAry(tmpV);
+						int[] takeCarIndexes = apdat_.IntegerVectorToIntAry(takeCarV);
 						if (takeCarIndexes.Length == 0) {
 							return Push(MakeDialog("引き継げる車種がありません"));
 						}
@@ -589,13 +589,13 @@ namespace form {
 						}
 						return Push(dialog_);
 					} else if (select_ == takePartsIdx) {
-						java.util.Vector tmpV = new java.util.Vector();
+						java.util.Vector takePartV = new java.util.Vector();
 						for (int i = 0; i < apdat_.partsData_.Length; i++) {
 							if (apdat_.partsData_[i].state_ == 2) {
-								tmpV.AddElement(new java.lang.JInteger(i));
+								takePartV.AddElement(new java.lang.JInteger(i));
 							}
 						}
-						int[] takePartIndexes = apdat_.IntegerVectorToIntAry(tmpV);
+						int[] takePartIndexes = apdat_.IntegerVectorToIntAry(takePartV);
 						if (takePartIndexes.Length == 0) {
 							return Push(MakeDialog("引き継げるﾊﾟｰﾂがありません"));
 						}
@@ -987,31 +987,31 @@ namespace form {
 								}
 								mode_ = 1;
 								frame_ = 0;
-								bool ans = false;
+								bool bigHint = false;
 								if (td.cost_ > 0 && td.researchData_ == 0) {
 									// Big-hint chance: a guaranteed hint when ints[38] is 2,
 									// otherwise a chance that grows with the number of trainings
 									// since the last hint (ints[39]).
 									if (apdat_.save_.ints[38] == 2) {
-										ans = true;
+										bigHint = true;
 									}
 									int n = apdat_.save_.ints[39];
-									int pr = 0;
+									int hintChance = 0;
 									if (n >= 5) {
-										pr = 50;
+										hintChance = 50;
 									} else if (n >= 4) {
-										pr = 40;
+										hintChance = 40;
 									} else if (n >= 3) {
-										pr = 30;
+										hintChance = 30;
 									} else if (n >= 2) {
-										pr = 20;
+										hintChance = 20;
 									}
-									if (AppData.Random(100) < pr) {
-										ans = true;
+									if (AppData.Random(100) < hintChance) {
+										bigHint = true;
 									}
 								}
 								if (target.auraLevel_ != -1) {
-									ans = false;
+									bigHint = false;
 									target.UseAura(0);
 								}
 
@@ -1061,7 +1061,7 @@ namespace form {
 									// A big hint doubles every gain, but only if at least one gain
 									// of 2 or more was not cut back.
 									if (a2 == a && a >= 2) {
-										if (ans) { //大ヒント
+										if (bigHint) { //大ヒント
 											bigBonusTraining = true;
 										}
 									}
