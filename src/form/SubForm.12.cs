@@ -71,20 +71,20 @@ namespace form {
                     if(0 <= select_ && select_ < apdat_.sponsors_.Size()) {
                         int sid = ((java.lang.JInteger) apdat_.sponsors_.ElementAt(select_)).IntValue();
                         data.SponsorData sponsor = apdat_.sponsorData_[sid];
-                        int[] temp = qlist1_[select_];
+                        int[] row = qlist1_[select_];
                         // value1_ picks the column being revealed: a marker, then base pay, then
                         // bonus pay. Each column waits at least one frame.
                         if(frame_ > 0) {
                             if(value1_ == 0) {
-                                temp[value1_] = 1;
+                                row[value1_] = 1;
                                 value1_++;
                                 frame_ = 0;
                             } else if(value1_ == 1) {
-                                temp[value1_] = sponsor.GetBasePay();
+                                row[value1_] = sponsor.GetBasePay();
                                 value1_++;
                                 frame_ = 0;
                             } else if(value1_ == 2) {
-                                temp[value1_] = sponsor.GetBonusPay();
+                                row[value1_] = sponsor.GetBonusPay();
                                 // Setting frame_ to -10 adds a 10-frame pause before the next
                                 // sponsor row starts.
                                 frame_ = -10;
@@ -94,8 +94,8 @@ namespace form {
                         }
                     } else if(select_ == apdat_.sponsors_.Size()) {
                         if(frame_ > 1) {
-                            int[] temp = qlist1_[apdat_.sponsors_.Size()];
-                            temp[0] = value3_;
+                            int[] totalRow = qlist1_[apdat_.sponsors_.Size()];
+                            totalRow[0] = value3_;
                         }
                         if(frame_ > 6) {
                             frame_ = 0;
@@ -138,14 +138,14 @@ namespace form {
                     frame_++;
                     if(frame_ > 10) {
                         int i;
-                        bool accomp = true;
+                        bool allDone = true;
                         for(i = 0; i < apdat_.sponsors_.Size(); i++) {
                             // A drained row counts as done only after 30 idle frames. This lets
                             // its final state stay on screen.
                             if(qlist1_[i][0] == 0) {
                                 qlist2_[i][0]++;
                                 if(qlist2_[i][0] < 30) {
-                                    accomp = false;
+                                    allDone = false;
                                 }
                             } else {
                                 // The step grows with the attention left, so big amounts drain
@@ -180,10 +180,10 @@ namespace form {
                                 if(sponsor.satisfaction_ >= sponsor.GetMaxSatisfaction()) {
                                     qlist1_[i][0] = 0;
                                 }
-                                accomp = false;
+                                allDone = false;
                             }
                         }
-                        if(accomp) {
+                        if(allDone) {
                             // Confirmation is only unlocked when no row is still draining and all
                             // idle counters have reached 30.
                             select_ = qlist1_.Length;
@@ -359,13 +359,13 @@ namespace form {
                     // ary1_ and ary2_ are parallel queues of level-ups. Each entry is shown in
                     // turn, and the form pops when both are empty.
                     if(canvas_.CheckKeyPulse(1048576) && ary1_.Size() > 0) {
-                        int[] temp = (int[]) ary1_.FirstElement();
-                        // temp[0] chooses between machine (0) and part, and temp[1] is the data
+                        int[] entry = (int[]) ary1_.FirstElement();
+                        // entry[0] chooses between machine (0) and part, and entry[1] is the data
                         // index whose exp_ is reset.
-                        if(temp[0] == 0) {
-                            apdat_.carData_[temp[1]].exp_ = 0;
+                        if(entry[0] == 0) {
+                            apdat_.carData_[entry[1]].exp_ = 0;
                         } else {
-                            apdat_.partsData_[temp[1]].exp_ = 0;
+                            apdat_.partsData_[entry[1]].exp_ = 0;
                         }
                         ary1_.RemoveElementAt(0);
                         ary2_.RemoveElementAt(0);
@@ -516,12 +516,12 @@ namespace form {
             if(menus_ == null) {
                 menus_ = new int[0][];
             }
-            int[][] temp = new int[menus_.Length + 1][];
+            int[][] newMenus = new int[menus_.Length + 1][];
             if(menus_.Length > 0) {
-                java.lang.JSystem.Arraycopy((object) menus_, 0, (object) temp, 0, menus_.Length);
+                java.lang.JSystem.Arraycopy(menus_, 0, newMenus, 0, menus_.Length);
             }
-            temp[temp.Length - 1] = new int[]{menuId, state};
-            menus_ = temp;
+            newMenus[newMenus.Length - 1] = new int[]{menuId, state};
+            menus_ = newMenus;
         }
 
         private void DrawMenu(Graphics g, int type) {
@@ -624,13 +624,13 @@ namespace form {
                 } else {
                     g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 }
-                string text = MENU_STR[menu[0]];
+                string label = MENU_STR[menu[0]];
                 bririlin.unity.ui.Font font = g.GetFont(null);
                 int fontSize = font.GetSize();
                 // Some longer English labels are drawn at size 11. The original size is restored
                 // right after drawing.
                 if(bririlin.unity.util.Language.GetLanguageCode() == "en-US") {
-                    if( text == "研究" || text == "改良" || text == "ﾒﾝﾊﾞｰﾘｽﾄ" || text == "収支情報") {
+                    if( label == "研究" || label == "改良" || label == "ﾒﾝﾊﾞｰﾘｽﾄ" || label == "収支情報") {
                         main.Lib.SetFontSize(g, font, 11);
                     }
                 }
@@ -640,17 +640,17 @@ namespace form {
                     g.DrawString(MENU_STR[menu[0]], tx + (En() ? -2 : 0), ty);
                 }
                 main.Lib.SetFontSize(g, font, fontSize);
-                int type2 = menu[0];
+                int menuId = menu[0];
                 bool new_ = false;
                 int j;
-                if(type2 == 11) {
+                if(menuId == 11) {
                     for(j = 0; j < apdat_.itemData_.Length && !new_; j++) {
                         if(apdat_.itemData_[j] != null && apdat_.itemData_[j].category_ == 1) {
                             new_ = apdat_.itemData_[j].new_;
                         }
                     }
                 }
-                if(type2 == 20 || type2 == 25) {
+                if(menuId == 20 || menuId == 25) {
                     for(j = 0; j < apdat_.characters_.Length && !new_; j++) {
                         data.Character character = apdat_.characters_[j];
                         // Only characters with no team and a live offer are looked at. Characters
@@ -664,7 +664,7 @@ namespace form {
                         }
                     }
                 }
-                if(type2 == 18 || type2 == 39 || type2 == 40) {
+                if(menuId == 18 || menuId == 39 || menuId == 40) {
                     bool sponsor = false;
                     bool other = false;
                     for(j = 0; j < apdat_.entryData_.Length && !new_; j++) {
@@ -688,17 +688,17 @@ namespace form {
                     if(apdat_.save_.ints[23] != -1) {
                         other = false;
                     }
-                    if(type2 == 18) {
+                    if(menuId == 18) {
                         new_ = sponsor || other;
                     }
-                    if(type2 == 39) {
+                    if(menuId == 39) {
                         new_ = sponsor;
                     }
-                    if(type2 == 40) {
+                    if(menuId == 40) {
                         new_ = other;
                     }
                 }
-                if(type2 == 12 || type2 == 17) {
+                if(menuId == 12 || menuId == 17) {
                     if(bririlin.unity.util.BitUtil.Check(apdat_.save_.ints[6], 2)) {
                         for(j = 0; j < apdat_.sponsorData_.Length && !new_; j++) {
                             if(apdat_.sponsorData_[j] != null && apdat_.sponsorData_[j].CheckEnable()) {
@@ -886,7 +886,7 @@ namespace form {
             SetSoftLabel(main.AppData.softLabels_[left], main.AppData.softLabels_[right], null, null);
         }
 
-        public void DrawTuneGauge(Graphics g, int left, int right, int y, int count, int max, bool actibe) {
+        public void DrawTuneGauge(Graphics g, int left, int right, int y, int count, int max, bool active) {
             if(max <= 0) {
                 return;
             }
@@ -904,7 +904,7 @@ namespace form {
                 if(i < count) {
                     grade = 1;
                 }
-                if(actibe && grade == 0 && i == count) {
+                if(active && grade == 0 && i == count) {
                     g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 128, 0));
                     g.FillRect(area[0] - 1, y - 1, w, 12);
                 }
@@ -929,7 +929,7 @@ namespace form {
                 for(j = 0; j < centerCount; j++) {
                     g.DrawImage(image, area[0] + leftWidth + j, y, val[2] + leftWidth, val[3], 1, val[5]);
                 }
-                if(actibe && grade == 0 && i == count) {
+                if(active && grade == 0 && i == count) {
                     g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 128, 0));
                     g.DrawRect(area[0] - 1, y - 1, w - 1, 11);
                 }
