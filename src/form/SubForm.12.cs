@@ -11,14 +11,14 @@ namespace form {
         /// </summary>
         private bool _update4() {
             if(type_ == TYPE_EMPROY_GROUP) {
-                if(canvas_.CheckKeyRepeat(65536)) {
+                if(canvas_.CheckKeyRepeat(main.Key.LEFT)) {
                     // Adding the length before the modulo keeps the index non-negative when
                     // stepping back from 0. With 4 groups, page 0 goes to (0 - 1 + 4) % 4 = 3.
                     page_ = (page_ - 1 + apdat_.groups_.Length) % apdat_.groups_.Length;
-                } else if(canvas_.CheckKeyRepeat(262144)) {
+                } else if(canvas_.CheckKeyRepeat(main.Key.RIGHT)) {
                     page_ = (page_ + 1 + apdat_.groups_.Length) % apdat_.groups_.Length;
                 }
-                if(canvas_.CheckKeyPulse(1048576)) {
+                if(canvas_.CheckKeyPulse(main.Key.OK)) {
                     // The chosen group index goes back to the caller through result_. A soft-label
                     // cancel pops without setting it.
                     result_ = page_;
@@ -28,12 +28,12 @@ namespace form {
                     return Pop();
                 }
             } else if(type_ == TYPE_RACE_MACHINE) {
-                if(canvas_.CheckKeyRepeat(65536)) {
+                if(canvas_.CheckKeyRepeat(main.Key.LEFT)) {
                     page_ = (page_ - 1 + list1_.Length) % list1_.Length;
-                } else if(canvas_.CheckKeyRepeat(262144)) {
+                } else if(canvas_.CheckKeyRepeat(main.Key.RIGHT)) {
                     page_ = (page_ + 1 + list1_.Length) % list1_.Length;
                 }
-                if(canvas_.CheckKeyPulse(1048576)) {
+                if(canvas_.CheckKeyPulse(main.Key.OK)) {
                     // The result is the machine id held in list1_, not the page index.
                     result_ = list1_[page_];
                     return Pop();
@@ -45,10 +45,10 @@ namespace form {
                 // frame_ cycles 0..19 and only drives animation here. The report has exactly two
                 // pages, so left and right both wrap between 0 and 1.
                 frame_ = (frame_ + 1) % 20;
-                if(canvas_.CheckKeyRepeat(65536)) {
+                if(canvas_.CheckKeyRepeat(main.Key.LEFT)) {
                     page_ = (page_ - 1 + 2) % 2;
                 }
-                if(canvas_.CheckKeyRepeat(262144)) {
+                if(canvas_.CheckKeyRepeat(main.Key.RIGHT)) {
                     page_ = (page_ + 1) % 2;
                 }
                 if(apdat_.IsPushSoftLabel(3)) {
@@ -104,7 +104,7 @@ namespace form {
                     }
                     // select_ equals qlist1_.Length only after every row, including the total, has
                     // been shown. This means qlist1_ holds one row per sponsor plus one total row.
-                    if(select_ == qlist1_.Length && apdat_.IsPushSoftLabel(3, 1048576)) {
+                    if(select_ == qlist1_.Length && apdat_.IsPushSoftLabel(3, main.Key.OK)) {
                         // Money is recorded and added once, when moving from page 0 to page 1.
                         // Confirming again on page 0 cannot happen because page_ changes here.
                         apdat_.AddReport(0, 1, value3_);
@@ -189,7 +189,7 @@ namespace form {
                             select_ = qlist1_.Length;
                         }
                     }
-                    if( select_ == qlist1_.Length && apdat_.IsPushSoftLabel(3, 1048576)) {
+                    if( select_ == qlist1_.Length && apdat_.IsPushSoftLabel(3, main.Key.OK)) {
                         int i, sid;
                         data.SponsorData sponsor;
                         for(i = 0; i < apdat_.sponsors_.Size(); i++) {
@@ -252,7 +252,7 @@ namespace form {
                     if(select_ >= list1_.Length) {
                         frame_++;
                         apdat_.resCom_.seb[4].Frame();
-                        if(canvas_.CheckKeyPulse(1048576)) {
+                        if(canvas_.CheckKeyPulse(main.Key.OK)) {
                             data.CarData carData = car.GetData();
                             int i;
                             for(i = 0; i < list1_.Length; i++) {
@@ -299,7 +299,7 @@ namespace form {
                     if(select_ >= list1_.Length) {
                         frame_++;
                         apdat_.resCom_.seb[4].Frame();
-                        if(canvas_.CheckKeyPulse(1048576)) {
+                        if(canvas_.CheckKeyPulse(main.Key.OK)) {
                             int i;
                             for(i = 0; i < list1_.Length; i++) {
                                 // The high record is kept per part definition, found through the
@@ -338,7 +338,7 @@ namespace form {
                 if(frame_ > 75) {
                     mode_ = 1;
                     apdat_.resCom_.seb[4].Frame();
-                    if(canvas_.CheckKeyPulse(1048576)) {
+                    if(canvas_.CheckKeyPulse(main.Key.OK)) {
                         if(type_ == TYPE_TUNEUPD_MACHINE) {
                             // The tune bonus of the machine in arg2_ is used up when the result is
                             // dismissed.
@@ -358,7 +358,7 @@ namespace form {
                     apdat_.resCom_.seb[4].Frame();
                     // ary1_ and ary2_ are parallel queues of level-ups. Each entry is shown in
                     // turn, and the form pops when both are empty.
-                    if(canvas_.CheckKeyPulse(1048576) && ary1_.Size() > 0) {
+                    if(canvas_.CheckKeyPulse(main.Key.OK) && ary1_.Size() > 0) {
                         int[] entry = (int[]) ary1_.FirstElement();
                         // entry[0] chooses between machine (0) and part, and entry[1] is the data
                         // index whose exp_ is reset.
@@ -387,7 +387,7 @@ namespace form {
                 if(frame_ > 90) {
                     mode_ = 1;
                     apdat_.resCom_.seb[4].Frame();
-                    if(canvas_.CheckKeyPulse(1048576)) {
+                    if(canvas_.CheckKeyPulse(main.Key.OK)) {
                         apdat_.AddResearch(value1_);
                         // Research gains are added before the garage car is removed, and only
                         // once, on dismissal.
@@ -415,12 +415,12 @@ namespace form {
                     }
                     dialog_ = null;
                 }
-                if(canvas_.CheckKeyRepeat(65536)) {
+                if(canvas_.CheckKeyRepeat(main.Key.LEFT)) {
                     page_ = (page_ - 1 + list1_.Length) % list1_.Length;
-                } else if(canvas_.CheckKeyRepeat(262144)) {
+                } else if(canvas_.CheckKeyRepeat(main.Key.RIGHT)) {
                     page_ = (page_ + 1 + list1_.Length) % list1_.Length;
                 }
-                if(canvas_.CheckKeyPulse(1048576)) {
+                if(canvas_.CheckKeyPulse(main.Key.OK)) {
                     game.Car car = apdat_.garage_[arg1_];
                     int cost = main.AppData.TEAMCOLOR_COST[list1_[page_]];
                     // Picking the current colour closes the form without charging.
@@ -453,9 +453,9 @@ namespace form {
             if(num <= 0) {
                 return 0;
             }
-            if(canvas_.CheckKeyRepeat(131072)) {
+            if(canvas_.CheckKeyRepeat(main.Key.UP)) {
                 value = (value - 1 + num) % num;
-            } else if(canvas_.CheckKeyRepeat(524288)) {
+            } else if(canvas_.CheckKeyRepeat(main.Key.DOWN)) {
                 value = (value + 1) % num;
             }
             ScrollUpdate(num, showMax, value);
@@ -737,10 +737,10 @@ namespace form {
                 frame_ = 3;
             }
             formMan_.DrawAllForms();
-            if(canvas_.CheckKeyRepeat(131072)) {
+            if(canvas_.CheckKeyRepeat(main.Key.UP)) {
                 select_ = (select_ + menus_.Length - 1) % menus_.Length;
             }
-            if(canvas_.CheckKeyRepeat(524288)) {
+            if(canvas_.CheckKeyRepeat(main.Key.DOWN)) {
                 select_ = (select_ + 1) % menus_.Length;
             }
             bool same = false;
@@ -752,19 +752,19 @@ namespace form {
                 int prev = formMan_.GetFormIndex(this);
                 if(prev > 0) {
                     bririlin.unity.form.FormBase form = formMan_.GetForm(prev - 1);
-                    if(form.GetId() == 5 && ((SubForm) (object) form).type_ == 2) {
+                    if(form.GetId() == main.AppData.FORMID_SUB && ((SubForm) form).type_ == 2) {
                         same = true;
                     }
                 }
             }
-            if(canvas_.CheckKeyPulse(1048576) || (same && canvas_.CheckKeyPulse(262144))) {
+            if(canvas_.CheckKeyPulse(main.Key.OK) || (same && canvas_.CheckKeyPulse(main.Key.RIGHT))) {
                 frame_ = 3;
                 formMan_.DrawAllForms();
                 // This returns the chosen {menuId, state}. It returns null when nothing was picked
                 // or after a cancel pop.
                 return menus_[select_];
             }
-            if(apdat_.IsPushSoftLabel(3) || (same && canvas_.CheckKeyPulse(65536))) {
+            if(apdat_.IsPushSoftLabel(3) || (same && canvas_.CheckKeyPulse(main.Key.LEFT))) {
                 result_ = backResult;
                 Pop();
             }
