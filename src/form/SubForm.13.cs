@@ -399,7 +399,7 @@ namespace form
                     // For form types 0x39 and 60, row 0 cannot be selected when list1_[0] ≤ -10
                     // and there is more than one entry. Selection moves to row 1 and the scroll is
                     // corrected.
-                    if ((this.type_ == 0x39) || (this.type_ == 60))
+                    if ((this.type_ == TYPE_MEMBERLIST) || (this.type_ == TYPE_OFFERLIST))
                     {
                         if (((1 < this.list1_.Length) && (this.list1_[0] <= -10)) && (this.select_ == 0))
                         {
@@ -456,7 +456,7 @@ namespace form
                         this.list3_[this.page_] = this.ScrollControl(this.qlist1_[this.page_].Length, 5, this.list3_[this.page_]);
                         break;
                     }
-                    if (this.type_ == 0x4f)
+                    if (this.type_ == TYPE_TAKEPARTS)
                     {
                         this.list3_[this.page_] = this.ScrollControl(this.qlist1_[this.page_].Length, 5, this.list3_[this.page_]);
                         break;
