@@ -31,16 +31,16 @@ namespace form
                 // Adding the length before taking the modulus keeps the index non-negative,
                 // because C# % keeps the sign of the left operand. With 4 buttons and select_ at
                 // 0, moving back gives (0 - 1 + 4) % 4 = 3, which wraps to the last button.
-                if (canvas_.CheckKeyRepeat(262144))
+                if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                 {
                     select_ = (select_ + 1) % selectButtons_.Length;
                 }
-                else if (canvas_.CheckKeyRepeat(65536))
+                else if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                 {
                     select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
                 }
                 else if (
-                    canvas_.CheckKeyPulse(1048576) ||
+                    canvas_.CheckKeyPulse(main.Key.OK) ||
                     (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                     )
                 {
@@ -622,12 +622,12 @@ namespace form
             // Paged view
             else if (type_ == 22)
             {
-                if (canvas_.CheckKeyRepeat(65536))
+                if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                 {
                     // There are two pages, so both directions only toggle page_ between 0 and 1.
                     page_ = (page_ - 1 + 2) % 2;
                 }
-                if (canvas_.CheckKeyRepeat(262144))
+                if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                 {
                     page_ = (page_ + 1 + 2) % 2;
                 }
@@ -683,15 +683,15 @@ namespace form
             // TAKE CARs
             else if (type_ == TYPE_TAKECARS)
             {
-                if (canvas_.CheckKeyRepeat(65536))
+                if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                 {
                     page_ = (page_ - 1 + list1_.Length) % list1_.Length;
                 }
-                else if (canvas_.CheckKeyRepeat(262144))
+                else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                 {
                     page_ = (page_ + 1 + list1_.Length) % list1_.Length;
                 }
-                if (canvas_.CheckKeyPulse(1048576))
+                if (canvas_.CheckKeyPulse(main.Key.OK))
                 {
                     // The value returned is the entry stored at the shown page, not the page
                     // number itself.
@@ -724,7 +724,7 @@ namespace form
                 textLay_.Frame();
                 apdat_.resCom_.seb[4].Frame();
                 if (
-                    canvas_.CheckKeyPulse(1048576) ||
+                    canvas_.CheckKeyPulse(main.Key.OK) ||
                     (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                     )
                 {
@@ -790,11 +790,11 @@ namespace form
                 list3_[page_] = ScrollControl(qlist1_[page_].Length, 5,
                     list3_[page_]);
                 int op = page_;
-                if (canvas_.CheckKeyRepeat(65536))
+                if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                 {
                     page_ = (page_ - 1 + qlist1_.Length) % qlist1_.Length;
                 }
-                else if (canvas_.CheckKeyRepeat(262144))
+                else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                 {
                     page_ = (page_ + 1 + qlist1_.Length) % qlist1_.Length;
                 }
@@ -805,7 +805,7 @@ namespace form
                     list4_[op] = scrollValue_;
                     scrollValue_ = list4_[page_];
                 }
-                if (canvas_.CheckKeyPulse(1048576))
+                if (canvas_.CheckKeyPulse(main.Key.OK))
                 {
                     // The result is the part id under the cursor on the current page.
                     result_ = qlist1_[page_][list3_[page_]];
@@ -892,15 +892,15 @@ namespace form
                 }
                 else if (mode_ == 1)
                 {
-                    if (canvas_.CheckKeyRepeat(65536))
+                    if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                     {
                         list3_[0] = (list3_[0] - 1 + list1_.Length) % list1_.Length;
                     }
-                    else if (canvas_.CheckKeyRepeat(262144))
+                    else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                     {
                         list3_[0] = (list3_[0] + 1 + list1_.Length) % list1_.Length;
                     }
-                    if (canvas_.CheckKeyPulse(1048576))
+                    if (canvas_.CheckKeyPulse(main.Key.OK))
                     {
                         CarData cd = apdat_.carData_[list1_[list3_[0]]];
                         // This check uses the car's base cost, status_ 14. The drive-specific cost
@@ -945,15 +945,15 @@ namespace form
                 }
                 else if (mode_ == 3)
                 {
-                    if (canvas_.CheckKeyRepeat(65536))
+                    if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                     {
                         list3_[1] = (list3_[1] - 1 + list2_.Length) % list2_.Length;
                     }
-                    else if (canvas_.CheckKeyRepeat(262144))
+                    else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                     {
                         list3_[1] = (list3_[1] + 1 + list2_.Length) % list2_.Length;
                     }
-                    if (canvas_.CheckKeyPulse(1048576))
+                    if (canvas_.CheckKeyPulse(main.Key.OK))
                     {
                         CarData cd = apdat_.carData_[list1_[list3_[0]]];
                         DriveData dd = apdat_.driveData_[list2_[list3_[1]]];
@@ -1014,7 +1014,7 @@ namespace form
                 {
                     apdat_.resCom_.seb[4].Frame();
                     if (
-                        canvas_.CheckKeyPulse(1048576) ||
+                        canvas_.CheckKeyPulse(main.Key.OK) ||
                         (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                         )
                     {
@@ -1083,15 +1083,15 @@ namespace form
                     }
                     dialog_ = null;
                 }
-                if (canvas_.CheckKeyRepeat(65536))
+                if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                 {
                     page_ = (page_ - 1 + list1_.Length) % list1_.Length;
                 }
-                else if (canvas_.CheckKeyRepeat(262144))
+                else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                 {
                     page_ = (page_ + 1 + list1_.Length) % list1_.Length;
                 }
-                if (canvas_.CheckKeyPulse(1048576))
+                if (canvas_.CheckKeyPulse(main.Key.OK))
                 {
                     Character c = apdat_.characters_[list1_[page_]];
                     Group g = apdat_.groups_[c.GetGroup()];
@@ -1152,11 +1152,11 @@ namespace form
                 int max = ary1_.Size() - 7 + 1;
                 if (max > 0)
                 {
-                    if (canvas_.CheckKeyRepeat(131072))
+                    if (canvas_.CheckKeyRepeat(main.Key.UP))
                     {
                         scrollValue_ = (scrollValue_ - 1 + max) % max;
                     }
-                    else if (canvas_.CheckKeyRepeat(524288))
+                    else if (canvas_.CheckKeyRepeat(main.Key.DOWN))
                     {
                         scrollValue_ = (scrollValue_ + 1) % max;
                     }
@@ -1225,12 +1225,12 @@ namespace form
                 // above.
                 int slnum = 1 + list1_.Length;
                 bool dataChange = false;
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(main.Key.UP))
                 {
                     select_ = (select_ - 1 + slnum) % slnum;
                     dataChange = true;
                 }
-                else if (canvas_.CheckKeyRepeat(524288))
+                else if (canvas_.CheckKeyRepeat(main.Key.DOWN))
                 {
                     select_ = (select_ + 1 + slnum) % slnum;
                     dataChange = true;
@@ -1251,15 +1251,15 @@ namespace form
 
                 if (scrollValue_ == 0)
                 {
-                    if (canvas_.CheckKeyRepeat(65536))
+                    if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                     {
                         value3_ = (value3_ - 1 + 2) % 2;
                     }
-                    if (canvas_.CheckKeyRepeat(262144))
+                    if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                     {
                         value3_ = (value3_ + 1 + 2) % 2;
                     }
-                    if (canvas_.CheckKeyPulse(1048576))
+                    if (canvas_.CheckKeyPulse(main.Key.OK))
                     {
                         if (value3_ == 0)
                         {
@@ -1303,15 +1303,15 @@ namespace form
                 }
                 else
                 {
-                    if (canvas_.CheckKeyRepeat(65536))
+                    if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                     {
                         page_ = (page_ - 1 + list2_.Length) % list2_.Length;
                     }
-                    else if (canvas_.CheckKeyRepeat(262144))
+                    else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                     {
                         page_ = (page_ + 1 + list2_.Length) % list2_.Length;
                     }
-                    if (canvas_.CheckKeyPulse(1048576))
+                    if (canvas_.CheckKeyPulse(main.Key.OK))
                     {
                         // The member rows start at select_ 1, so the index is shifted by one.
                         int idx = select_ - 1;
