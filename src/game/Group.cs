@@ -709,16 +709,16 @@ namespace game {
 
 			// Better development ranks give shorter gaps between task steps, so more steps fit in
 			// the same time.
-			int schedule = REPAIR_INTERVAL;
+			int schedule = 30;
 			int drank = GetDevelopRank(p.rank_, true);
 			if (drank <= 1) {
 				schedule = 90;
 			} else if (drank == 2) {
 				schedule = 60;
 			} else if (drank == 3) {
-				schedule = REPAIR_INTERVAL;
+				schedule = 30;
 			} else if (drank == 4) {
-				schedule = REPAIR_INTERVAL;
+				schedule = 30;
 			} else if (drank >= 5) {
 				schedule = 20;
 			}
@@ -1007,14 +1007,14 @@ namespace game {
 			}
 
 			// Time is split evenly among the upgradable parts, and each part's steps fall
-			// REPAIR_INTERVAL apart inside its share. An empty part list makes this a division by
+			// 30 frames apart inside its share. An empty part list makes this a division by
 			// zero.
 			int schedule = mecMaxTime_ / damage.Length;
 			int t = 40;
 			Vector[] olist = new Vector[orgPartsNo.Length];
 			for (int i = 0; i < olist.Length; i++) {
 				olist[i] = new Vector();
-				for (int j = schedule * (i + 1); mecFrame_ + t < j; t += REPAIR_INTERVAL) {
+				for (int j = schedule * (i + 1); mecFrame_ + t < j; t += 30) {
 					olist[i].AddElement(new int[] { t, orgPartsNo[i], 0, 0 });
 				}
 			}
