@@ -327,8 +327,8 @@ namespace game {
 				// Walks backward so removing an entry does not skip the one after it; duplicate
 				// entries are all removed.
 				for (int i = mechanic_.Size() - 1; i >= 0; i--) {
-					int chara2 = ((java.lang.JInteger)mechanic_.ElementAt(i)).IntValue();
-					if (chara2 == chara.id_) {
+					int mechanic = ((java.lang.JInteger)mechanic_.ElementAt(i)).IntValue();
+					if (mechanic == chara.id_) {
 						mechanic_.RemoveElementAt(i);
 						isLayoff = true;
 					}
@@ -370,7 +370,7 @@ namespace game {
 			AppData appData = AppData.GetInstance();
 			// Scratch buffer shared by all groups; it holds the driver plus every mechanic, so a
 			// group may have at most 12 members or the writes overflow.
-			int num = 0;
+			int count = 0;
 			int[] v = getStatus_tmp;
 
 			if (driver_ != -1) {
@@ -396,18 +396,18 @@ namespace game {
 					}
 					s += impact;
 				}
-				v[num] = s;
-				num++;
+				v[count] = s;
+				count++;
 			}
 			for (int i = 0; i < mechanic_.Size(); i++) {
-				int n = ((java.lang.JInteger)mechanic_.ElementAt(i)).IntValue();
-				v[num] = appData.characters_[n].status_[status];
-				num++;
+				int chara = ((java.lang.JInteger)mechanic_.ElementAt(i)).IntValue();
+				v[count] = appData.characters_[chara].status_[status];
+				count++;
 			}
 			// Bubble sort, descending, so the strongest member is weighted fully and weaker ones
 			// less.
-			for (int i = 0; i < num - 1; i++) {
-				for (int j = num - 1; j > i; j--) {
+			for (int i = 0; i < count - 1; i++) {
+				for (int j = count - 1; j > i; j--) {
 					if (v[j - 1] < v[j]) {
 						int temp = v[j];
 						v[j] = v[j - 1];
@@ -419,7 +419,7 @@ namespace game {
 			// give 80 + 40 + 20 = 140.
 			int total = 0;
 			int ratioMax = 100;
-			for (int i = 0; i < num; i++) {
+			for (int i = 0; i < count; i++) {
 				total += v[i] * 100 / ratioMax;
 
 				ratioMax += 50;
@@ -469,61 +469,61 @@ namespace game {
 		/// </summary>
 		public int GetPrgTime(ItemData research, bool practice) {
 			AppData appData = AppData.GetInstance();
-			int num = 0;
+			int speed = 0;
 			if (practice) {
 				if (driver_ != -1 && appData.characters_[driver_].useAuraType_ == Character.AURATYPE_RESEARCH) {
-					num = GetStatus(Character.STATUS_SKILL, Character.AURATYPE_RESEARCH);
+					speed = GetStatus(Character.STATUS_SKILL, Character.AURATYPE_RESEARCH);
 				}
 			} else {
-				num = GetStatus(Character.STATUS_SKILL, Character.AURATYPE_RESEARCH);
+				speed = GetStatus(Character.STATUS_SKILL, Character.AURATYPE_RESEARCH);
 			}
-			if (num == 0) {
-				num = GetStatus(Character.STATUS_SKILL);
+			if (speed == 0) {
+				speed = GetStatus(Character.STATUS_SKILL);
 			}
 			// Low skill is lifted toward 20 (0 becomes 10, 18 becomes 19) so a weak group still
 			// makes progress.
-			if (num < 20) {
-				num = 10 + num / 2;
+			if (speed < 20) {
+				speed = 10 + speed / 2;
 			}
 			int baseSpeed = research.GetBaseSpeed();
 			// Speed is bounded between one twelfth of the item's base speed and the base speed
 			// itself.
-			num = AppData.Clamp(num, baseSpeed / 12, baseSpeed);
+			speed = AppData.Clamp(speed, baseSpeed / 12, baseSpeed);
 
-			return num;
+			return speed;
 		}
 
 		public int GetPrgTime(PartsData parts) {
-			int num = GetStatus(Character.STATUS_SKILL);
-			if (num < 20) {
-				num = 10 + num / 2;
+			int speed = GetStatus(Character.STATUS_SKILL);
+			if (speed < 20) {
+				speed = 10 + speed / 2;
 			}
 			int baseSpeed = parts.GetBaseSpeed();
-			num = AppData.Clamp(num, baseSpeed / 12, baseSpeed);
+			speed = AppData.Clamp(speed, baseSpeed / 12, baseSpeed);
 
-			return num;
+			return speed;
 		}
 
 		public int GetPrgTime(CarData car) {
-			int num = GetStatus(Character.STATUS_SKILL);
-			if (num < 20) {
-				num = 10 + num / 2;
+			int speed = GetStatus(Character.STATUS_SKILL);
+			if (speed < 20) {
+				speed = 10 + speed / 2;
 			}
 			int baseSpeed = car.GetBaseSpeed();
-			num = AppData.Clamp(num, baseSpeed / 12, baseSpeed);
+			speed = AppData.Clamp(speed, baseSpeed / 12, baseSpeed);
 
-			return num;
+			return speed;
 		}
 
 		/// <summary>
 		/// メンバー数を取得
 		/// </summary>
 		public int GetMemberNum() {
-			int num = mechanic_.Size();
+			int count = mechanic_.Size();
 			if (driver_ != -1) {
-				num += 1;
+				count += 1;
 			}
-			return num;
+			return count;
 		}
 
 		/// <summary>
