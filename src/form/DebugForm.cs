@@ -51,28 +51,28 @@ namespace form
 			// seated in the car.
 			for (int j = 0; j < this.apdat_.characters_.Length; j++)
 			{
-				Character character2 = this.apdat_.characters_[j];
-				if (character2.Check(4))
+				Character character = this.apdat_.characters_[j];
+				if (character.Check(4))
 				{
 					a.AddElement(new JInteger(j));
 				}
 			}
 			this.driverList_ = this.apdat_.IntegerVectorToIntAry(a);
-			bool[] array = new bool[256];
-			bool[] array2 = new bool[256];
+			bool[] bodyUsed = new bool[256];
+			bool[] headUsed = new bool[256];
 			a = new Vector();
-			for (int k = 0; k < array2.Length; k++)
+			for (int k = 0; k < headUsed.Length; k++)
 			{
-				if (array2[k])
+				if (headUsed[k])
 				{
 					a.AddElement(new JInteger(k));
 				}
 			}
 			this.headList_ = this.apdat_.IntegerVectorToIntAry(a);
 			a = new Vector();
-			for (int l = 0; l < array.Length; l++)
+			for (int l = 0; l < bodyUsed.Length; l++)
 			{
-				if (array[l])
+				if (bodyUsed[l])
 				{
 					a.AddElement(new JInteger(l));
 				}
@@ -89,37 +89,37 @@ namespace form
 				}
 			}
 			this.carList_ = this.apdat_.IntegerVectorToIntAry(a);
-			Vector vector = new Vector();
+			Vector humans = new Vector();
 			for (int n = 0; n < this.charaList_.Length; n++)
 			{
 				// Ten colours per character, matching the modulo 10 used for color_ in Update.
-				for (int num = 0; num < 10; num++)
+				for (int color = 0; color < 10; color++)
 				{
 					Human human = new Human(0, this.charaList_[n]);
 					human.team_ = 0;
-					human.color_ = num;
-					vector.AddElement(human);
+					human.color_ = color;
+					humans.AddElement(human);
 				}
 			}
-			for (int num2 = 0; num2 < this.carList_.Length; num2++)
+			for (int i = 0; i < this.carList_.Length; i++)
 			{
-				for (int num3 = 0; num3 < 10; num3++)
+				for (int color = 0; color < 10; color++)
 				{
 					// Car resources are keyed as 1000 plus the car index, the same id the car
 					// preview passes to DrawHuman.
-					Human human2 = new Human(1, 1000 + this.carList_[num2]);
-					human2.team_ = 0;
-					human2.color_ = num3;
-					vector.AddElement(human2);
+					Human human = new Human(1, 1000 + this.carList_[i]);
+					human.team_ = 0;
+					human.color_ = color;
+					humans.AddElement(human);
 				}
 			}
 			// The pending humans already queued in updateResourceHumans_ are added to the batch as
 			// well.
-			for (int num4 = 0; num4 < this.apdat_.updateResourceHumans_.Size(); num4++)
+			for (int i = 0; i < this.apdat_.updateResourceHumans_.Size(); i++)
 			{
-				vector.AddElement(this.apdat_.updateResourceHumans_.ElementAt(num4));
+				humans.AddElement(this.apdat_.updateResourceHumans_.ElementAt(i));
 			}
-			this.apdat_.UpdateResource(vector);
+			this.apdat_.UpdateResource(humans);
 			this.soundBGM_ = 0;
 			this.soundSE_ = 0;
 			return true;
@@ -190,11 +190,11 @@ namespace form
 			bool result;
 			if (this.state_ == 0)
 			{
-				// num++ gives each block its row number in turn, so the block order must match the
-				// row order of the table in Draw. When the chain ends, num equals the row count
+				// row++ gives each block its row number in turn, so the block order must match the
+				// row order of the table in Draw. When the chain ends, row equals the row count
 				// and serves as the wrap modulus for select_.
-				int num = 0;
-				if (this.select_ == num++)
+				int row = 0;
+				if (this.select_ == row++)
 				{
 					if (this.canvas_.CheckKeyRepeat(65536))
 					{
@@ -207,7 +207,7 @@ namespace form
 						this.apdat_.save_.lngs[0] = this.apdat_.save_.lngs[0] + 1000L;
 					}
 				}
-				if (this.select_ == num++)
+				if (this.select_ == row++)
 				{
 					if (this.canvas_.CheckKeyRepeat(65536))
 					{
@@ -219,7 +219,7 @@ namespace form
 						this.apdat_.save_.ints[22] = this.apdat_.save_.ints[22] + 10;
 					}
 				}
-				if (this.select_ == num++)
+				if (this.select_ == row++)
 				{
 					if (this.canvas_.CheckKeyRepeat(65536))
 					{
@@ -230,7 +230,7 @@ namespace form
 						this.apdat_.save_.ints[0] = this.apdat_.save_.ints[0] + 1;
 					}
 				}
-				if (this.select_ == num++)
+				if (this.select_ == row++)
 				{
 					if (this.canvas_.CheckKeyRepeat(65536))
 					{
@@ -242,14 +242,14 @@ namespace form
 						this.apdat_.save_.ints[1] = AppData.ClampMax(this.apdat_.save_.ints[1] + 1, 11);
 					}
 				}
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					// Sets the low eight bits of the flag word without clearing any higher bits.
 					this.apdat_.save_.ints[6] |= 255;
 					this.text_ = "フラグALL";
 					this.wait_ = 20;
 				}
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					for (int i = 0; i < this.apdat_.carData_.Length; i++)
 					{
@@ -261,7 +261,7 @@ namespace form
 					this.text_ = "車種ALL";
 					this.wait_ = 20;
 				}
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					for (int j = 0; j < this.apdat_.partsData_.Length; j++)
 					{
@@ -273,7 +273,7 @@ namespace form
 					this.text_ = "パーツALL";
 					this.wait_ = 20;
 				}
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					for (int k = 0; k < this.apdat_.entryData_.Length; k++)
 					{
@@ -288,7 +288,7 @@ namespace form
 					// the flags row fills.
 					this.apdat_.save_.ints[6] |= 1;
 				}
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					for (int l = 0; l < this.apdat_.sponsorData_.Length; l++)
 					{
@@ -302,7 +302,7 @@ namespace form
 					// Besides unlocking every sponsor, this sets bit 1 of that flag word.
 					this.apdat_.save_.ints[6] |= 2;
 				}
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					// Stops at GetRoomLevelMax. An exception from RoomLevelUp is logged and the
 					// level-up message is still shown.
@@ -325,18 +325,18 @@ namespace form
 						this.wait_ = 20;
 					}
 				}
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					this.chara_ = 0;
 					this.state_ = 1;
 				}
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					this.chara_ = 0;
 					this.driver_ = 0;
 					this.state_ = 3;
 				}
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					for (int m = 0; m < this.apdat_.garage_.Length; m++)
 					{
@@ -354,7 +354,7 @@ namespace form
 					this.text_ = "全マシンを+10強化しました";
 					this.wait_ = 5;
 				}
-				if (this.select_ == num++)
+				if (this.select_ == row++)
 				{
 					if (this.canvas_.CheckKeyRepeat(65536))
 					{
@@ -372,7 +372,7 @@ namespace form
 						this.apdat_.PlayBgm(AppData.BGM[this.soundBGM_]);
 					}
 				}
-				if (this.select_ == num++)
+				if (this.select_ == row++)
 				{
 					if (this.canvas_.CheckKeyRepeat(65536))
 					{
@@ -388,7 +388,7 @@ namespace form
 					}
 				}
 				// Stops only the BGM tracks whose sound state is 2.
-				if (this.select_ == num++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
 				{
 					for (int n = 0; n < AppData.BGM.Length; n++)
 					{
@@ -401,11 +401,11 @@ namespace form
 				if (this.canvas_.CheckKeyRepeat(131072))
 				{
 					// With 16 rows, stepping up from row 0 wraps to (0-1+16)%16 = 15.
-					this.select_ = (this.select_ - 1 + num) % num;
+					this.select_ = (this.select_ - 1 + row) % row;
 				}
 				if (this.canvas_.CheckKeyRepeat(524288))
 				{
-					this.select_ = (this.select_ + 1 + num) % num;
+					this.select_ = (this.select_ + 1 + row) % row;
 				}
 				if (this.apdat_.IsPushSoftLabel(3))
 				{
@@ -549,9 +549,9 @@ namespace form
 			g.FillRect(0f, 0f, (float)MyConfig.SCREEN_WIDTH, (float)MyConfig.SCREEN_HEIGHT);
 			if (this.state_ == 0)
 			{
-				// One row per entry, in the same order as the num++ blocks in Update. Column 0 is
+				// One row per entry, in the same order as the row++ blocks in Update. Column 0 is
 				// the label and column 1 the current value.
-				string[][] array = new string[][]
+				string[][] rows = new string[][]
 				{
 					new string[]
 					{
@@ -635,21 +635,21 @@ namespace form
 					}
 				};
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < rows.Length; i++)
 				{
 					// Rows are 14 pixels apart starting at y = 10, so row 15 sits at y = 220.
-					g.DrawString(array[i][0], 20f, (float)(10 + i * 14));
-					g.DrawString(array[i][1], 120f, (float)(10 + i * 14));
+					g.DrawString(rows[i][0], 20f, (float)(10 + i * 14));
+					g.DrawString(rows[i][1], 120f, (float)(10 + i * 14));
 					if (this.select_ == i)
 					{
 						g.DrawString("○", 5f, (float)(10 + i * 14));
 					}
 				}
-				int num;
+				int wait;
 				// The status message shows while wait_ is above zero. wait_ counts down once per
 				// drawn frame in state 0, so a wait of 20 lasts 20 frames.
-				num = this.wait_--;
-				if (num > 0)
+				wait = this.wait_--;
+				if (wait > 0)
 				{
 					g.SetColor(Graphics.GetColorOfRGB(0, 255, 255));
 					g.DrawString(this.text_, 2f, (float)(MyConfig.SCREEN_HEIGHT - 14));
@@ -657,16 +657,16 @@ namespace form
 			}
 			else if (this.state_ == 1)
 			{
-				int num2 = this.color_;
+				int color = this.color_;
 				// The modulo keeps frame_ from overflowing. Animation phases are derived from it,
 				// for example frame_/8%2 switches every 8 frames.
 				this.frame_ = (this.frame_ + 1) % int.MaxValue;
-				int num3 = this.charaList_[this.chara_];
+				int charaIndex = this.charaList_[this.chara_];
 				g.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
 				g.FillRect(0f, 0f, (float)MyConfig.SCREEN_WIDTH, (float)MyConfig.SCREEN_HEIGHT);
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				g.DrawString("キャラ  << " + StringUtil.FormatString(JString.ValueOf(this.chara_), 2) + " >>", 20f, 10f);
-				Character character = this.apdat_.characters_[num3];
+				Character character = this.apdat_.characters_[charaIndex];
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				g.DrawString(character.name_, 20f, 24f);
 				g.DrawString("↑" + AppData.TEAMCOLOR_NAME[this.color_] + "↓", 140f, 10f);
@@ -674,40 +674,40 @@ namespace form
 				// characters use poses 8, 10 and 11 instead.
 				if (character.Check(4))
 				{
-					this.apdat_.DrawHuman(g, 15, 70, 1, this.apdat_.GetBodyFrame(1, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 44, 70, 3, this.apdat_.GetBodyFrame(3, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 73, 70, 4, this.apdat_.GetBodyFrame(3, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 15, 102, 17, this.apdat_.GetBodyFrame(17, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 44, 102, 18, this.apdat_.GetBodyFrame(18, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 73, 102, 19, this.apdat_.GetBodyFrame(19, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 102, 102, 20, this.apdat_.GetBodyFrame(20, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 15, 134, 14, 0 + this.frame_ / 8 % 2, character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 44, 134, 14, 2 + this.frame_ / 8 % 2, character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 73, 134, 14, 4 + this.frame_ / 8 % 2, character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 102, 134, 14, 6 + this.frame_ / 8 % 2, character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 15, 166, 25, this.apdat_.GetBodyFrame(25, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 44, 166, 26, this.apdat_.GetBodyFrame(25, this.frame_), character.id_, 0, -1, num2);
+					this.apdat_.DrawHuman(g, 15, 70, 1, this.apdat_.GetBodyFrame(1, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 44, 70, 3, this.apdat_.GetBodyFrame(3, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 73, 70, 4, this.apdat_.GetBodyFrame(3, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 15, 102, 17, this.apdat_.GetBodyFrame(17, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 44, 102, 18, this.apdat_.GetBodyFrame(18, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 73, 102, 19, this.apdat_.GetBodyFrame(19, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 102, 102, 20, this.apdat_.GetBodyFrame(20, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 15, 134, 14, 0 + this.frame_ / 8 % 2, character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 44, 134, 14, 2 + this.frame_ / 8 % 2, character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 73, 134, 14, 4 + this.frame_ / 8 % 2, character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 102, 134, 14, 6 + this.frame_ / 8 % 2, character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 15, 166, 25, this.apdat_.GetBodyFrame(25, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 44, 166, 26, this.apdat_.GetBodyFrame(25, this.frame_), character.id_, 0, -1, color);
 				}
 				else
 				{
-					this.apdat_.DrawHuman(g, 15, 70, 8, this.apdat_.GetBodyFrame(8, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 44, 70, 10, this.apdat_.GetBodyFrame(10, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 73, 70, 11, this.apdat_.GetBodyFrame(11, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 15, 102, 17, this.apdat_.GetBodyFrame(17, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 44, 102, 18, this.apdat_.GetBodyFrame(18, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 73, 102, 19, this.apdat_.GetBodyFrame(19, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 102, 102, 20, this.apdat_.GetBodyFrame(20, this.frame_), character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 15, 134, 14, 0 + this.frame_ / 8 % 2, character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 44, 134, 14, 2 + this.frame_ / 8 % 2, character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 73, 134, 14, 4 + this.frame_ / 8 % 2, character.id_, 0, -1, num2);
-					this.apdat_.DrawHuman(g, 102, 134, 14, 6 + this.frame_ / 8 % 2, character.id_, 0, -1, num2);
+					this.apdat_.DrawHuman(g, 15, 70, 8, this.apdat_.GetBodyFrame(8, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 44, 70, 10, this.apdat_.GetBodyFrame(10, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 73, 70, 11, this.apdat_.GetBodyFrame(11, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 15, 102, 17, this.apdat_.GetBodyFrame(17, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 44, 102, 18, this.apdat_.GetBodyFrame(18, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 73, 102, 19, this.apdat_.GetBodyFrame(19, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 102, 102, 20, this.apdat_.GetBodyFrame(20, this.frame_), character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 15, 134, 14, 0 + this.frame_ / 8 % 2, character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 44, 134, 14, 2 + this.frame_ / 8 % 2, character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 73, 134, 14, 4 + this.frame_ / 8 % 2, character.id_, 0, -1, color);
+					this.apdat_.DrawHuman(g, 102, 134, 14, 6 + this.frame_ / 8 % 2, character.id_, 0, -1, color);
 				}
 			}
 			else if (this.state_ == 3)
 			{
-				int num4 = this.color_;
+				int color = this.color_;
 				this.frame_ = (this.frame_ + 1) % int.MaxValue;
-				int num5 = this.carList_[this.chara_];
+				int carIndex = this.carList_[this.chara_];
 				g.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
 				g.FillRect(0f, 0f, (float)MyConfig.SCREEN_WIDTH, (float)MyConfig.SCREEN_HEIGHT);
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
@@ -731,34 +731,34 @@ namespace form
 					4,
 					"]  8>>"
 				}), 80f, 38f);
-				CarData carData = this.apdat_.carData_[num5];
+				CarData carData = this.apdat_.carData_[carIndex];
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				g.DrawString(carData.name_, 20f, 24f);
-				int num6 = this.driverList_[this.driver_];
+				int driverChara = this.driverList_[this.driver_];
 				// Draws 8 directions in a 4 by 2 grid, 55 pixels apart horizontally and 40 pixels
 				// vertically. The layers are drawn back to front: part 2, then part 1 with the
 				// tyre variant, then the body, then the driver, then part 3.
 				for (int i = 0; i < 8; i++)
 				{
-					int num7 = 30 + i % 4 * 55;
-					int num8 = 90 + 40 * (i / 4);
-					int id_ = carData.id_ + 1000;
+					int x = 30 + i % 4 * 55;
+					int y = 90 + 40 * (i / 4);
+					int carId = carData.id_ + 1000;
 					int body = 2;
-					this.apdat_.DrawHuman(g, num7, num8, 2, i, id_, 0, -1, num4);
+					this.apdat_.DrawHuman(g, x, y, 2, i, carId, 0, -1, color);
 					// Part 1 alternates between frame i and frame i+8 every 2 frames.
-					this.apdat_.DrawHuman(g, num7, num8, 1, i + ((this.frame_ / 2 % 2 == 1) ? 8 : 0), id_, 0, -1, num4, this.tire_);
+					this.apdat_.DrawHuman(g, x, y, 1, i + ((this.frame_ / 2 % 2 == 1) ? 8 : 0), carId, 0, -1, color, this.tire_);
 					// For cars with flag 4, the body and everything drawn after it shift up by one
 					// pixel on alternate 3-frame phases.
 					if (carData.Check(4) && this.frame_ / 3 % 2 == 1)
 					{
-						num8--;
+						y--;
 					}
-					this.apdat_.DrawHuman(g, num7, num8, 0, i, id_, 0, -1, num4);
+					this.apdat_.DrawHuman(g, x, y, 0, i, carId, 0, -1, color);
 					int[] driverOffset = carData.GetDriverOffset(i);
-					this.apdat_.DrawHuman(g, num7 + driverOffset[0], num8 + driverOffset[1], body, i, num6, 0, -1, num4);
+					this.apdat_.DrawHuman(g, x + driverOffset[0], y + driverOffset[1], body, i, driverChara, 0, -1, color);
 					if (carData.Check(2))
 					{
-						this.apdat_.DrawHuman(g, num7, num8, 3, i, id_, 0, -1, num4);
+						this.apdat_.DrawHuman(g, x, y, 3, i, carId, 0, -1, color);
 					}
 				}
 			}
@@ -799,37 +799,37 @@ namespace form
 		public void DrawHuman(Graphics g, int x, int y, int sebId, int frame, int body, int head)
 		{
 			ResourceManager resourceManager = this.apdat_.resBody_;
-			foreach (int[] array2 in resourceManager.seb[sebId].GetSprites(frame))
+			foreach (int[] sprite in resourceManager.seb[sebId].GetSprites(frame))
 			{
-				Image[] array3 = resourceManager.img;
-				int num = array2[2];
-				int num2 = array2[3];
-				int num3 = array2[1];
-				if (num3 < 0)
+				Image[] images = resourceManager.img;
+				int sx = sprite[2];
+				int sy = sprite[3];
+				int image = sprite[1];
+				if (image < 0)
 				{
 					continue;
 				}
-				if (num3 == 0)
+				if (image == 0)
 				{
-					array3 = apdat_.resHead_.img;
-					num3 = head;
+					images = apdat_.resHead_.img;
+					image = head;
 				}
 				else
 				{
-					if (num3 < 10)
+					if (image < 10)
 					{
 						continue;
 					}
 					if (body < 100)
 					{
-						num3 = 10 + body;
+						image = 10 + body;
 					}
 					else
 					{
-						num3 = body;
+						image = body;
 					}
 				}
-				g.DrawImage(array3[num3], (float)(x + array2[6]), (float)(y + array2[7]), num, num2, array2[4], array2[5]);
+				g.DrawImage(images[image], (float)(x + sprite[6]), (float)(y + sprite[7]), sx, sy, sprite[4], sprite[5]);
 			}
 		}
 		
