@@ -229,21 +229,21 @@ namespace form
             this.resLoad_.DrawSeb(g, 0.0f, 0.0f, 0, 0);
             if (num > 0)
             {
-                int num1 = cfg.MyConfig.SCREEN_WIDTH / 2 - 36 - 8 - 18;
-                int num2 = 129;
+                int barX = cfg.MyConfig.SCREEN_WIDTH / 2 - 36 - 8 - 18;
+                int barY = 129;
                 // The bar width is at most 70 px for cnt == num. For example, cnt 16 of num 32
                 // gives 35 px.
-                int num3 = cnt * 70 / num;
+                int barWidth = cnt * 70 / num;
                 g.SetColor(Graphics.GetColorOfRGB(47, 7, 5));
-                g.FillRect((float)num1, (float)(num2 + 1), (float)num3, 4f);
+                g.FillRect((float)barX, (float)(barY + 1), (float)barWidth, 4f);
                 g.SetColor(Graphics.GetColorOfRGB(byte.MaxValue, (byte)0, (byte)0));
-                g.FillRect((float)num1, (float)num2, (float)num3, 1f);
+                g.FillRect((float)barX, (float)barY, (float)barWidth, 1f);
                 g.SetColor(Graphics.GetColorOfRGB(byte.MaxValue, (byte)38, (byte)28));
-                g.FillRect((float)num1, (float)(num2 + 1), (float)num3, 1f);
+                g.FillRect((float)barX, (float)(barY + 1), (float)barWidth, 1f);
                 g.SetColor(Graphics.GetColorOfRGB(byte.MaxValue, (byte)86, (byte)63));
-                g.FillRect((float)num1, (float)(num2 + 2), (float)num3, 1f);
+                g.FillRect((float)barX, (float)(barY + 2), (float)barWidth, 1f);
                 g.SetColor(Graphics.GetColorOfRGB(byte.MaxValue, (byte)120, (byte)83));
-                g.FillRect((float)num1, (float)(num2 + 3), (float)num3, 1f);
+                g.FillRect((float)barX, (float)(barY + 3), (float)barWidth, 1f);
             }
             g.SetColor(Graphics.GetColorOfRGB((byte)183, (byte)236, byte.MaxValue));
             g.DrawString(str, 58f, 110f);
@@ -457,8 +457,8 @@ namespace form
             int gameId = GameDefines.GAME_ID;
             try
             {
-                string str = "&channel=" + ThirdPartyPlatform.ChannelId;
-                byte[] outData = Http.Connect(cfg.MyConfig.URL_GETSELFSITE + "pid=" + (object)gameId + str, (byte[])null, false);
+                string channelParam = "&channel=" + ThirdPartyPlatform.ChannelId;
+                byte[] outData = Http.Connect(cfg.MyConfig.URL_GETSELFSITE + "pid=" + (object)gameId + channelParam, (byte[])null, false);
                 if (outData == null)
                     return;
                 string info = Encoding.UTF8.GetString(outData);
@@ -466,8 +466,8 @@ namespace form
                 // '~' is ignored.
                 if (info.Contains('@'))
                 {
-                    foreach (string info1 in info.Split('@'))
-                        this.getInfo(info1);
+                    foreach (string entry in info.Split('@'))
+                        this.getInfo(entry);
                 }
                 else
                 {
@@ -500,8 +500,8 @@ namespace form
         {
             string[] resFilenames = main.AppData.strDatFileName_;
             RecordStore recordStore = RecordStore.OpenRecordStore(1);
-            int num1 = main.AppData.dateFileHead_[(int)this.apdat_.sysSave_.ints[2]];
-            int num2 = recordStore.GetNumRecords() - num1;
+            int expectedRecords = main.AppData.dateFileHead_[(int)this.apdat_.sysSave_.ints[2]];
+            int extraRecords = recordStore.GetNumRecords() - expectedRecords;
             if (Config.DEBUG)
             {
                 // In debug builds the store is wiped and the download restarts from the first
@@ -511,7 +511,7 @@ namespace form
             }
             else
             {
-                for (int index = 0; index < num2; ++index)
+                for (int index = 0; index < extraRecords; ++index)
                     recordStore.RemoveLastRecord();
             }
             // Progress total. For example, 10 files give 10 * 2 + 26 = 46 steps.
@@ -523,11 +523,11 @@ namespace form
             {
                 for (int index = (int)this.apdat_.sysSave_.ints[2]; index < resFilenames.Length; ++index)
                 {
-                    byte[][] numArray = this.apdat_.PhpDlFile((byte[])null, resFilenames[index]);
+                    byte[][] records = this.apdat_.PhpDlFile((byte[])null, resFilenames[index]);
                     ++this.loadCnt_;
-                    for (int num3 = 0; num3 < numArray.Length; ++num3)
+                    for (int i = 0; i < records.Length; ++i)
                     {
-                        recordStore.AddRecord(numArray[num3]);
+                        recordStore.AddRecord(records[i]);
                         ++this.loadCnt_;
                     }
                     ++this.loadCnt_;
@@ -643,26 +643,26 @@ namespace form
                 recordStore = RecordStore.OpenRecordStore(1);
                 jarInflater = new JarInflater(recordStore.ReadRecord(5));
                 // img.inf holds one "id<TAB>name" line per image.
-                string[] strArray1 = StringUtil.Split(JString.New(jarInflater.GetData("img.inf")), "\n");
-                string[] strArray2 = new string[strArray1.Length];
-                int[] numArray = new int[strArray1.Length];
-                ByteImage[] byteImageArray = new ByteImage[strArray1.Length];
-                int num1 = int.MinValue;
-                for (int index = 0; index < strArray1.Length; ++index)
+                string[] lines = StringUtil.Split(JString.New(jarInflater.GetData("img.inf")), "\n");
+                string[] names = new string[lines.Length];
+                int[] ids = new int[lines.Length];
+                ByteImage[] images = new ByteImage[lines.Length];
+                int maxId = int.MinValue;
+                for (int index = 0; index < lines.Length; ++index)
                 {
-                    string[] strArray3 = StringUtil.Split(strArray1[index], "\t");
-                    numArray[index] = JInteger.ParseInt(strArray3[0]);
-                    strArray2[index] = strArray3[1];
-                    byteImageArray[index] = ByteImage.Load(jarInflater, strArray2[index]);
-                    if (num1 < numArray[index])
-                        num1 = numArray[index];
+                    string[] fields = StringUtil.Split(lines[index], "\t");
+                    ids[index] = JInteger.ParseInt(fields[0]);
+                    names[index] = fields[1];
+                    images[index] = ByteImage.Load(jarInflater, names[index]);
+                    if (maxId < ids[index])
+                        maxId = ids[index];
                 }
                 // The array is sized by the largest id rather than by the line count, so ids may
                 // have gaps, which stay null. For example, ids 0 and 3 give length 4.
-                int num2 = num1 + 1;
-                this.apdat_.bImgResident_ = new ByteImage[num2];
-                for (int index = 0; index < strArray1.Length; ++index)
-                    this.apdat_.bImgResident_[numArray[index]] = byteImageArray[index];
+                int length = maxId + 1;
+                this.apdat_.bImgResident_ = new ByteImage[length];
+                for (int index = 0; index < lines.Length; ++index)
+                    this.apdat_.bImgResident_[ids[index]] = images[index];
             }
             finally
             {
@@ -718,11 +718,11 @@ namespace form
             for (int index = 0; index < main.AppData.SE.Length; ++index)
                 this.apdat_.resSound_.sound[main.AppData.SE[index]].SetSoundType(1);
             ++this.loadCnt_;
-            byte[] numArray1 = RecordStore.ReadRecord(1, 0);
+            byte[] textArchive = RecordStore.ReadRecord(1, 0);
             ++this.loadCnt_;
             try
             {
-                jarInflater1 = new JarInflater(numArray1);
+                jarInflater1 = new JarInflater(textArchive);
                 string[] strArray;
                 try
                 {
@@ -743,8 +743,8 @@ namespace form
                     try
                     {
                         inputStream1 = jarInflater1.GetInputStream("talk.txt");
-                        byte[] numArray2 = StreamUtil.Read(inputStream1);
-                        main.AppData.talks_ = StringUtil.Split(JString.New(numArray2), "|");
+                        byte[] bytes = StreamUtil.Read(inputStream1);
+                        main.AppData.talks_ = StringUtil.Split(JString.New(bytes), "|");
                     }
                     finally
                     {
@@ -757,19 +757,19 @@ namespace form
                     try
                     {
                         inputStream2 = jarInflater1.GetInputStream("news.txt");
-                        byte[] inData1 = StreamUtil.Read(inputStream2);
+                        byte[] bytes = StreamUtil.Read(inputStream2);
                         // news.txt holds '|'-separated entries, each "type<TAB>title<TAB>text". An
                         // entry with fewer than three fields throws.
-                        string[] strArray1 = StringUtil.Split(JString.New(inData1), "|");
-                        this.apdat_.newsTypes_ = new int[strArray1.Length];
-                        this.apdat_.newsTitles_ = new string[strArray1.Length];
-                        this.apdat_.newsTexts_ = new string[strArray1.Length];
-                        for (int index = 0; index < strArray1.Length; ++index)
+                        string[] entries = StringUtil.Split(JString.New(bytes), "|");
+                        this.apdat_.newsTypes_ = new int[entries.Length];
+                        this.apdat_.newsTitles_ = new string[entries.Length];
+                        this.apdat_.newsTexts_ = new string[entries.Length];
+                        for (int index = 0; index < entries.Length; ++index)
                         {
-                            string[] strArray2 = StringUtil.Split(strArray1[index], "\t");
-                            this.apdat_.newsTypes_[index] = JInteger.ParseInt(strArray2[0]);
-                            this.apdat_.newsTitles_[index] = strArray2[1];
-                            this.apdat_.newsTexts_[index] = strArray2[2];
+                            string[] fields = StringUtil.Split(entries[index], "\t");
+                            this.apdat_.newsTypes_[index] = JInteger.ParseInt(fields[0]);
+                            this.apdat_.newsTitles_[index] = fields[1];
+                            this.apdat_.newsTexts_[index] = fields[2];
                         }
                     }
                     finally
@@ -800,8 +800,8 @@ namespace form
                     try
                     {
                         inputStream3 = jarInflater1.GetInputStream("evtmsgs.txt");
-                        byte[] numArray2 = StreamUtil.Read(inputStream3);
-                        this.apdat_.eventMsgs_ = StringUtil.Split(JString.New(numArray2), "|");
+                        byte[] bytes = StreamUtil.Read(inputStream3);
+                        this.apdat_.eventMsgs_ = StringUtil.Split(JString.New(bytes), "|");
                     }
                     finally
                     {
@@ -814,8 +814,8 @@ namespace form
                     try
                     {
                         inputStream4 = jarInflater1.GetInputStream("strtbl.txt");
-                        byte[] inData1 = StreamUtil.Read(inputStream4);
-                        data.EventData.LoadStringTable(JString.New(inData1));
+                        byte[] bytes = StreamUtil.Read(inputStream4);
+                        data.EventData.LoadStringTable(JString.New(bytes));
                     }
                     finally
                     {
@@ -923,23 +923,23 @@ namespace form
         public void UpdateScoreFromNetwork()
         {
             byte[] inData = this.apdat_.CgiGetScore("0,1");
-            string str1 = StringUtil.Split(JString.New(inData), "\n")[1];
+            string line = StringUtil.Split(JString.New(inData), "\n")[1];
             // Empty fields are padded with "0" so that ParseLong never sees an empty string. For
             // example, ",5" becomes "0,5", "5," becomes "5,0" and "1,,2" becomes "1,0,2".
-            if (str1.StartsWith(","))
-                str1 = "0" + str1;
-            if (str1.EndsWith(","))
-                str1 = str1 + '0';
-            if (str1.IndexOf(",,") != -1)
+            if (line.StartsWith(","))
+                line = "0" + line;
+            if (line.EndsWith(","))
+                line = line + '0';
+            if (line.IndexOf(",,") != -1)
             {
-                str1 = StringUtil.Replace(str1, ",,", ",0,");
+                line = StringUtil.Replace(line, ",,", ",0,");
             }
-            string[] strArray = StringUtil.Split(str1, ",");
-            for (int index = 0; index < strArray.Length; ++index)
+            string[] scores = StringUtil.Split(line, ",");
+            for (int index = 0; index < scores.Length; ++index)
             {
                 // A zero or empty score clears both longs of the pair but leaves the label string
                 // unchanged.
-                if (StringEx.Length(strArray[index]) == 0 || JLong.ParseLong(strArray[index]) == 0L)
+                if (StringEx.Length(scores[index]) == 0 || JLong.ParseLong(scores[index]) == 0L)
                 {
                     if (index == 0)
                     {
@@ -954,7 +954,7 @@ namespace form
                 }
                 else
                 {
-                    long lng = JLong.ParseLong(strArray[index]);
+                    long lng = JLong.ParseLong(scores[index]);
                     if (index == 0)
                     {
                         this.apdat_.sysSave_.lngs[0] = lng;
