@@ -1,7 +1,7 @@
 namespace game {
 	/// <summary>
-	/// The course map of a race (AppData.map_). The first commit only holds and null-checks the
-	/// reference; the race code gives it its contents.
+	/// The course map of a race (AppData.map_). It has no members; the reference is only held and
+	/// null-checked.
 	/// </summary>
 	public class Map {
 	}

@@ -1,7 +1,7 @@
 namespace game {
 	/// <summary>
-	/// One chip of a course map (AppData.scriptArgMapChip_). The first commit only declares the
-	/// reference; the race code gives it its contents.
+	/// One chip of a course map (AppData.scriptArgMapChip_). It has no members; the reference is
+	/// only declared.
 	/// </summary>
 	public class MapChip {
 	}
