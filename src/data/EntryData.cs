@@ -84,7 +84,7 @@ namespace data
 		/// </summary>
 		public void Entry()
 		{
-			AppData.GetInstance().save_.ints[type_ == 0 ? 23 : 24] = id_;
+			AppData.GetInstance().save_.ints[type_ == 0 ? AppData.SAVEI_ENTRY_GRASSRACE : AppData.SAVEI_ENTRY_GRANDPRIX] = id_;
 			nextCircuit_ = 0;
 			entryCount_++;
 			// teams[0] = 0, the player's team
@@ -116,7 +116,7 @@ namespace data
 				nextCircuit_++;
 				return;
 			}
-			AppData.GetInstance().save_.ints[type_ == 0 ? 23 : 24] = -1;
+			AppData.GetInstance().save_.ints[type_ == 0 ? AppData.SAVEI_ENTRY_GRASSRACE : AppData.SAVEI_ENTRY_GRANDPRIX] = -1;
 			nextCircuit_ = 0;
 		}
 

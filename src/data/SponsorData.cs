@@ -75,7 +75,7 @@ namespace data
 		/// <summary>Whether the team's category is high enough for this sponsor.</summary>
 		public bool CheckEnable()
 		{
-			return AppData.GetInstance().save_.ints[37] >= enableRank_;
+			return AppData.GetInstance().save_.ints[AppData.SAVEI_CATEGORY_RANK] >= enableRank_;
 		}
 
 		public int GetBasePay()
