@@ -69,7 +69,7 @@ namespace form
         }
 
         public BootForm()
-          : base(0)
+          : base(main.AppData.FORMID_BOOT)
         {
         }
 

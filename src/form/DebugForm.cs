@@ -18,7 +18,7 @@ namespace form
 	/// </summary>
 	public class DebugForm : MyFormBase
 	{
-		public DebugForm() : base(6)
+		public DebugForm() : base(AppData.FORMID_DEBUG)
 		{
 			
 		}
