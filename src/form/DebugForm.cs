@@ -196,60 +196,60 @@ namespace form
 				int row = 0;
 				if (this.select_ == row++)
 				{
-					if (this.canvas_.CheckKeyRepeat(65536))
+					if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 					{
 						// Money moves in steps of 1000 and is kept at 0 or above. Raising it has
 						// no upper clamp.
 						this.apdat_.save_.lngs[0] = AppData.ClampMin(this.apdat_.save_.lngs[0] - 1000L, 0L);
 					}
-					if (this.canvas_.CheckKeyRepeat(262144))
+					if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 					{
 						this.apdat_.save_.lngs[0] = this.apdat_.save_.lngs[0] + 1000L;
 					}
 				}
 				if (this.select_ == row++)
 				{
-					if (this.canvas_.CheckKeyRepeat(65536))
+					if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 					{
 						// Research points move in steps of 10 and are kept at 0 or above.
 						this.apdat_.save_.ints[22] = AppData.ClampMin(this.apdat_.save_.ints[22] - 10, 0);
 					}
-					if (this.canvas_.CheckKeyRepeat(262144))
+					if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 					{
 						this.apdat_.save_.ints[22] = this.apdat_.save_.ints[22] + 10;
 					}
 				}
 				if (this.select_ == row++)
 				{
-					if (this.canvas_.CheckKeyRepeat(65536))
+					if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 					{
 						this.apdat_.save_.ints[0] = AppData.ClampMin(this.apdat_.save_.ints[0] - 1, 0);
 					}
-					if (this.canvas_.CheckKeyRepeat(262144))
+					if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 					{
 						this.apdat_.save_.ints[0] = this.apdat_.save_.ints[0] + 1;
 					}
 				}
 				if (this.select_ == row++)
 				{
-					if (this.canvas_.CheckKeyRepeat(65536))
+					if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 					{
 						// The month is held 0-based in the range 0..11; Draw adds 1 for display.
 						this.apdat_.save_.ints[1] = AppData.ClampMin(this.apdat_.save_.ints[1] - 1, 0);
 					}
-					if (this.canvas_.CheckKeyRepeat(262144))
+					if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 					{
 						this.apdat_.save_.ints[1] = AppData.ClampMax(this.apdat_.save_.ints[1] + 1, 11);
 					}
 				}
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					// Sets the low eight bits of the flag word without clearing any higher bits.
 					this.apdat_.save_.ints[6] |= 255;
 					this.text_ = "フラグALL";
 					this.wait_ = 20;
 				}
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					for (int i = 0; i < this.apdat_.carData_.Length; i++)
 					{
@@ -261,7 +261,7 @@ namespace form
 					this.text_ = "車種ALL";
 					this.wait_ = 20;
 				}
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					for (int j = 0; j < this.apdat_.partsData_.Length; j++)
 					{
@@ -273,7 +273,7 @@ namespace form
 					this.text_ = "パーツALL";
 					this.wait_ = 20;
 				}
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					for (int k = 0; k < this.apdat_.entryData_.Length; k++)
 					{
@@ -288,7 +288,7 @@ namespace form
 					// the flags row fills.
 					this.apdat_.save_.ints[6] |= 1;
 				}
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					for (int l = 0; l < this.apdat_.sponsorData_.Length; l++)
 					{
@@ -302,7 +302,7 @@ namespace form
 					// Besides unlocking every sponsor, this sets bit 1 of that flag word.
 					this.apdat_.save_.ints[6] |= 2;
 				}
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					// Stops at GetRoomLevelMax. An exception from RoomLevelUp is logged and the
 					// level-up message is still shown.
@@ -325,18 +325,18 @@ namespace form
 						this.wait_ = 20;
 					}
 				}
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					this.chara_ = 0;
 					this.state_ = 1;
 				}
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					this.chara_ = 0;
 					this.driver_ = 0;
 					this.state_ = 3;
 				}
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					for (int m = 0; m < this.apdat_.garage_.Length; m++)
 					{
@@ -356,39 +356,39 @@ namespace form
 				}
 				if (this.select_ == row++)
 				{
-					if (this.canvas_.CheckKeyRepeat(65536))
+					if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 					{
 						// Adding the length before the modulo keeps the index non-negative when
 						// stepping back from 0. For example, with 5 entries, 0 steps back to
 						// (0-1+5)%5 = 4.
 						this.soundBGM_ = (this.soundBGM_ - 1 + AppData.BGM.Length) % AppData.BGM.Length;
 					}
-					if (this.canvas_.CheckKeyRepeat(262144))
+					if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 					{
 						this.soundBGM_ = (this.soundBGM_ + 1) % AppData.BGM.Length;
 					}
-					if (this.canvas_.CheckKeyPulse(1048576L))
+					if (this.canvas_.CheckKeyPulse(Key.OK))
 					{
 						this.apdat_.PlayBgm(AppData.BGM[this.soundBGM_]);
 					}
 				}
 				if (this.select_ == row++)
 				{
-					if (this.canvas_.CheckKeyRepeat(65536))
+					if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 					{
 						this.soundSE_ = (this.soundSE_ - 1 + AppData.SE.Length) % AppData.SE.Length;
 					}
-					if (this.canvas_.CheckKeyRepeat(262144))
+					if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 					{
 						this.soundSE_ = (this.soundSE_ + 1) % AppData.SE.Length;
 					}
-					if (this.canvas_.CheckKeyPulse(1048576L))
+					if (this.canvas_.CheckKeyPulse(Key.OK))
 					{
 						this.apdat_.PlaySe(AppData.SE[this.soundSE_]);
 					}
 				}
 				// Stops only the BGM tracks whose sound state is 2.
-				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(1048576L))
+				if (this.select_ == row++ && this.canvas_.CheckKeyPulse(Key.OK))
 				{
 					for (int n = 0; n < AppData.BGM.Length; n++)
 					{
