@@ -431,7 +431,7 @@ namespace form
                     {
                     }
                     --this.bowWait_;
-                    if (this.canvas_.CheckKeyPulse(1048576))
+                    if (this.canvas_.CheckKeyPulse(Key.OK))
                         this.bowWait_ = 0;
                 }
                 // FINISH is set from this thread. Update performs the form change on its next

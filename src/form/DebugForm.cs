@@ -398,12 +398,12 @@ namespace form
 						}
 					}
 				}
-				if (this.canvas_.CheckKeyRepeat(131072))
+				if (this.canvas_.CheckKeyRepeat(Key.UP))
 				{
 					// With 16 rows, stepping up from row 0 wraps to (0-1+16)%16 = 15.
 					this.select_ = (this.select_ - 1 + row) % row;
 				}
-				if (this.canvas_.CheckKeyRepeat(524288))
+				if (this.canvas_.CheckKeyRepeat(Key.DOWN))
 				{
 					this.select_ = (this.select_ + 1 + row) % row;
 				}
@@ -418,21 +418,21 @@ namespace form
 			}
 			else if (this.state_ == 1)
 			{
-				if (this.canvas_.CheckKeyRepeat(131072))
+				if (this.canvas_.CheckKeyRepeat(Key.UP))
 				{
 					this.color_ = (this.color_ - 1 + 10) % 10;
 				}
-				if (this.canvas_.CheckKeyRepeat(524288))
+				if (this.canvas_.CheckKeyRepeat(Key.DOWN))
 				{
 					this.color_ = (this.color_ + 1 + 10) % 10;
 				}
 				// Left and right cycle through charaList_ positions. chara_ is a position in that
 				// list, not a character index.
-				if (this.canvas_.CheckKeyRepeat(65536))
+				if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 				{
 					this.chara_ = (this.chara_ - 1 + this.charaList_.Length) % this.charaList_.Length;
 				}
-				if (this.canvas_.CheckKeyRepeat(262144))
+				if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 				{
 					this.chara_ = (this.chara_ + 1 + this.charaList_.Length) % this.charaList_.Length;
 				}
@@ -444,41 +444,41 @@ namespace form
 			}
 			else if (this.state_ == 2)
 			{
-				if (this.canvas_.CheckKeyRepeat(131072))
+				if (this.canvas_.CheckKeyRepeat(Key.UP))
 				{
 					this.color_ = (this.color_ - 1 + 10) % 10;
 				}
-				if (this.canvas_.CheckKeyRepeat(524288))
+				if (this.canvas_.CheckKeyRepeat(Key.DOWN))
 				{
 					this.color_ = (this.color_ + 1 + 10) % 10;
 				}
 				// Up and down move color_ and select2_ together in this state.
-				if (this.canvas_.CheckKeyRepeat(131072))
+				if (this.canvas_.CheckKeyRepeat(Key.UP))
 				{
 					this.select2_ = (this.select2_ - 1 + 2) % 2;
 				}
-				if (this.canvas_.CheckKeyRepeat(524288))
+				if (this.canvas_.CheckKeyRepeat(Key.DOWN))
 				{
 					this.select2_ = (this.select2_ + 1) % 2;
 				}
 				if (this.select2_ == 0)
 				{
-					if (this.canvas_.CheckKeyRepeat(65536))
+					if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 					{
 						this.headIndex_ = (this.headIndex_ - 1 + this.headList_.Length) % this.headList_.Length;
 					}
-					if (this.canvas_.CheckKeyRepeat(262144))
+					if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 					{
 						this.headIndex_ = (this.headIndex_ + 1 + this.headList_.Length) % this.headList_.Length;
 					}
 				}
 				if (this.select2_ == 1)
 				{
-					if (this.canvas_.CheckKeyRepeat(65536))
+					if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 					{
 						this.bodyIndex_ = (this.bodyIndex_ - 1 + this.bodyList_.Length) % this.bodyList_.Length;
 					}
-					if (this.canvas_.CheckKeyRepeat(262144))
+					if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 					{
 						this.bodyIndex_ = (this.bodyIndex_ + 1 + this.bodyList_.Length) % this.bodyList_.Length;
 					}
@@ -491,20 +491,20 @@ namespace form
 			}
 			else if (this.state_ == 3)
 			{
-				if (this.canvas_.CheckKeyRepeat(131072))
+				if (this.canvas_.CheckKeyRepeat(Key.UP))
 				{
 					this.color_ = (this.color_ - 1 + 10) % 10;
 				}
-				if (this.canvas_.CheckKeyRepeat(524288))
+				if (this.canvas_.CheckKeyRepeat(Key.DOWN))
 				{
 					this.color_ = (this.color_ + 1 + 10) % 10;
 				}
 				// In the car preview, chara_ is reused as a position in carList_.
-				if (this.canvas_.CheckKeyRepeat(65536))
+				if (this.canvas_.CheckKeyRepeat(Key.LEFT))
 				{
 					this.chara_ = (this.chara_ - 1 + this.carList_.Length) % this.carList_.Length;
 				}
-				if (this.canvas_.CheckKeyRepeat(262144))
+				if (this.canvas_.CheckKeyRepeat(Key.RIGHT))
 				{
 					this.chara_ = (this.chara_ + 1 + this.carList_.Length) % this.carList_.Length;
 				}

@@ -35,15 +35,15 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 				{
 					select_ = (select_ - 1 + 2) % 2;
 				}
-				else if (canvas_.CheckKeyRepeat(262144))
+				else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 				{
 					select_ = (select_ + 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(main.Key.OK))
 				{
 					if (select_ == 0)
 					{
@@ -90,11 +90,11 @@ namespace form
 				}
 				if (groupIndex == -1 && employedId == -1)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + list1_.Length) % list1_.Length;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + list1_.Length) % list1_.Length;
 					}
@@ -104,7 +104,7 @@ namespace form
 						apdat_.ExecEvent(205, LT(current.name_) + "\t" + YEN("万円", -current.cost_));
 						return true;
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						if (current.cost_ > 0 && apdat_.save_.lngs[0] < current.cost_)
 						{
@@ -214,15 +214,15 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 				{
 					page_ = (page_ - 1 + list1_.Length) % list1_.Length;
 				}
-				else if (canvas_.CheckKeyRepeat(262144))
+				else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 				{
 					page_ = (page_ + 1 + list1_.Length) % list1_.Length;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(main.Key.OK))
 				{
 					data.Character selected = apdat_.characters_[list1_[page_]];
 					if (selected.Check(4))
@@ -253,20 +253,20 @@ namespace form
 				int visibleRows = 7;
 				if (dialog_ == null)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + list2_.Length) % list2_.Length;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + list2_.Length) % list2_.Length;
 					}
 					int direction = 0;
-					if (canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(main.Key.UP))
 					{
 						direction = -1;
 					}
-					else if (canvas_.CheckKeyRepeat(524288))
+					else if (canvas_.CheckKeyRepeat(main.Key.DOWN))
 					{
 						direction = 1;
 					}
@@ -328,7 +328,7 @@ namespace form
 						ScrollUpdate(list1_.Length, visibleRows);
 						dialog_ = null;
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						java.util.Vector offerIds = new java.util.Vector();
 						for (int n = 0; n < list1_.Length; n++)
@@ -379,7 +379,7 @@ namespace form
 				else
 				{
 					// An empty list (no members yet) has nothing to open.
-					if (canvas_.CheckKeyPulse(1048576) && list1_.Length > 0)
+					if (canvas_.CheckKeyPulse(main.Key.OK) && list1_.Length > 0)
 					{
 						int selectedId = list1_[select_];
 						if (selectedId == -1 || selectedId == -2)
@@ -419,15 +419,15 @@ namespace form
 			}
 			else if (type_ == 26)
 			{
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(main.Key.UP))
 				{
 					select_ = (select_ - 1 + 2) % 2;
 				}
-				else if (canvas_.CheckKeyRepeat(524288))
+				else if (canvas_.CheckKeyRepeat(main.Key.DOWN))
 				{
 					select_ = (select_ + 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(main.Key.OK))
 				{
 					if (select_ == 1)
 					{
@@ -486,15 +486,15 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 				{
 					page_ = (page_ - 1 + list1_.Length) % list1_.Length;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 				{
 					page_ = (page_ + 1 + list1_.Length) % list1_.Length;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(main.Key.OK))
 				{
 					data.SponsorData sponsor = apdat_.sponsorData_[list1_[page_]];
 					dialog_ = MakeDialog(LT("<0>を\n紹介してもらいます", sponsor.name_), BUTTONSTR_HAI_IIE);
@@ -522,15 +522,15 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 				{
 					page_ = (page_ - 1 + list1_.Length) % list1_.Length;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 				{
 					page_ = (page_ + 1 + list1_.Length) % list1_.Length;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(main.Key.OK))
 				{
 					data.SponsorData sponsor = apdat_.sponsorData_[list1_[page_]];
 					if (apdat_.save_.ints[34] <= apdat_.sponsors_.Size())
@@ -678,11 +678,11 @@ namespace form
 						dialog_ = null;
 					}
 					itemCount = qlist1_.Length + 2;
-					if (canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(main.Key.UP))
 					{
 						select_ = (select_ - 1 + itemCount) % itemCount;
 					}
-					else if (canvas_.CheckKeyRepeat(524288))
+					else if (canvas_.CheckKeyRepeat(main.Key.DOWN))
 					{
 						select_ = (select_ + 1 + itemCount) % itemCount;
 					}
@@ -690,7 +690,7 @@ namespace form
 					{
 						list4_ = null;
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						selCar = apdat_.garage_[arg1_];
 						if (select_ < qlist1_.Length)
@@ -818,15 +818,15 @@ namespace form
 						}
 						dialog_ = null;
 					}
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + list1_.Length) % list1_.Length;
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + list1_.Length) % list1_.Length;
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						data.SponsorData sponsor = apdat_.sponsorData_[list1_[page_]];
 						dialog_ = MakeDialog(LT("<0>との\nｽﾎﾟﾝｻｰ契約を解除します", sponsor.name_), BUTTONSTR_HAI_IIE);
@@ -839,15 +839,15 @@ namespace form
 				}
 				else if (type_ == 19)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + list1_.Length) % list1_.Length;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1) % list1_.Length;
 					}
-					if (canvas_.CheckKeyPulse(1048576) || apdat_.IsPushSoftLabel(3))
+					if (canvas_.CheckKeyPulse(main.Key.OK) || apdat_.IsPushSoftLabel(3))
 					{
 						return Pop();
 					}
@@ -855,16 +855,16 @@ namespace form
 				else if (type_ == 21)
 				{
 					entryData = apdat_.entryData_[apdat_.save_.ints[24]];
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + 2) % 2;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + 2) % 2;
 					}
 					ScrollControl(entryData.record_.temas_.Length, 7);
-					if (!canvas_.CheckKeyPulse(1048576))
+					if (!canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						if (apdat_.IsPushSoftLabel(3))
 						{
@@ -901,7 +901,7 @@ namespace form
 						dialog_ = null;
 					}
 					ScrollControl(list1_.Length, 4);
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						selectedItem = apdat_.itemData_[list1_[select_]];
 						if (selectedItem.researchData_ > 0 && apdat_.save_.ints[22] < selectedItem.researchData_)
@@ -929,11 +929,11 @@ namespace form
 				{
 					list3_[page_] = ScrollControl(qlist1_[page_].Length, 5, list3_[page_]);
 					prevPage = page_;
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + qlist1_.Length) % qlist1_.Length;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + qlist1_.Length) % qlist1_.Length;
 					}
@@ -942,7 +942,7 @@ namespace form
 						list4_[prevPage] = scrollValue_;
 						scrollValue_ = list4_[page_];
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						result_ = qlist1_[page_][list3_[page_]];
 						return Pop();
@@ -977,11 +977,11 @@ namespace form
 					}
 					list3_[page_] = ScrollControl(qlist1_[page_].Length, 6, list3_[page_]);
 					lastPage = page_;
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + qlist1_.Length) % qlist1_.Length;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + qlist1_.Length) % qlist1_.Length;
 					}
@@ -990,7 +990,7 @@ namespace form
 						list4_[lastPage] = scrollValue_;
 						scrollValue_ = list4_[page_];
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						if (qlist1_[page_].Length > 0)
 						{
@@ -1030,7 +1030,7 @@ namespace form
 						return true;
 					}
 					ScrollControl(list1_.Length, 6);
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						if (list1_.Length > 0)
 						{
@@ -1072,15 +1072,15 @@ namespace form
 						apdat_.ExecEvent(212);
 						return true;
 					}
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + list1_.Length) % list1_.Length;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + list1_.Length) % list1_.Length;
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						selectedParts = apdat_.partsData_[list1_[page_]];
 						if (selectedParts.tuneCount_ < selectedParts.tuneMax_ && apdat_.GetTunePartsGroup(selectedParts.id_) == -1)
@@ -1128,23 +1128,23 @@ namespace form
 						apdat_.ExecEvent(211);
 						return true;
 					}
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + list1_.Length) % list1_.Length;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + list1_.Length) % list1_.Length;
 					}
-					if (canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(main.Key.UP))
 					{
 						select_ = (select_ - 1 + 4) % 4;
 					}
-					else if (canvas_.CheckKeyRepeat(524288))
+					else if (canvas_.CheckKeyRepeat(main.Key.DOWN))
 					{
 						select_ = (select_ + 1 + 4) % 4;
 					}
-					if (canvas_.CheckKeyPulse(1048576) || apdat_.IsPushSoftLabel(1))
+					if (canvas_.CheckKeyPulse(main.Key.OK) || apdat_.IsPushSoftLabel(1))
 					{
 						selectedCar = apdat_.carData_[list1_[page_]];
 						if (selectedCar.tuneCount_[select_] < selectedCar.tuneMax_ && apdat_.GetTuneCarGroup(selectedCar.id_) == -1)
@@ -1179,15 +1179,15 @@ namespace form
 						dialog_ = null;
 					}
 					selectedGroup = apdat_.groups_[page_];
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + apdat_.groups_.Length) % apdat_.groups_.Length;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + apdat_.groups_.Length) % apdat_.groups_.Length;
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						if (selectedGroup.GetMemberNum() == 0)
 						{
@@ -1228,16 +1228,16 @@ namespace form
 				}
 				else if (type_ == TYPE_RACE_GROUP)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(main.Key.LEFT))
 					{
 						page_ = (page_ - 1 + list1_.Length) % list1_.Length;
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
 					{
 						page_ = (page_ + 1 + list1_.Length) % list1_.Length;
 					}
 					raceGroup = apdat_.groups_[list1_[page_]];
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(main.Key.OK))
 					{
 						if (raceGroup.GetMemberNum() == 0)
 						{

@@ -1403,7 +1403,7 @@ namespace form
                         // the top of every frame, frame 15 comes two frames later and the bonus
                         // above is applied.
                         if (
-                            apdat_.IsPushSoftLabel(20, 1048576)
+                            apdat_.IsPushSoftLabel(20, main.Key.OK)
                             )
                         {
                             page_ = 0;
@@ -1536,7 +1536,7 @@ namespace form
                     d.useAuraType_ = -1;
                 }
                 if (page_ == 4 && frame_ > 20 &&
-                    apdat_.IsPushSoftLabel(20, 1048576)
+                    apdat_.IsPushSoftLabel(20, main.Key.OK)
                     )
                 {
                     for (int i = 0; i < list1_.Length; i++)
@@ -1576,7 +1576,7 @@ namespace form
                 {
                     apdat_.resCom_.seb[4].Frame();
                     if (
-                        canvas_.CheckKeyPulse(1048576) ||
+                        canvas_.CheckKeyPulse(main.Key.OK) ||
                         (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
                         )
                     {
@@ -1589,7 +1589,7 @@ namespace form
             else if (type_ == 9)
             {
                 frame_ = (frame_ + 1) % 20;
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(main.Key.UP))
                 {
                     select_ = (select_ - 1 + CONFIG_NAMES.Length) % CONFIG_NAMES.Length;
                     // In languages other than ja-JP and en-US, the currency row is stepped over in
@@ -1603,7 +1603,7 @@ namespace form
                         }
                     }
                 }
-                if (canvas_.CheckKeyRepeat(524288))
+                if (canvas_.CheckKeyRepeat(main.Key.DOWN))
                 {
                     select_ = (select_ + 1) % CONFIG_NAMES.Length;
                     if (Language.GetLanguageCode() != "ja-JP" &&
@@ -1638,11 +1638,11 @@ namespace form
                 // The speed option can be changed only when system save int 11 is nonzero.
                 if (select_ != CONFIG_SPEED || apdat_.sysSave_.ints[11] != 0)
                 {
-                    if (canvas_.CheckKeyRepeat(65536))
+                    if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                     {
                         t = (t - 1 + CONFIG_VALUE_MAX[select_]) % CONFIG_VALUE_MAX[select_];
                     }
-                    if (canvas_.CheckKeyRepeat(262144))
+                    if (canvas_.CheckKeyRepeat(main.Key.RIGHT))
                     {
                         t = (t + 1) % CONFIG_VALUE_MAX[select_];
                     }
@@ -1697,11 +1697,11 @@ namespace form
                 // Taking the modulus by int.MaxValue keeps the counter from overflowing.
                 frame2_ = (frame2_ + 1) % int.MaxValue;
                 int oldPage = page_;
-                if (canvas_.CheckKeyPulse(1048576) || canvas_.CheckKeyRepeat(262144))
+                if (canvas_.CheckKeyPulse(main.Key.OK) || canvas_.CheckKeyRepeat(main.Key.RIGHT))
                 {
                     page_ = (page_ + 1) % apdat_.manualTexts_.Length;
                 }
-                if (canvas_.CheckKeyRepeat(65536))
+                if (canvas_.CheckKeyRepeat(main.Key.LEFT))
                 {
                     page_ = (page_ - 1 + apdat_.manualTexts_.Length) %
                                         apdat_.manualTexts_.Length;
@@ -1714,7 +1714,7 @@ namespace form
                     textLay_.Flush();
                 }
                 if (
-                    apdat_.IsPushSoftLabel(3, 1048576)
+                    apdat_.IsPushSoftLabel(3, main.Key.OK)
                     )
                 {
                     return Pop();
@@ -1751,7 +1751,7 @@ namespace form
                 }
                 else if (
                     saveState_ == 2 &&
-                    apdat_.IsPushSoftLabel(3, 1048576)
+                    apdat_.IsPushSoftLabel(3, main.Key.OK)
                     )
                 {
                     return Pop();

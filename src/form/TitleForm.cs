@@ -500,13 +500,13 @@ namespace form
 					}
 				}
 				apdat_.resCom_.seb[0].Frame();
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(Key.UP))
 				{
 					// Adding 2 before the modulo keeps the index non-negative when moving up from
 					// 0.
 					selMenu_ = (selMenu_ - 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(Key.DOWN))
 				{
 					selMenu_ = (selMenu_ + 1 + 2) % 2;
 				}
@@ -575,7 +575,7 @@ namespace form
 					Canvas.OpenBrowser(GameDefines.URL_SITE);
 					return true;
 				}
-				else if (canvas_.CheckKeyPulse(1048576))
+				else if (canvas_.CheckKeyPulse(Key.OK))
 				{
 					if (selMenu_ == 0)
 					{
@@ -658,19 +658,19 @@ namespace form
 			else if (state_ == 1)
 			{
 				apdat_.resCom_.seb[0].Frame();
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(Key.LEFT))
 				{
 					selectSave_ = (selectSave_ - 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(Key.RIGHT))
 				{
 					selectSave_ = (selectSave_ + 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(Key.UP))
 				{
 					selectSaveType_ = (selectSaveType_ - 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(Key.DOWN))
 				{
 					selectSaveType_ = (selectSaveType_ + 1 + 2) % 2;
 				}
@@ -706,7 +706,7 @@ namespace form
 					dialog_ = null;
 					return false;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Key.OK))
 				{
 					// An empty entry goes straight to NewGame; a suspended entry resumes at once,
 					// while a saved entry opens a submenu whose height grows by 47 per type index.

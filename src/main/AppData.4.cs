@@ -1072,7 +1072,7 @@ namespace main
 			Draw(err);
 			// The loop waits until the confirm key (bit 1048576) is released, so the press that
 			// opened this screen does not also confirm it.
-			while ((canvas.GetKeypadState() & 1048576) != 0)
+			while ((canvas.GetKeypadState() & Key.OK) != 0)
 			{
 				try
 				{
@@ -1096,7 +1096,7 @@ namespace main
 					{
 						canvas.ImeOnBlock(err, 0, 0);
 					}
-					else if (canvas.CheckKeyPulse(1048576))
+					else if (canvas.CheckKeyPulse(Key.OK))
 					{
 						sendState_ = 1;
 					}
@@ -1249,7 +1249,7 @@ namespace main
 								// again from chunk 0.
 								if (d.Show() == 8)
 								{
-									while ((canvas.GetKeypadState() & 1048576) != 0)
+									while ((canvas.GetKeypadState() & Key.OK) != 0)
 									{
 										try
 										{
@@ -1285,7 +1285,7 @@ namespace main
 				d.SetText("エラーが発生しました。リトライしますか？");
 				if (d.Show() == 8)
 				{
-					while ((canvas.GetKeypadState() & 1048576) != 0)
+					while ((canvas.GetKeypadState() & Key.OK) != 0)
 					{
 						try
 						{

@@ -49,7 +49,7 @@ namespace main{
 				str = "決定キーを押すと送信を開始します。";
 				g.DrawString(str, 120 - font.StringWidth(str) / 2, y);
 
-				if (canvas.CheckKeyPulse(0x100000)) {
+				if (canvas.CheckKeyPulse(Key.OK)) {
 					sendState_ = 1;
 				}
 			}
