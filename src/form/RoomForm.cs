@@ -919,7 +919,7 @@ namespace form
 				h.SetFukidashi(AppData.FUKIDASHI_REPAIR_FIN, 40);
 			}
 			apdat_.RemovePopupMessages(100);
-			apdat_.AddPopupMessage(0, LT("<co=000080><0></co>の修理が完了しました", car.name_), 100, 3, 44, 0);
+			apdat_.AddPopupMessage(0, LT("<co=000080><0></co>の修理が完了しました", car.name_), 100, 3, AppData.POPLENGTH, 0);
 			g.repair_ = null;
 			g.ResetWork();
 		}

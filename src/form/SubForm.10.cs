@@ -928,7 +928,7 @@ namespace form {
 					result_ = 0;
 					apdat_.RemovePopupMessages(100);
 					apdat_.AddPopupMessage(0, LT("<co=000080><0></co>の修理を指示しました", car.name_),
-						100, 3, 44, 0);
+						100, 3, AppData.POPLENGTH, 0);
 					return Pop();
 				} else if (apdat_.IsPushSoftLabel(3)) {
 					return Pop();

@@ -774,7 +774,7 @@ namespace form
 								YEN("万",chara.cost_)+"\t"+YEN("万",value3_)),
 								x,tmpy2+18+(En()?5:0),2);
 						}
-						apdat_.resCom_.DrawSeb(g,x1,y1-30-Graph.Easing(0,20,10,frame_,50),56);
+						apdat_.resCom_.DrawSeb(g,x1,y1-30-Graph.Easing(0,20,10,frame_,50),AppData.RESCOM_SEB_LEVELUP);
 					}
 					GameView.AddTouch(4);
 				}
@@ -839,7 +839,7 @@ namespace form
 					if(mode_==0&&type_==41)
 					{
 						g.SetColor(Graphics.GetColorOfRGB(30,30,30));
-						apdat_.DrawNumImage(g,60,chara.status_[status],area[1]-10+img,sy+2,0,4);
+						apdat_.DrawNumImage(g,AppData.RESCOM_SEB_NUM17,chara.status_[status],area[1]-10+img,sy+2,0,4);
 						if(list1_[select_]!=-1)
 						{
 							TrainingData data=apdat_.trainingData_[list1_[select_]];
@@ -875,7 +875,7 @@ namespace form
 								//何もなしの場合は実際の数字を表示
 								if(39<t)
 								{
-									apdat_.DrawNumImage(g,60,chara.status_[status]+gain,
+									apdat_.DrawNumImage(g,AppData.RESCOM_SEB_NUM17,chara.status_[status]+gain,
 										area[1]-10+img,sy+2,0,4);
 								}
 							}else if(44<t)
@@ -935,7 +935,7 @@ namespace form
 				g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 				if(research==-1)
 				{
-					apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,58);
+					apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,AppData.RESCOM_SEB_MAX);
 				}else
 				{
 					int numSeb=44;
@@ -1098,7 +1098,7 @@ namespace form
 					g.SetColor(Graphics.GetColorOfRGB(30,30,30));
 					if(research==-1)
 					{
-						apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,58);
+						apdat_.resCom_.DrawSeb(g,barRight2-5-23,tmpy2+2,AppData.RESCOM_SEB_MAX);
 					}else
 					{
 						int numSeb=44;
