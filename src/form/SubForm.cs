@@ -325,8 +325,8 @@ namespace form
 			return kind | (value & 0xFFFF);
 		}
 
-		/// <summary>Draws the types without a handler in _draw2.._draw6.</summary>
-		private void _draw(Graphics g)
+		/// <summary>Draws talks, dialogs, menus and the common windows; other types go on to DrawEntryWindow.</summary>
+		private void DrawCommonWindows(Graphics g)
 		{
 			if (untilActiveHide_)
 			{
@@ -401,7 +401,7 @@ namespace form
 			}
 			else
 			{
-				_draw2(g);
+				DrawEntryWindow(g);
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace form
 
     public partial class SubForm : MyFormBase
     {
-		private void _draw6(Graphics g)
+		private void DrawTeamWindows(Graphics g)
 		{
 			if(type_==22)
 			{

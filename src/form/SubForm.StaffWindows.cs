@@ -16,9 +16,9 @@ namespace form
 		/// <summary>
 		/// Draws one family of dialog windows, chosen by type_: staff lists, a single staff card,
 		/// the income report, the animated test run, sponsor payouts and parts development. Any
-		/// other type falls through to _draw5.
+		/// other type falls through to DrawResultWindows.
 		/// </summary>
-		private void _draw4(Graphics g)
+		private void DrawStaffWindows(Graphics g)
 		{
 			// The group-info window reuses this list layout only on its second scroll page
 			// (scrollValue_ == 1).
@@ -1313,7 +1313,7 @@ namespace form
 					}
 					else
 					{
-						_draw5(g);
+						DrawResultWindows(g);
 					}
 				}
 			}

@@ -29,10 +29,10 @@ namespace form {
 
 		/// <summary>
 		/// Per-frame input for the sub-screen modes handled here; any type not matched below is
-		/// passed on to _update3. Returns the result of Push/Pop when the screen stack changes,
+		/// passed on to UpdateStaffSponsors. Returns the result of Push/Pop when the screen stack changes,
 		/// otherwise true.
 		/// </summary>
-		private bool _update2() {
+		private bool UpdateGarageRace() {
 			if (type_ == 12) {
 				// Frame counter wraps every 20 ticks, so drawing code sees 0..19.
 				frame_ = (frame_ + 1) % 20;
@@ -1191,7 +1191,7 @@ namespace form {
 					}
 				}
 			} else {
-				return _update3();
+				return UpdateStaffSponsors();
 			}
 			return true;
 		}

@@ -13,7 +13,7 @@ namespace form
 {
     public partial class SubForm: MyFormBase
     {
-        private void _draw3(bririlin.unity.ui.Graphics g)
+        private void DrawCarWindows(bririlin.unity.ui.Graphics g)
         {
 	if ( this.type_ == 31 || this.type_ == TYPE_TAKECARS ) {
 		//新規にリーグに参加する画面
@@ -1395,7 +1395,7 @@ namespace form
 		}
 
 	} else {
-		_draw4(g);
+		DrawStaffWindows(g);
 }
 
 

@@ -9,7 +9,7 @@ namespace form {
         /// Per-frame update for the result and selection sub-screens. Returns false only when Pop
         /// or Push does; otherwise true keeps the form running.
         /// </summary>
-        private bool _update4() {
+        private bool UpdateResults() {
             if(type_ == TYPE_EMPROY_GROUP) {
                 if(canvas_.CheckKeyRepeat(main.Key.LEFT)) {
                     // Adding the length before the modulo keeps the index non-negative when

@@ -5,7 +5,7 @@ namespace form
 {
 	public partial class SubForm : MyFormBase
 	{
-		private bool _update3()
+		private bool UpdateStaffSponsors()
 		{
 			if (type_ == TYPE_RECONTRACT)
 			{
@@ -1253,7 +1253,7 @@ namespace form
 				}
 				else
 				{
-					return _update4();
+					return UpdateResults();
 				}
 			}
 			return true;

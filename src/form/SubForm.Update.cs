@@ -138,7 +138,7 @@ namespace form
             apdat_.resCom_.seb[1].Frame();
 
             // サブフォームごとの処理
-            bool result = _update();
+            bool result = UpdateMenus();
 
             // ソフトラベル更新
             SetSoftlabel();

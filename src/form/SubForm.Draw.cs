@@ -25,11 +25,11 @@ public partial class SubForm : MyFormBase
 		int dsize = g.GetFont(null).GetSize();
 		try
 		{
-			_draw(g);
+			DrawCommonWindows(g);
 		}
 		finally
 		{
-			// In finally so origin and font size are restored even if _draw throws.
+			// In finally so origin and font size are restored even if DrawCommonWindows throws.
 			g.SetOrigin(0, 0);
 			main.Lib.SetFontSize(g, g.GetFont(null), dsize);
 		}

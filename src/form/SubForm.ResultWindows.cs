@@ -2,7 +2,7 @@ namespace form
 {
 	public partial class SubForm : MyFormBase
 	{
-		private void _draw5(bririlin.unity.ui.Graphics g)
+		private void DrawResultWindows(bririlin.unity.ui.Graphics g)
 		{
 			if (type_ == TYPE_DEVELOPED_MACHINE || type_ == TYPE_DEVELOPED_PARTS)
 			{
@@ -644,7 +644,7 @@ namespace form
 					surface.GameView.AddTouch(4, bririlin.unity.surface.TouchOption.Create(2));
 					return;
 				}
-				_draw6(g);
+				DrawTeamWindows(g);
 				return;
 			}
 		}

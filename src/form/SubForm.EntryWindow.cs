@@ -12,9 +12,9 @@ namespace form
 {
 	public partial class SubForm : MyFormBase{
 		/// <summary>
-		/// Draws the race-entry panel for types 39 and 40; every other type is passed on to _draw3.
+		/// Draws the race-entry panel for types 39 and 40; every other type is passed on to DrawCarWindows.
 		/// </summary>
-		private void _draw2(Graphics g)
+		private void DrawEntryWindow(Graphics g)
 		{
 			Font font	=	g.GetFont();
 			if(type_==39 || type_==40){
@@ -218,7 +218,7 @@ namespace form
 					DrawCommand(g, "エントリーする", 120, y, Graphics.HCENTER, true, 10, true, AppData.GetTouchCommandClick());
 				}
 			}else {
-				_draw3(g);
+				DrawCarWindows(g);
 			}
 		}
 	}

@@ -22,7 +22,7 @@ namespace form
         /// <summary>
         /// Modify the refresh process.
         /// </summary>
-        private bool _update()
+        private bool UpdateMenus()
         {
             //-------------------------------------------------------
             // Menu
@@ -1760,7 +1760,7 @@ namespace form
             else
             {
                 //[INFO] otherwise
-                return _update2();
+                return UpdateGarageRace();
             }
             // Every branch that does not return earlier reports this frame as handled.
             return true;
