@@ -185,21 +185,21 @@ namespace main{
 		}
 
 		public static int[] GetIntArray(string src) {
-			string[] array = StringUtil.Split(src, ",");
-			int[] array2 = new int[array.Length];
-			for (int i = 0; i < array2.Length; i++) {
-				array2[i] = JInteger.ParseInt(array[i]);
+			string[] items = StringUtil.Split(src, ",");
+			int[] result = new int[items.Length];
+			for (int i = 0; i < result.Length; i++) {
+				result[i] = JInteger.ParseInt(items[i]);
 			}
-			return array2;
+			return result;
 		}
 
 		public static int[][] GetInt2Array(string src) {
-			string[] array = StringUtil.Split(src, "&");
-			int[][] array2 = new int[array.Length][];
-			for (int i = 0; i < array2.Length; i++) {
-				array2[i] = AppData.GetIntArray(array[i]);
+			string[] items = StringUtil.Split(src, "&");
+			int[][] result = new int[items.Length][];
+			for (int i = 0; i < result.Length; i++) {
+				result[i] = AppData.GetIntArray(items[i]);
 			}
-			return array2;
+			return result;
 		}
 
 		/// <summary>
@@ -207,12 +207,12 @@ namespace main{
 		/// [[[1,2],[3]],[[4]]].
 		/// </summary>
 		public static int[][][] GetInt3Array(string src) {
-			string[] array = StringUtil.Split(src, "@");
-			int[][][] array2 = new int[array.Length][][];
-			for (int i = 0; i < array2.Length; i++) {
-				array2[i] = AppData.GetInt2Array(array[i]);
+			string[] items = StringUtil.Split(src, "@");
+			int[][][] result = new int[items.Length][][];
+			for (int i = 0; i < result.Length; i++) {
+				result[i] = AppData.GetInt2Array(items[i]);
 			}
-			return array2;
+			return result;
 		}
 
 		public byte[] BooleanToByteArray(bool[] bools) {
@@ -241,12 +241,12 @@ namespace main{
 			if (size == -1) {
 				size = srcSize;
 			}
-			bool[] array = new bool[size];
-			for (int j = 0; j < srcSize && j < array.Length; j++) {
-				array[j] = (StreamUtil.ReadByte(bais) == 1);
+			bool[] result = new bool[size];
+			for (int j = 0; j < srcSize && j < result.Length; j++) {
+				result[j] = (StreamUtil.ReadByte(bais) == 1);
 			}
 			bais.Close();
-			return array;
+			return result;
 		}
 
 		public byte[] IntToByteArray(int[] ints) {
@@ -273,12 +273,12 @@ namespace main{
 			if (size == -1) {
 				size = srcSize;
 			}
-			int[] array = new int[size];
-			for (int j = 0; j < srcSize && j < array.Length; j++) {
-				array[j] = StreamUtil.ReadInt(byteArrayInputStream);
+			int[] result = new int[size];
+			for (int j = 0; j < srcSize && j < result.Length; j++) {
+				result[j] = StreamUtil.ReadInt(byteArrayInputStream);
 			}
 			byteArrayInputStream.Close();
-			return array;
+			return result;
 		}
 
 		public int FrameToMilliSecond(int frame) {
@@ -451,39 +451,39 @@ namespace main{
 		/// non-negative.
 		/// </summary>
 		public BaseData[] AdjustDataList(BaseData[] list, int id) {
-			int num = 0;
+			int size = 0;
 			for (int i = 0; i < list.Length; i++) {
-				if (num < list[i].id_) {
-					num = list[i].id_;
+				if (size < list[i].id_) {
+					size = list[i].id_;
 				}
 			}
-			num++;
-			BaseData[] array = null;
+			size++;
+			BaseData[] result = null;
 			if (id == 0) {
-				array = new Character[num];
+				result = new Character[size];
 			}
 			if (id == 1) {
-				array = new ChipModel[num];
+				result = new ChipModel[size];
 			}
 			if (id == 2) {
-				array = new EventData[num];
+				result = new EventData[size];
 			}
 			if (id == 3) {
-				array = new CircuitData[num];
+				result = new CircuitData[size];
 			}
 			if (id == 4) {
-				array = new EntryData[num];
+				result = new EntryData[size];
 			}
 			if (id == 5) {
-				array = new SponsorData[num];
+				result = new SponsorData[size];
 			}
 			if (id == 6) {
-				array = new TeamData[num];
+				result = new TeamData[size];
 			}
 			for (int j = 0; j < list.Length; j++) {
-				array[list[j].id_] = list[j];
+				result[list[j].id_] = list[j];
 			}
-			return array;
+			return result;
 		}
 
 		/// <summary>
@@ -538,11 +538,11 @@ namespace main{
 		}
 
 		public Human SearchHuman(int chara, Vector humans) {
-			int num = SearchHumanIndex(chara, humans);
-			if (num == -1) {
+			int index = SearchHumanIndex(chara, humans);
+			if (index == -1) {
 				return null;
 			}
-			return (Human)humans.ElementAt(num);
+			return (Human)humans.ElementAt(index);
 		}
 
 		public int SearchHumanIndex(int chara) {
@@ -701,22 +701,22 @@ namespace main{
 		public void DrawCommand(Graphics g, string str, int x, int y, int w, int anchor, bool active, bool cursor, FormBase form, int frame) {
 			Font font = g.GetFont(null);
 			int height = font.GetHeight();
-			int num = x;
-			int num2 = y;
+			int textX = x;
+			int textY = y;
 			// Moves the anchor point inside the box of width w: bits 2 and 4 select the centre or
 			// right edge, bits 32 and 64 the middle or bottom. This overload registers no touch
 			// area.
 			if ((anchor & 2) != 0) {
-				num += w / 2;
+				textX += w / 2;
 			}
 			else if ((anchor & 4) != 0) {
-				num += w;
+				textX += w;
 			}
 			if ((anchor & 32) != 0) {
-				num2 += height / 2;
+				textY += height / 2;
 			}
 			else if ((anchor & 64) != 0) {
-				num2 += height;
+				textY += height;
 			}
 			int color = g.GetColor();
 			if (active) {
@@ -727,15 +727,14 @@ namespace main{
 				}
 			}
 			g.SetColor(color);
-			g.DrawString(str, num, num2, anchor);
+			g.DrawString(str, textX, textY, anchor);
 			if (cursor && IsTopForm(form)) {
 				resCom_.DrawSeb(g, x + w + 7, y + 6, 0, frame % resCom_.seb[0].GetMaxFrame());
 			}
 		}
 
 		public int GetMainBGM() {
-			int num = 3;
-			return num;
+			return 3;
 		}
 
 		public void AddReport(int type, int index, int add) {
@@ -756,9 +755,9 @@ namespace main{
 			for (int i = 0; i < list.Length - 1; i++) {
 				for (int j = list.Length - 1; j > i; j--) {
 					if (list[j - 1] > list[j]) {
-						int num = list[j];
+						int swap = list[j];
 						list[j] = list[j - 1];
-						list[j - 1] = num;
+						list[j - 1] = swap;
 					}
 				}
 			}
@@ -810,21 +809,21 @@ namespace main{
 		}
 
 		public void DrawFukidashiWindow(Graphics g, int x, int y, int width) {
-			int num = width;
+			int boxW = width;
 			// Rounds width up to even and adds 4, so the halves split exactly: 7 becomes 12 and 10
 			// becomes 14.
-			num += num % 2 + 4;
-			resCom_.DrawSeb(g, x - num / 2, y, 31, 0);
-			resCom_.DrawSeb(g, x + num / 2, y, 31, 1);
+			boxW += boxW % 2 + 4;
+			resCom_.DrawSeb(g, x - boxW / 2, y, 31, 0);
+			resCom_.DrawSeb(g, x + boxW / 2, y, 31, 1);
 			int[] sprite = resCom_.seb[31].GetSprite(2, 0);
 			// Tiles the middle sprite across the width, clipping the last tile to what is left.
-			for (int i = 0; i < num;) {
-				int num2 = sprite[4];
-				if (i + num2 > num) {
-					num2 = num - i;
+			for (int i = 0; i < boxW;) {
+				int tileW = sprite[4];
+				if (i + tileW > boxW) {
+					tileW = boxW - i;
 				}
-				g.DrawImage(resCom_.img[sprite[1]], x - num / 2 + i + sprite[6], y + sprite[7], sprite[2], sprite[3], num2, sprite[5]);
-				i += num2;
+				g.DrawImage(resCom_.img[sprite[1]], x - boxW / 2 + i + sprite[6], y + sprite[7], sprite[2], sprite[3], tileW, sprite[5]);
+				i += tileW;
 			}
 			// The centre piece is drawn last so it sits on top of the tiled middle.
 			resCom_.DrawSeb(g, x, y, 31, 3);
