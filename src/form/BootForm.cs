@@ -681,27 +681,27 @@ namespace form
             this.apdat_.resVehicle_ = new ResourceManager((byte[][])null, (byte[])null, (byte[])null, (byte[])null, (byte[])null, (byte[])null, (byte[])null);
             this.apdat_.resVehicle_.Load(RecordStore.ReadRecord(1, 24), 3);
             ++this.loadCnt_;
-            RecordStore recordStore1 = (RecordStore)null;
-            JarInflater jarInflater1 = (JarInflater)null;
+            RecordStore mapStore = null;
+            JarInflater archive = null;
             try
             {
-                recordStore1 = RecordStore.OpenRecordStore(1);
-                jarInflater1 = new JarInflater(recordStore1.ReadRecord(15));
-                this.apdat_.LoadChartMapInfo(JString.New(jarInflater1.GetData("info.csv")));
+                mapStore = RecordStore.OpenRecordStore(1);
+                archive = new JarInflater(mapStore.ReadRecord(15));
+                this.apdat_.LoadChartMapInfo(JString.New(archive.GetData("info.csv")));
                 // There is one course image per map info entry, named course00.gif, course01.gif
                 // and so on, zero-padded to two digits.
                 this.apdat_.mapImageSource_ = new byte[this.apdat_.mapInfo_.Length][];
                 for (int index = 0; index < this.apdat_.mapImageSource_.Length; ++index)
-                    this.apdat_.mapImageSource_[index] = jarInflater1.GetData("course" + StringUtil.FormatString(JString.ValueOf(index), 2, '0') + ".gif");
+                    this.apdat_.mapImageSource_[index] = archive.GetData("course" + StringUtil.FormatString(JString.ValueOf(index), 2, '0') + ".gif");
             }
             finally
             {
-                if (jarInflater1 != null)
-                    jarInflater1.Close();
-                jarInflater1 = (JarInflater)null;
-                if (recordStore1 != null)
-                    recordStore1.CloseRecordStore();
-                recordStore1 = (RecordStore)null;
+                if (archive != null)
+                    archive.Close();
+                archive = null;
+                if (mapStore != null)
+                    mapStore.CloseRecordStore();
+                mapStore = null;
             }
             ++this.loadCnt_;
             if (this.apdat_.resSound_ != null)
@@ -722,14 +722,14 @@ namespace form
             ++this.loadCnt_;
             try
             {
-                jarInflater1 = new JarInflater(textArchive);
+                archive = new JarInflater(textArchive);
                 string[] strArray;
                 try
                 {
                     java.io.InputStream inputStream = (java.io.InputStream)null;
                     try
                     {
-                        inputStream = jarInflater1.GetInputStream("manual.txt");
+                        inputStream = archive.GetInputStream("manual.txt");
                         this.apdat_.manualTexts_ = StringUtil.Split(JString.New(StreamUtil.Read(inputStream)), "|");
                     }
                     finally
@@ -739,25 +739,25 @@ namespace form
                         inputStream = (java.io.InputStream)null;
                     }
                     ++this.loadCnt_;
-                    java.io.InputStream inputStream1 = (java.io.InputStream)null;
+                    java.io.InputStream talkStream = null;
                     try
                     {
-                        inputStream1 = jarInflater1.GetInputStream("talk.txt");
-                        byte[] bytes = StreamUtil.Read(inputStream1);
+                        talkStream = archive.GetInputStream("talk.txt");
+                        byte[] bytes = StreamUtil.Read(talkStream);
                         main.AppData.talks_ = StringUtil.Split(JString.New(bytes), "|");
                     }
                     finally
                     {
-                        if (inputStream1 != null)
-                            inputStream1.Close();
-                        inputStream1 = (java.io.InputStream)null;
+                        if (talkStream != null)
+                            talkStream.Close();
+                        talkStream = null;
                     }
                     ++this.loadCnt_;
-                    java.io.InputStream inputStream2 = (java.io.InputStream)null;
+                    java.io.InputStream newsStream = null;
                     try
                     {
-                        inputStream2 = jarInflater1.GetInputStream("news.txt");
-                        byte[] bytes = StreamUtil.Read(inputStream2);
+                        newsStream = archive.GetInputStream("news.txt");
+                        byte[] bytes = StreamUtil.Read(newsStream);
                         // news.txt holds '|'-separated entries, each "type<TAB>title<TAB>text". An
                         // entry with fewer than three fields throws.
                         string[] entries = StringUtil.Split(JString.New(bytes), "|");
@@ -774,13 +774,13 @@ namespace form
                     }
                     finally
                     {
-                        if (inputStream2 != null)
-                            inputStream2.Close();
-                        inputStream2 = (java.io.InputStream)null;
+                        if (newsStream != null)
+                            newsStream.Close();
+                        newsStream = null;
                     }
                     ++this.loadCnt_;
                     Vector vector = new Vector();
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "events.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "events.txt");
                     this.apdat_.eventData_ = new data.EventData[strArray.Length];
                     for (int index = 0; index < strArray.Length; ++index)
                     {
@@ -796,96 +796,96 @@ namespace form
                     for (int index = 0; index < this.apdat_.updateEventData_.Length; ++index)
                         this.apdat_.updateEventData_[index] = (data.EventData)vector.ElementAt(index);
                     ++this.loadCnt_;
-                    java.io.InputStream inputStream3 = (java.io.InputStream)null;
+                    java.io.InputStream messageStream = null;
                     try
                     {
-                        inputStream3 = jarInflater1.GetInputStream("evtmsgs.txt");
-                        byte[] bytes = StreamUtil.Read(inputStream3);
+                        messageStream = archive.GetInputStream("evtmsgs.txt");
+                        byte[] bytes = StreamUtil.Read(messageStream);
                         this.apdat_.eventMsgs_ = StringUtil.Split(JString.New(bytes), "|");
                     }
                     finally
                     {
-                        if (inputStream3 != null)
-                            inputStream3.Close();
-                        inputStream3 = (java.io.InputStream)null;
+                        if (messageStream != null)
+                            messageStream.Close();
+                        messageStream = null;
                     }
                     ++this.loadCnt_;
-                    java.io.InputStream inputStream4 = (java.io.InputStream)null;
+                    java.io.InputStream tableStream = null;
                     try
                     {
-                        inputStream4 = jarInflater1.GetInputStream("strtbl.txt");
-                        byte[] bytes = StreamUtil.Read(inputStream4);
+                        tableStream = archive.GetInputStream("strtbl.txt");
+                        byte[] bytes = StreamUtil.Read(tableStream);
                         data.EventData.LoadStringTable(JString.New(bytes));
                     }
                     finally
                     {
-                        if (inputStream4 != null)
-                            inputStream4.Close();
-                        inputStream4 = (java.io.InputStream)null;
+                        if (tableStream != null)
+                            tableStream.Close();
+                        tableStream = null;
                     }
                     ++this.loadCnt_;
                     // characterSource_ keeps the raw lines alongside the parsed characters.
-                    this.apdat_.characterSource_ = StringUtil.LoadStringArray(jarInflater1, "charas.txt");
+                    this.apdat_.characterSource_ = StringUtil.LoadStringArray(archive, "charas.txt");
                     this.apdat_.characters_ = new data.Character[this.apdat_.characterSource_.Length];
                     for (int index = 0; index < this.apdat_.characterSource_.Length; ++index)
                         this.apdat_.characters_[index] = new data.Character(index, this.apdat_.characterSource_[index]);
                     this.apdat_.characters_ = (data.Character[])this.apdat_.AdjustDataList((IDatable[])this.apdat_.characters_, 0);
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "chips.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "chips.txt");
                     this.apdat_.chipModels_ = new data.ChipModel[strArray.Length];
                     for (int index = 0; index < this.apdat_.chipModels_.Length; ++index)
                         this.apdat_.chipModels_[index] = new data.ChipModel(index, strArray[index]);
                     this.apdat_.chipModels_ = (data.ChipModel[])this.apdat_.AdjustDataList((IDatable[])this.apdat_.chipModels_, 1);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "circuits.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "circuits.txt");
                     this.apdat_.circuitData_ = new data.CircuitData[strArray.Length];
                     for (int index = 0; index < this.apdat_.circuitData_.Length; ++index)
                         this.apdat_.circuitData_[index] = new data.CircuitData(index, strArray[index]);
                     this.apdat_.circuitData_ = (data.CircuitData[])this.apdat_.AdjustDataList((IDatable[])this.apdat_.circuitData_, 3);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "entries.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "entries.txt");
                     this.apdat_.entryData_ = new data.EntryData[strArray.Length];
                     for (int index = 0; index < this.apdat_.entryData_.Length; ++index)
                         this.apdat_.entryData_[index] = new data.EntryData(index, strArray[index]);
                     this.apdat_.entryData_ = (data.EntryData[])this.apdat_.AdjustDataList((IDatable[])this.apdat_.entryData_, 4);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "sponsors.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "sponsors.txt");
                     this.apdat_.sponsorData_ = new data.SponsorData[strArray.Length];
                     for (int index = 0; index < this.apdat_.sponsorData_.Length; ++index)
                         this.apdat_.sponsorData_[index] = new data.SponsorData(index, strArray[index]);
                     this.apdat_.sponsorData_ = (data.SponsorData[])this.apdat_.AdjustDataList((IDatable[])this.apdat_.sponsorData_, 5);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "teams.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "teams.txt");
                     this.apdat_.teamData_ = new data.TeamData[strArray.Length];
                     for (int index = 0; index < this.apdat_.teamData_.Length; ++index)
                         this.apdat_.teamData_[index] = new data.TeamData(index, strArray[index]);
                     this.apdat_.teamData_ = (data.TeamData[])this.apdat_.AdjustDataList((IDatable[])this.apdat_.teamData_, 6);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "carBodies.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "carBodies.txt");
                     this.apdat_.carData_ = new data.CarData[strArray.Length];
                     for (int index = 0; index < this.apdat_.carData_.Length; ++index)
                         this.apdat_.carData_[index] = new data.CarData(index, strArray[index]);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "drives.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "drives.txt");
                     this.apdat_.driveData_ = new data.DriveData[strArray.Length];
                     for (int index = 0; index < this.apdat_.driveData_.Length; ++index)
                         this.apdat_.driveData_[index] = new data.DriveData(index, strArray[index]);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "items.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "items.txt");
                     this.apdat_.itemData_ = new data.ItemData[strArray.Length];
                     for (int index = 0; index < this.apdat_.itemData_.Length; ++index)
                         this.apdat_.itemData_[index] = new data.ItemData(index, strArray[index]);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "trainings.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "trainings.txt");
                     this.apdat_.trainingData_ = new data.TrainingData[strArray.Length];
                     for (int index = 0; index < this.apdat_.trainingData_.Length; ++index)
                         this.apdat_.trainingData_[index] = new data.TrainingData(index, strArray[index]);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "parts.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "parts.txt");
                     this.apdat_.partsData_ = new data.PartsData[strArray.Length];
                     for (int index = 0; index < this.apdat_.partsData_.Length; ++index)
                         this.apdat_.partsData_[index] = new data.PartsData(index, strArray[index]);
                     ++this.loadCnt_;
-                    strArray = StringUtil.LoadStringArray(jarInflater1, "partsType.txt");
+                    strArray = StringUtil.LoadStringArray(archive, "partsType.txt");
                     this.apdat_.partsTypeData_ = new data.PartsTypeData[strArray.Length];
                     for (int index = 0; index < this.apdat_.partsTypeData_.Length; ++index)
                         this.apdat_.partsTypeData_[index] = new data.PartsTypeData(index, strArray[index]);
@@ -893,9 +893,9 @@ namespace form
                 }
                 finally
                 {
-                    if (jarInflater1 != null)
-                        jarInflater1.Close();
-                    jarInflater1 = (JarInflater)null;
+                    if (archive != null)
+                        archive.Close();
+                    archive = null;
                 }
             }
             catch (System.Exception ex)
